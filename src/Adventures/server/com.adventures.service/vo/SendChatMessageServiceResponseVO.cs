@@ -1,0 +1,15 @@
+namespace BriroTia
+{
+    public class SendChatMessageServiceResponseVO : IServiceResponseVO
+    {
+
+        #region Constructors
+
+        public SendChatMessageServiceResponseVO()
+        {
+        }
+
+        #endregion
+
+    }
+}

@@ -1,0 +1,16 @@
+namespace BriroTia
+{
+    public class StartBattleResponseVO: IServiceResponseVO
+    {
+        
+        #region Constructors
+
+        public StartBattleResponseVO()
+        {
+            
+        }
+
+        #endregion
+
+    }
+}

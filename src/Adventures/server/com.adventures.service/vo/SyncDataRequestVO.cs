@@ -1,0 +1,16 @@
+namespace BriroTia
+{
+    public class SyncDataRequestVO: IServiceRequestVO
+    {
+        
+        #region Constructors
+
+        public SyncDataRequestVO()
+        {
+           
+        }
+
+        #endregion
+
+    }
+}

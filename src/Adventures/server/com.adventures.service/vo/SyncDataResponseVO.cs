@@ -1,0 +1,17 @@
+namespace BriroTia
+{
+    public class SyncDataResponseVO: IServiceResponseVO
+    {
+
+        #region Constructors
+     
+        public SyncDataResponseVO()
+        {
+            
+        }
+
+        #endregion
+
+
+    }
+}

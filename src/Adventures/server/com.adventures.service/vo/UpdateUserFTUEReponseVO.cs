@@ -1,0 +1,14 @@
+namespace BriroTia
+{
+    public class UpdateUserFTUEReponseVO: IServiceResponseVO
+    {
+        #region Constructors
+
+        public UpdateUserFTUEReponseVO()
+        {
+            
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,14 @@
+namespace BriroTia
+{
+    public class UpdateUserFTUEResponseVO: IServiceResponseVO
+    {
+        #region Constructors
+
+        public UpdateUserFTUEResponseVO()
+        {
+            
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,13 @@
+namespace BriroTia
+{
+    public class PanelPopup : BasePopup
+    {
+        public override Popup Type
+        {
+            get
+            {
+                return Popup.Panel;
+            }
+        }
+    }
+}

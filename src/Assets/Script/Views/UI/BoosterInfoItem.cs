@@ -1,0 +1,13 @@
+using Zenject;
+namespace BriroTia
+{
+	public class BoosterInfoItem : ShopInfoItem
+	{
+		public new class Factory : Factory<BoosterInfoItem>
+		{
+			public Factory()
+			{
+			}
+		}
+	}
+}

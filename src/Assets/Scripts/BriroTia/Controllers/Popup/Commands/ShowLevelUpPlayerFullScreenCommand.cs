@@ -1,0 +1,5 @@
+using Zenject;
+namespace BriroTia
+{
+	public class ShowLevelUpPlayerFullScreenCommand : Signal<ShowLevelUpPlayerFullScreenCommand> { }
+}

@@ -1,0 +1,10 @@
+using UISignal;
+using Zenject;
+
+namespace BriroTia
+{
+    public class ShowLevelUpStructureFullScreenCommand : Signal<ShowLevelUpHeroFullScreenCommand, Ref<int>>
+    {
+
+    }
+}

@@ -1,0 +1,9 @@
+using Zenject;
+
+namespace BriroTia
+{
+	public class ShowMaintenanceCommand : Signal<ShowMaintenanceCommand, string, Ref<bool>>
+	{
+
+	}
+}

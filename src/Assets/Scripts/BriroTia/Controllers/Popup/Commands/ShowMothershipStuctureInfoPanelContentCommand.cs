@@ -1,0 +1,6 @@
+using Zenject;
+
+namespace BriroTia
+{
+    public class ShowMothershipStuctureInfoPanelContentCommand : Signal<ShowMothershipStuctureInfoPanelContentCommand, MothershipStructureLevelVO> { }
+}

@@ -1,0 +1,9 @@
+using Zenject;
+
+namespace BriroTia
+{
+    public class ShowNoCrateRewardWarningPopupCommand : Signal<ShowNoCrateRewardWarningPopupCommand, System.Action, System.Action>
+    {
+
+    }
+}

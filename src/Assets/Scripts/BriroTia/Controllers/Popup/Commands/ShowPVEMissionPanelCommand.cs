@@ -1,0 +1,9 @@
+using Zenject;
+
+namespace BriroTia
+{
+    public class ShowPVEMissionPanelCommand : Signal<ShowPVEMissionPanelCommand, PVEMissionVO, OperationVO>
+    {
+
+    }
+}

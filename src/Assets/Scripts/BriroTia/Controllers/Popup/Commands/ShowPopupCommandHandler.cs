@@ -1,0 +1,12 @@
+using Zenject;
+
+namespace BriroTia
+{
+    public class ShowPopupCommandHandler
+    {
+        public void Execute(Ref<PopupType> popupType)
+        {
+           
+        }
+    }
+}

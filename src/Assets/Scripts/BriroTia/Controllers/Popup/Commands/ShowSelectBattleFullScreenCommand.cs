@@ -1,0 +1,6 @@
+using Zenject;
+
+namespace BriroTia
+{
+	public class ShowSelectBattleFullScreenCommand : Signal<ShowSelectBattleFullScreenCommand> { }
+}

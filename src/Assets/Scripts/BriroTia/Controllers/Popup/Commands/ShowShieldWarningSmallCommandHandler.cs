@@ -1,0 +1,21 @@
+using Zenject;
+
+namespace BriroTia
+{
+    public class ShowShieldWarningSmallCommandHandler
+    {
+        [Inject]
+        ShieldWarningSmallContent shieldWarningSmallContent;
+        [Inject]
+        PlayerModel playerModel;
+        [Inject]
+        PopupManager manager;
+
+        public void Execute(System.Action positionAction, Ref<int> shieldTimeRemaining)
+        {
+            shieldWarningSmallContent.Init(positionAction, shieldTimeRemaining);
+
+            manager.Show(shieldWarningSmallContent.GetType(), "RC_GENERAL_PANEL_178".ToLocalizedString());
+        }
+    }
+}

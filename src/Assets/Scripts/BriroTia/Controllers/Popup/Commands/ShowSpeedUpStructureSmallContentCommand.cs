@@ -1,0 +1,9 @@
+using Zenject;
+
+namespace BriroTia
+{
+    public class ShowSpeedUpStructureSmallContentCommand : Signal<ShowSpeedUpStructureSmallContentCommand, Ref<int>, Ref<int>>
+    {
+
+    }
+}

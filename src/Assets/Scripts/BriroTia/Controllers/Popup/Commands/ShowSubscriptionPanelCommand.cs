@@ -1,0 +1,9 @@
+using Zenject;
+
+namespace BriroTia
+{
+    public class ShowSubscriptionPanelCommand : Signal<ShowSubscriptionPanelCommand>
+    {
+
+    }
+}

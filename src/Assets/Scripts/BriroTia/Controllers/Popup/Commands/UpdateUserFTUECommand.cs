@@ -1,0 +1,11 @@
+using UnityEngine;
+using Zenject;
+using Opencoding.CommandHandlerSystem;
+using GameSparks.Core;
+using GameSparks.Api.Requests;
+using GameSparks.Api.Responses;
+
+namespace BriroTia
+{
+    public class UpdateUserFTUECommand : BaseServiceSignal<UpdateUserFTUECommand, UpdateUserFTUERequestVO> { }
+}

@@ -1,0 +1,7 @@
+using Opencoding.CommandHandlerSystem;
+using Zenject;
+
+namespace BriroTia
+{
+    public class WatchLandingCommand : BaseServiceSignal<WatchLandingCommand, WatchLandingRequestVO> { }
+}

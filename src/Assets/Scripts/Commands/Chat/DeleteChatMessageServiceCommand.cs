@@ -1,0 +1,24 @@
+using UnityEngine;
+using Zenject;
+
+namespace BriroTia
+{
+    public class DeleteChatMessageServiceCommand : BaseServiceSignal<DeleteChatMessageServiceCommand, DeleteChatMessageServiceRequestVO>
+    {
+    }
+
+    public class DeleteChatMessageServiceCommandHandler : BaseServiceCommandHandler<DeleteChatMessageServiceRequestVOSerializer, DeleteChatMessageServiceRequestVO, DeleteChatMessageServiceResponseVOSerializer, DeleteChatMessageServiceResponseVO>
+    {
+    	[Inject] PlayerModel playerModel;
+    	[Inject] MapModel mapModel;
+    	[Inject] ChatModel chatModel;
+
+    	public DeleteChatMessageServiceCommandHandler()
+    	{
+    		this.serviceId = "DeleteChatMessage";
+    	}
+        protected override void DoSuccess(DeleteChatMessageServiceResponseVO data)
+        {		
+        }
+    }
+}

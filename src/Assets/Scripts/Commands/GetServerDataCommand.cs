@@ -1,0 +1,7 @@
+using UnityEngine;
+using Zenject;
+
+namespace BriroTia
+{
+    public class GetServerDataCommand : BaseServiceSignal<GetServerDataCommand, GetServerDataRequestVO> { }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace BriroTia {
+	[System.Serializable]
+	public class Localization {
+		public string value;
+	}
+}

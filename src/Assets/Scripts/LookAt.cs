@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class LookAt : MonoBehaviour
+{
+	public Transform cam;
+
+	void Update ()
+	{
+		transform.LookAt (cam);
+	}
+}

@@ -1,0 +1,6 @@
+namespace BriroTia
+{
+    public class RarityModel : DataModel<RarityVO>
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace BriroTia {
+    public class EnvironmentModel : DataModel<EnvironmentVO> {
+        public EnvironmentModel() {
+        }
+    }
+}

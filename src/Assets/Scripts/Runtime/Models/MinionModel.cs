@@ -1,0 +1,6 @@
+namespace BriroTia {
+    public class MinionModel : DataModel<MinionVO> {
+        public MinionModel() {
+        }
+    }
+}

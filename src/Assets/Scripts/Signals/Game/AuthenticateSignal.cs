@@ -1,0 +1,8 @@
+using Zenject;
+
+namespace BriroTia
+{
+    public class AuthenticateSignal : Signal<AuthenticateSignal, AuthenticaticationResponseVO>
+    {
+    }
+}

@@ -1,0 +1,25 @@
+using UnityEngine;
+using Zenject;
+
+namespace BriroTia
+{
+    public class CharmZoneIndicator : MonoBehaviour
+    {
+        public Projector projector;
+
+        public void Construct()
+        {
+            Reset();
+        }
+
+        public void SetRange(float range)
+        {
+            projector.orthographicSize = range;
+        }
+
+        private void Reset()
+        {
+            transform.position = Vector3.one * 999999f;
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using Zendenor;
+using UnityEngine;
+
+namespace BriroTia
+{
+    public class BriroTiaBaseItemComponent : BaseItemComponent
+    {
+        public override void Reset()
+        {
+        }
+    }
+}

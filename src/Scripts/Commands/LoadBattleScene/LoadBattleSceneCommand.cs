@@ -1,0 +1,5 @@
+namespace BriroTia
+{
+	using Zenject;
+	public class LoadBattleSceneCommand : Signal<LoadBattleSceneCommand, Ref<bool>> { }
+}

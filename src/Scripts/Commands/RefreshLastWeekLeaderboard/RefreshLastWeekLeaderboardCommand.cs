@@ -1,0 +1,7 @@
+namespace BriroTia
+{
+	using System.Collections.Generic;
+	using Zenject;
+
+	public class RefreshLastWeekLeaderboardCommand : Signal<RefreshLastWeekLeaderboardCommand, IList<LeaderboardEntryVO>> { }
+}

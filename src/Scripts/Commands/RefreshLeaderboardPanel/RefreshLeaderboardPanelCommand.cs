@@ -1,0 +1,7 @@
+namespace BriroTia
+{
+	using System.Collections.Generic;
+	using Zenject;
+
+	public class RefreshLeaderboardPanelCommand : Signal<RefreshLeaderboardPanelCommand, IList<LeaderboardEntryVO>, Ref<int>> { }
+}

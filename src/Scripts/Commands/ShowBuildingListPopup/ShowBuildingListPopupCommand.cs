@@ -1,0 +1,6 @@
+namespace BriroTia
+{
+	using Zenject;
+
+	public class ShowBuildingListPopupCommand : Signal<ShowBuildingListPopupCommand> { }
+}

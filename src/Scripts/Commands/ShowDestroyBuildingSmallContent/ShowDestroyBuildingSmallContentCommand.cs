@@ -1,0 +1,6 @@
+namespace BriroTia
+{
+	using Zenject;
+
+	public class ShowDestroyBuildingSmallContentCommand : Signal<ShowDestroyBuildingSmallContentCommand, BuildingSlot> { }
+}

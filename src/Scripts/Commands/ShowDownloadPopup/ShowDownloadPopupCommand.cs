@@ -1,0 +1,6 @@
+namespace BriroTia
+{
+	using Zenject;
+
+	public class ShowDownloadPopupCommand : Signal<ShowDownloadPopupCommand, string> { }
+}

@@ -1,0 +1,6 @@
+namespace BriroTia
+{
+	using Zenject;
+	
+	public class ShowHeroInfoCommand : Signal<ShowHeroInfoCommand, UserHeroVO> { }
+}

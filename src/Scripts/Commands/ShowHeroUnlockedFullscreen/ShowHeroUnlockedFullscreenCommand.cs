@@ -1,0 +1,6 @@
+namespace BriroTia
+{
+	using Zenject;
+
+	public class ShowHeroUnlockedFullscreenCommand : Signal<ShowHeroUnlockedFullscreenCommand, HeroVO> { }
+}

@@ -1,0 +1,6 @@
+namespace BriroTia
+{
+	using Zenject;
+
+	public class ShowInfoPopupCommand : Signal<ShowInfoPopupCommand, string, Ref<bool>> { }
+}

@@ -1,0 +1,6 @@
+namespace BriroTia
+{
+    public class ProjectileModel : DataModel<ProjectileVO>
+    {
+    }
+}

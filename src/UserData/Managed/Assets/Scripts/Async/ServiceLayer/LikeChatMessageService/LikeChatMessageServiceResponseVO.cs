@@ -1,0 +1,9 @@
+namespace BriroTia
+{
+    public class LikeChatMessageServiceResponseVO : IServiceResponseVO
+    {
+        public LikeChatMessageServiceResponseVO()
+        {
+        }
+    }
+}

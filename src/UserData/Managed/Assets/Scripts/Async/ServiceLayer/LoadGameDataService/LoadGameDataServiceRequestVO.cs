@@ -1,0 +1,9 @@
+namespace BriroTia
+{
+    public class LoadGameDataServiceRequestVO : IServiceRequestVO
+    {
+        public LoadGameDataServiceRequestVO()
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace BriroTia
+{
+    public class LoggerServiceResponseVO : IServiceResponseVO
+    {
+        public LoggerServiceResponseVO()
+        {
+        }
+    }
+}

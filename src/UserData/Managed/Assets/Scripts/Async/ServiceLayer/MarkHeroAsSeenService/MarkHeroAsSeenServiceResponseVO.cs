@@ -1,0 +1,9 @@
+namespace BriroTia
+{
+    public class MarkHeroAsSeenServiceResponseVO : IServiceResponseVO
+    {
+        public MarkHeroAsSeenServiceResponseVO()
+        {
+        }
+    }
+}

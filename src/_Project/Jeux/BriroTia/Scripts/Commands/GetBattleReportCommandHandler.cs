@@ -1,0 +1,8 @@
+using Zenject;
+
+namespace BriroTia
+{
+	public class GetBattleReportCommand : BaseServiceSignal<GetBattleReportCommand,GetBattleReportRequestVO>
+	{
+	}
+}

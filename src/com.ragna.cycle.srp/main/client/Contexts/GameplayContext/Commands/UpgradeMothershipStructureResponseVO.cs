@@ -1,0 +1,20 @@
+using UnityEngine;
+using ZenPulse;
+
+namespace BriroTia
+{
+	public class UpgradeMothershipStructureResponseVO : IServiceResponseVO
+	{		
+		private readonly MothershipVO mothership;
+			
+		public UpgradeMothershipStructureResponseVO(MothershipVO mothership)
+		{
+			this.mothership = mothership;
+		}
+		
+		public MothershipVO Mothership 
+		{ 
+			get { return mothership; } 
+		}
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace BriroTia
+{
+	public class WatchLandingRequestVO : IServiceRequestVO
+	{
+		public WatchLandingRequestVO()
+		{
+		}
+	}
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+using ZenPulse;
+
+namespace BriroTia
+{
+	public class WatchLandingResponseVO : IServiceResponseVO
+	{		
+		public WatchLandingResponseVO()
+		{
+		}
+	}
+}

@@ -1,0 +1,10 @@
+namespace BriroTia
+{
+  public class AssignHeroToDeckServiceResponseVO : IServiceResponseVO
+  {
+    public AssignHeroToDeckServiceResponseVO()
+    {
+
+    }
+  }
+}

@@ -1,0 +1,10 @@
+namespace BriroTia
+{
+  public class AssignHeroToDefenseResponseVO : IServiceResponseVO
+  {
+    public AssignHeroToDefenseResponseVO()
+    {
+
+    }
+  }
+}
