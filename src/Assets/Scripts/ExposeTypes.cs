@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace BriroTia
 {
-	public class GameConfigsVO
+	public partial class GameConfigsVO
 	{
 		private int battlescouttime;
 		private int battlepreventtime;
@@ -614,7 +614,7 @@ namespace BriroTia
 		}
 	}
 
-	public class GetAdsRewardResponseVO : IServiceResponseVO
+	public partial class GetAdsRewardResponseVO : IServiceResponseVO
 	{
 		private readonly List<CrateOpeningVO> crates;
 
@@ -639,7 +639,7 @@ namespace BriroTia
 		}
 	}
 
-	public class GetBattleReportResponseVO : IServiceResponseVO
+	public partial class GetBattleReportResponseVO : IServiceResponseVO
 	{
 		private List<BattleReportVO> battlereports;
 
@@ -668,7 +668,7 @@ namespace BriroTia
 		}
 	}
 
-	public class GetBonusCrateResponseVO : IServiceResponseVO
+	public partial class GetBonusCrateResponseVO : IServiceResponseVO
 	{
 		private readonly List<CrateOpeningVO> crates;
 
@@ -686,7 +686,7 @@ namespace BriroTia
 		}
 	}
 
-	public class GetLeagueDetailsRequestVO : IServiceRequestVO
+	public partial class GetLeagueDetailsRequestVO : IServiceRequestVO
 	{
 		private readonly int leagueid;
 
@@ -704,7 +704,7 @@ namespace BriroTia
 		}
 	}
 
-	public class GetLeagueDetailsResponseVO : IServiceResponseVO
+	public partial class GetLeagueDetailsResponseVO : IServiceResponseVO
 	{
 		private readonly List<CrateVO> cratelist;
 		private readonly int mapwidth;

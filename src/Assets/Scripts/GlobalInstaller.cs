@@ -5,7 +5,6 @@ using Zendenor.Analytics;
 using System;
 using BriroTia.Audio;
 using BriroTia;
-using UnityEngine.Purchasing;
 
 namespace BriroTia
 {

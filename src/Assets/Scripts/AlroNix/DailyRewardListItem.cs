@@ -1,6 +1,4 @@
-using BrivavoGameStudios;
 using Zendenor;
-using EnumExtension;
 using UnityEngine;
 using UnityEngine.UI;
 using Zenject;

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using Zendenor.Signals;
 using UnityEngine;
 using UnityEngine.Networking;
 using UnityEngine.SceneManagement;

@@ -2,5 +2,5 @@ namespace BriroTia
 {
 	using Zenject;
 
-	public class ShowFirstTimeOfferPanelCommand : Signal<ShowQuestsPanelCommand> { }
+	public class ShowFirstTimeOfferPanelCommand : Signal<ShowFirstTimeOfferPanelCommand> { }
 }

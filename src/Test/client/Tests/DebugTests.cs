@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using Zendenor.Utils;
 using UnityEngine;
 using BriroTia;
 using BriroTia.Signal;

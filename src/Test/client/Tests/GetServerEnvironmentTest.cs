@@ -9,7 +9,6 @@ using BriroTia.Signal;
 using System.Collections.Generic;
 using UnityEngine.Networking;
 using UnityEngine.Events;
-using BitStrap;
 using BriroTia.Manager;
 
 namespace BriroTia.Tests

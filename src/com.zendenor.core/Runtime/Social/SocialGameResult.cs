@@ -2,7 +2,7 @@ namespace Zendenor
 {
 	public class SocialGameResult : ISocialResult
 	{
-		public SocialGameResult(bool success, object data, int resultCode, string error)
+		public SocialGameResult(bool success, object data, int resultCode = -1, string error = "")
 		{
 			this.Success = success;
 			this.Data = data;

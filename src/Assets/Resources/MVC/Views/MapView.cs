@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using RSG;
 using UnityEngine;
 using UnityEngine.AI;
 using Zenject;

@@ -7,7 +7,6 @@ using Zenject;
 using DG.Tweening;
 using GameSparks.Core;
 using System.Linq;
-using Opencoding.Console;
 using Zendenor;
 
 namespace BriroTia

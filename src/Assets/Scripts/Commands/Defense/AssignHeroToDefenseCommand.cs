@@ -1,4 +1,3 @@
-using dnl.utils;
 using UnityEngine;
 using Zenject;
 

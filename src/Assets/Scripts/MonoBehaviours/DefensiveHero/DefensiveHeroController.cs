@@ -1,7 +1,6 @@
 using Zendenor;
 using Zendenor.GamePlay.Components.Detection;
 using Zendenor.Heimdall;
-using Malee;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,11 +1,5 @@
-using RecordIO;
 using UnityEngine;
 using Zenject;
-using PureMVC.Patterns;
-using NTUtils.Extension;
-using PureMVC.Interfaces;
-using BitStrap;
-using NTUtils;
 using System;
 
 namespace BriroTia

@@ -3,9 +3,6 @@ using UnityEngine.UI;
 using UniRx;
 using DG.Tweening;
 using Zenject;
-using PureMVC.Interfaces;
-using RecordIO;
-using BitStrap;
 
 namespace BriroTia
 {

@@ -1,10 +1,5 @@
 using UnityEngine;
 using Zenject;
-using PureMVC.Interfaces;
-using RecordIO;
-using PureMVC.Patterns;
-using BitStrap;
-using NTUtils;
 using UnityEngine.UI;
 using EnhancedUI.EnhancedScroller;
 

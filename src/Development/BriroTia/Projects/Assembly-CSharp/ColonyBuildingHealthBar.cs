@@ -3,7 +3,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Zendenor;
 using Zenject;
-using BitStrap;
 
 namespace BriroTia
 {

@@ -1,7 +1,6 @@
 namespace BriroTia
 {
 	using System.Collections.Generic;
-	using GameSparks.Api.Errors;
 	using GameSparks.Api.Requests;
 	using GameSparks.Api.Responses;
 	using Zenject;

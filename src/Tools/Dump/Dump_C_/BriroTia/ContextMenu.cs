@@ -1,4 +1,3 @@
-using Zendenor.MVCS;
 using DG.Tweening;
 using System;
 using UnityEngine;

@@ -1,5 +1,3 @@
-using Zendenor.Maths;
-using Boomlagoon.JSON;
 using System.Text;
 using UnityEngine;
 using UnityEngine.Events;

@@ -1,5 +1,4 @@
 using Zendenor;
-using Zendenor.Assertions;
 using UnityEngine;
 using Zenject;
 

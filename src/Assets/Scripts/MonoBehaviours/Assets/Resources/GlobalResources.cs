@@ -1,5 +1,4 @@
 using Zendenor.Heimdall;
-using Malee;
 using System.Collections.Generic;
 using TMPro;
 using UnityEngine;

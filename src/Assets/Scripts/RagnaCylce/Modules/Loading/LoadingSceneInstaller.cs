@@ -1,8 +1,5 @@
 using Zenject;
 using System;
-using Zendenor.LogCommands;
-using Opencoding.CommandHandlerSystem;
-using Spine.Unity;
 using UnityEngine;
 
 namespace BriroTia

@@ -1,5 +1,4 @@
 using System;
-using Opencoding.CommandHandlerSystem;
 using Zenject;
 
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Zenject;
 using Zendenor;
-using Opencoding.CommandHandlerSystem;
 
 namespace BriroTia
 {

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Zendenor;
-using Zendenor.Core;
 using Zendenor.Heimdall;
 using DG.Tweening;
 using UnityEngine;

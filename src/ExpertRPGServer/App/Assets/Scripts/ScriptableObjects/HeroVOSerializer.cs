@@ -15,9 +15,9 @@ namespace BriroTia
 				string Icon = data.GetString ("Icon");
 				string Description = data.GetString ("Description");
 				int ProjectileId = (data.ContainsKey ("ProjectileId") && data.GetInt ("ProjectileId") != null) ? data.GetInt ("ProjectileId").Value : 0;
-				Zendenor.AttackTargetType Priority = (data.ContainsKey ("Priority") && data.GetInt ("Priority") != null) ? (Zendenor.AttackTargetType)data.GetInt ("Priority").Value : (Zendenor.AttackTargetType)0;
+				BriroTia.AttackTargetType Priority = (data.ContainsKey ("Priority") && data.GetInt ("Priority") != null) ? (BriroTia.AttackTargetType)data.GetInt ("Priority").Value : (BriroTia.AttackTargetType)0;
 				int Size = (data.ContainsKey ("Size") && data.GetInt ("Size") != null) ? data.GetInt ("Size").Value : 0;
-				Zendenor.AttackType AttackType = (data.ContainsKey ("AttackType") && data.GetInt ("AttackType") != null) ? (Zendenor.AttackType)data.GetInt ("AttackType").Value : (Zendenor.AttackType)0;
+				BriroTia.AttackType AttackType = (data.ContainsKey ("AttackType") && data.GetInt ("AttackType") != null) ? (BriroTia.AttackType)data.GetInt ("AttackType").Value : (BriroTia.AttackType)0;
 				int Order = (data.ContainsKey ("Order") && data.GetInt ("Order") != null) ? data.GetInt ("Order").Value : 0;
 				int OnAttackEffectId = (data.ContainsKey ("OnAttackEffectId") && data.GetInt ("OnAttackEffectId") != null) ? data.GetInt ("OnAttackEffectId").Value : 0;
 				int OnDestroyedEffectId = (data.ContainsKey ("OnDestroyedEffectId") && data.GetInt ("OnDestroyedEffectId") != null) ? data.GetInt ("OnDestroyedEffectId").Value : 0;

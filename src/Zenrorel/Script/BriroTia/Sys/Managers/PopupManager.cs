@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Sonity;
 using UISignal;
 using UnityEngine;
 using UnityEngine.UI;

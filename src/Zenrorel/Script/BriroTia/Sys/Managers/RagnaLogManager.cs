@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Zendenor;
 using System.IO;
 using System.Linq;
 using Zenject;

@@ -1,10 +1,8 @@
-using UisGamlyn.Core;
 using System;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using UnityEngine.Purchasing.Security;
 using System.Collections.Generic;
-using UisGamlyn.Currency;
 using Zenject;
 using Zendenor;
 

@@ -3,7 +3,6 @@ using System;
 using Zendenor;
 using UISignal;
 using ModelSignal;
-using SubDiv;
 using System.Collections.Generic;
 using ServerSignal;
 using Zenject;

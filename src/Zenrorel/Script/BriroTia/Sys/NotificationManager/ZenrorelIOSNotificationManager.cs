@@ -1,6 +1,4 @@
-using Assets.SimpleAndroidNotifications;
 using UnityEngine;
-using UnityEngine.iOS;
 
 namespace BriroTia
 {

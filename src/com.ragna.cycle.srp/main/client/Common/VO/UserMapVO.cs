@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Zendenor.Serialization;
 
 namespace BriroTia
 {

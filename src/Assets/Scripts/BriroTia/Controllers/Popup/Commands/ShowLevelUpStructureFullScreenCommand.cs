@@ -3,7 +3,7 @@ using Zenject;
 
 namespace BriroTia
 {
-    public class ShowLevelUpStructureFullScreenCommand : Signal<ShowLevelUpHeroFullScreenCommand, Ref<int>>
+    public class ShowLevelUpStructureFullScreenCommand : Signal<ShowLevelUpStructureFullScreenCommand, Ref<int>>
     {
 
     }

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Zenject;
-using Opencoding.CommandHandlerSystem;
 using GameSparks.Core;
 using GameSparks.Api.Requests;
 using GameSparks.Api.Responses;

@@ -1,4 +1,3 @@
-using Opencoding.CommandHandlerSystem;
 using Zenject;
 
 namespace BriroTia

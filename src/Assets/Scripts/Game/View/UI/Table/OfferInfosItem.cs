@@ -1,7 +1,6 @@
 using System;
 using UniRx;
 using UnityEngine;
-using UnityEngine.Purchasing;
 using UnityEngine.UI;
 using Zenject;
 

@@ -2,7 +2,6 @@ using System;
 using Zendenor;
 using EnhancedUI.EnhancedScroller;
 using UnityEngine;
-using UnityEngine.Purchasing;
 using UnityEngine.UI;
 using Zenject;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Zendenor.Components;
 using Zendenor.GamePlay.Components.Detection;
 using Zendenor;
 

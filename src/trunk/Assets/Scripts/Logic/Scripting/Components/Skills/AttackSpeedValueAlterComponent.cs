@@ -1,8 +1,6 @@
 using UnityEngine;
 
 using Zendenor;
-using Zendenor.Components;
-using Zendenor.Dirac.Components;
 using System;
 
 namespace BriroTia

@@ -1,0 +1,9 @@
+namespace BriroTia
+{
+    public enum AttackType
+    {
+        Default,
+        AOE,
+        NearestEnemy
+    }
+}

@@ -1,0 +1,10 @@
+namespace BriroTia
+{
+    public enum BattleMode
+    {
+        Normal,
+        PVP,
+        Campaign,
+        Operation
+    }
+}

@@ -1,0 +1,9 @@
+namespace BriroTia
+{
+    public enum CrateType
+    {
+        Crown,
+        PVE,
+        PVO
+    }
+}

@@ -1,0 +1,10 @@
+namespace BriroTia
+{
+    public enum HeroRarity
+    {
+        Common = 1,
+        Rare,
+        Epic,
+        Legendary
+    }
+}

@@ -1,0 +1,7 @@
+namespace BriroTia
+{
+    public interface IIdentifiableItemVO
+    {
+        int Id { get; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace BriroTia
+{
+    public interface IResourcesVO
+    {
+    }
+}

@@ -1,0 +1,11 @@
+namespace BriroTia
+{
+    public enum PerkType
+    {
+        TownHall,
+        UnlockStructure,
+        UnlockBuilding,
+        UpgradeTroops,
+        ExpandColonyLimits
+    }
+}

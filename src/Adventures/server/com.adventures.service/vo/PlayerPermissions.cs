@@ -1,0 +1,10 @@
+using System;
+
+namespace BriroTia
+{
+    [Flags]
+    public enum PlayerPermissions
+    {
+        ChatModerator = 1
+    }
+}

@@ -1,0 +1,6 @@
+namespace BriroTia
+{
+    public enum PopupType
+    {
+    }
+}

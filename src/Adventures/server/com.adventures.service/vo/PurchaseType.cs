@@ -1,0 +1,9 @@
+namespace BriroTia
+{
+    public enum PurchaseType
+    {
+        Normal,
+        Subscription,
+        FirstTimeOffer
+    }
+}

@@ -1,0 +1,10 @@
+namespace BriroTia
+{
+    public enum QuestStatus
+    {
+        InProgress,
+        Completed,
+        Claimed,
+        Unlock
+    }
+}

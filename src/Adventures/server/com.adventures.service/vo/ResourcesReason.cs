@@ -1,0 +1,7 @@
+namespace BriroTia
+{
+    public enum ResourcesReason
+    {
+        None
+    }
+}

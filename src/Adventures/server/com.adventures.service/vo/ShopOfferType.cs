@@ -1,0 +1,9 @@
+namespace BriroTia
+{
+    public enum ShopOfferType
+    {
+        Regular,
+        MostPopular,
+        BestOffer
+    }
+}

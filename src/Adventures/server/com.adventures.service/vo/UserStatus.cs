@@ -1,0 +1,7 @@
+namespace BriroTia
+{
+    public enum UserStatus
+    {
+        InFTUE
+    }
+}

@@ -1,0 +1,11 @@
+namespace BriroTia
+{
+	public enum TabName
+	{
+		Shop = 1,
+		Heroes,
+		Home,
+		Colony,
+		Social
+	}
+}

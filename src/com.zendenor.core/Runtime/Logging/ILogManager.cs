@@ -1,0 +1,9 @@
+namespace Zendenor
+{
+	using UnityEngine;
+
+	public interface ILogManager
+	{
+		void Log(LogType type, string message);
+	}
+}

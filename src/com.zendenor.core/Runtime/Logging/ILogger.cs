@@ -1,0 +1,10 @@
+namespace Zendenor
+{
+	using UnityEngine;
+
+	/** A log output **/
+	public interface ILogger
+	{
+		void Log(LogType type, string message);
+	}
+}

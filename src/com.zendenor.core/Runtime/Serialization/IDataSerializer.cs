@@ -1,0 +1,9 @@
+namespace Zendenor
+{
+	public interface IDataSerializer<T>
+	{
+		T FromIDataObject(IDataObject data);
+
+		IDataObject ToIDataObject(T data);
+	}
+}

@@ -1,0 +1,13 @@
+namespace Zendenor
+{
+	public interface ISocialResult
+	{
+		bool Success { get; }
+
+		object Data { get; }
+
+		int ResultCode { get; }
+
+		string Error { get; }
+	}
+}

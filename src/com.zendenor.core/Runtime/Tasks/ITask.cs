@@ -1,0 +1,11 @@
+namespace Zendenor
+{
+	using System;
+
+	public interface ITask
+	{
+		void Run();
+
+		event EventHandler<TaskEventArgs> TaskComplete;
+	}
+}

@@ -1,0 +1,51 @@
+// Stand-in for Unity (UnityEngine): the one host-facing class (not a Unity API) that plays the player's part for a console host or a test.
+using System;
+using UnityEngine.SceneManagement;
+
+namespace UnityEngine
+{
+	public static class UnityHost
+	{
+		public static bool QuitRequested { get; internal set; }
+
+		public static void RegisterScene(string name, Action build) => SceneManager.builders[name] = build;
+
+		public static void Build(Action build) => Engine.Build(build);
+
+		public static void Frame(float deltaTime = 1f / 30f)
+		{
+			Engine.Frame(deltaTime);
+			Input.up.Clear();
+			Input.up.UnionWith(Input.down);
+			Input.held.ExceptWith(Input.down);
+			Input.down.Clear();
+		}
+
+		public static void Run(float seconds, float deltaTime = 1f / 30f)
+		{
+			for (float t = 0f; t < seconds && !QuitRequested; t += deltaTime) Frame(deltaTime);
+		}
+
+		public static GameObject[] Roots() => Engine.objects.FindAll(go => !go.destroyed && !go.isAsset && go.transform.parent == null && (go.hideFlags & HideFlags.HideInHierarchy) == 0).ToArray();
+
+		public static void Press(KeyCode key)
+		{
+			Input.down.Add(key);
+			Input.held.Add(key);
+		}
+
+		public static void Reset()
+		{
+			Engine.Reset();
+			SceneManager.Reset();
+			Resources.Reset();
+			Time.Reset();
+			PlayerPrefs.DeleteAll();
+			Application.ResetData();
+			AssetBundle.loaded.Clear();
+			Caching.ClearCache();
+			Input.held.Clear(); Input.down.Clear(); Input.up.Clear();
+			QuitRequested = false;
+		}
+	}
+}
