@@ -40,7 +40,8 @@ namespace DG.Tweening.Core
 					if (t.elapsedDelay < t.delay) continue;
 					dt = t.elapsedDelay - t.delay;
 				}
-				t.Goto(t.position + dt, true);
+				try { t.Goto(t.position + dt, true); }
+				catch (Exception e) { Debug.LogWarning("An error inside a tween callback was taken care of: " + e); }
 				if (t.complete && t.autoKill) t.DoKill(false);
 			}
 		}

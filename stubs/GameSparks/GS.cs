@@ -115,6 +115,11 @@ public class GameSparksUnity : MonoBehaviour
 {
 	public GameSparksSettings settings;
 
-	void Start() => GameSparks.Core.GS.Initialise();
+	void Start()
+	{
+		DontDestroyOnLoad(gameObject);
+		GameSparks.Core.GS.Initialise();
+	}
+
 	void Update() => GameSparks.Core.GS.Update();
 }

@@ -17,7 +17,7 @@ namespace TMPro
 		static TMP_FontAsset defaultFont;
 		TMP_FontAsset fontAsset;
 
-		public virtual string text { get; set; } = "";
+		public string text { get; set; } = "";
 		public FontStyles fontStyle { get; set; }
 		public float fontSizeMax { get; set; } = 72f;
 		public TMP_FontAsset font

@@ -47,9 +47,9 @@ namespace UnityEngine.AI
 			float left = remainingDistance - stoppingDistance;
 			if (!isActiveAndEnabled || !hasPath || isStopped || left <= 0f || dt <= 0f) { velocity = Vector3.zero; return; }
 			var dir = (target - transform.position).normalized;
-			transform.position += dir * Mathf.Min(speed * dt, left);
+			transform.position = speed * dt >= left ? target - dir * stoppingDistance : transform.position + dir * (speed * dt);
 			velocity = dir * speed;
-			if ((dir.x != 0f || dir.z != 0f)) transform.rotation = Quaternion.LookRotation(new Vector3(dir.x, 0f, dir.z));
+			if (dir.x != 0f || dir.z != 0f) transform.rotation = Quaternion.LookRotation(new Vector3(dir.x, 0f, dir.z));
 		}
 	}
 }

@@ -26,12 +26,14 @@ namespace UnityEngine
 		const int PlaceholderDepth = 3;
 		static int deferDepth;
 		internal static int assetDepth;
+		internal static readonly List<Type> prefabHolders = new List<Type>();
 
 		internal static void Reset()
 		{
 			foreach (var go in objects.ToArray()) if (go.transform.parent == null) DestroyNow(go);
 			objects.Clear(); invokes.Clear(); behaviours.Clear(); coroutines.Clear(); destroys.Clear(); pending.Clear(); built.Clear();
 			deferDepth = assetDepth = 0;
+			prefabHolders.Clear();
 		}
 
 		internal static void Register(GameObject go)
@@ -39,7 +41,7 @@ namespace UnityEngine
 			objects.Add(go);
 			go.isAsset = assetDepth > 0;
 			go.sceneHandle = SceneManager.current;
-			if (deferDepth > 0) built.Add(go);
+			if (deferDepth > 0 && assetDepth == 0) built.Add(go);
 		}
 
 		internal static Component NewComponent(GameObject go, Type type)
@@ -148,7 +150,7 @@ namespace UnityEngine
 						if (CallReturn(b, "Start", null) is IEnumerator e) StartCoroutine(b, e);
 					}
 			}
-			Each("FixedUpdate");
+			if (Time.deltaTime > 0f) Each("FixedUpdate");
 			Each("Update");
 			RunCoroutines(false);
 			foreach (var inv in invokes.ToArray())
@@ -312,7 +314,9 @@ namespace UnityEngine
 		internal static void DontDestroyOnLoad(Object target)
 		{
 			var go = target as GameObject ?? (target as Component)?.gameObject;
-			if (go != null) go.transform.root.gameObject.sceneHandle = SceneManager.DontDestroyHandle;
+			if (go == null) return;
+			if (go.transform.parent != null) Debug.LogWarning("DontDestroyOnLoad only works for root GameObjects or components on root GameObjects.");
+			else go.sceneHandle = SceneManager.DontDestroyHandle;
 		}
 
 		internal static List<Object> FindAll(Type type, bool first)
@@ -350,11 +354,8 @@ namespace UnityEngine
 			copy.name = src.name + "(Clone)";
 			foreach (var kv in map) if (kv.Key is Component c) CopyComponent(c, (Component)kv.Value, map);
 			var t = copy.transform;
-			if (parent != null)
-			{
-				t.SetParent(parent, false);
-				if (worldStays && position == null) { t.position = src.transform.position; t.rotation = src.transform.rotation; }
-			}
+			if (parent != null) t.SetParent(parent, false);
+			if ((parent == null || worldStays) && position == null) { t.position = src.transform.position; t.rotation = src.transform.rotation; }
 			if (position != null) { t.position = position.Value; t.rotation = rotation.Value; }
 			copy.SetActive(src.active);
 			return original is GameObject ? copy : map[original];
@@ -388,7 +389,7 @@ namespace UnityEngine
 			for (var t = type; !IsCore(t); t = t.BaseType)
 				foreach (var f in t.GetFields(All))
 				{
-					if (f.IsStatic || f.IsLiteral) continue;
+					if (f.IsStatic || f.IsLiteral || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
 					if (t.Assembly == stubs)
 					{
 						var own = f.GetValue(dst);
@@ -446,18 +447,28 @@ namespace UnityEngine
 				if (c.GetType().Assembly != stubs) FillFields(c, c.GetType(), go, depth);
 		}
 
+		static readonly Dictionary<Type, FieldInfo[]> fillable = new Dictionary<Type, FieldInfo[]>();
+
 		static void FillFields(object target, Type type, GameObject holder, int depth)
 		{
-			for (var t = type; t != null && t.Assembly != stubs; t = t.BaseType)
-				foreach (var f in t.GetFields(All))
-				{
-					if (!Serialized(f) || f.GetValue(target) != null || f.GetCustomAttributes().Any(a => a.GetType().Name.StartsWith("Inject"))) continue;
-					var p = Placeholder(f.FieldType, f.Name, holder, depth);
-					if (p != null) f.SetValue(target, p);
-				}
+			if (!fillable.TryGetValue(type, out var fields))
+			{
+				var list = new List<FieldInfo>();
+				for (var t = type; t != null && t.Assembly != stubs; t = t.BaseType)
+					list.AddRange(t.GetFields(All).Where(f => Serialized(f) && !f.GetCustomAttributes().Any(a => a.GetType().Name.StartsWith("Inject"))));
+				fillable[type] = fields = list.ToArray();
+			}
+			bool holderOfPrefabs = prefabHolders.Exists(h => h.IsInstanceOfType(target));
+			foreach (var f in fields)
+			{
+				if (f.GetValue(target) != null) continue;
+				bool prefab = holderOfPrefabs || f.Name.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) >= 0 || f.Name.IndexOf("template", StringComparison.OrdinalIgnoreCase) >= 0;
+				var p = Placeholder(f.FieldType, f.Name, holder, depth, prefab);
+				if (p != null) f.SetValue(target, p);
+			}
 		}
 
-		static object Placeholder(Type ft, string name, GameObject holder, int depth)
+		static object Placeholder(Type ft, string name, GameObject holder, int depth, bool prefab)
 		{
 			if (ft.IsArray) return Array.CreateInstance(ft.GetElementType(), 0);
 			if (ft.IsGenericType) return Activator.CreateInstance(ft);
@@ -465,7 +476,6 @@ namespace UnityEngine
 			if (depth >= PlaceholderDepth || ft.IsAbstract) return null;
 			if (ft == typeof(GameObject) || typeof(Component).IsAssignableFrom(ft))
 			{
-				bool prefab = name.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) >= 0;
 				if (prefab) assetDepth++;
 				try
 				{
@@ -495,7 +505,7 @@ namespace UnityEngine
 			return null;
 		}
 
-		static Object New(Type t)
+		internal static Object New(Type t)
 		{
 			if (t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null) return (Object)Activator.CreateInstance(t, true);
 			var o = (Object)RuntimeHelpers.GetUninitializedObject(t);

@@ -50,7 +50,7 @@ namespace UnityEngine
 		public Component AddComponent(Type type)
 		{
 			foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (var t in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
+				foreach (var t in new[] { r.m_Type0, r.m_Type1 })
 					if (t != null && GetComponent(t) == null) AddComponent(t);
 			if (typeof(Transform).IsAssignableFrom(type))
 			{

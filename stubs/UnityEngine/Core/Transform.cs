@@ -134,4 +134,9 @@ namespace UnityEngine
 			}
 		}
 	}
+
+	public static class RectTransformUtility
+	{
+		public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint) => rect.rect.Contains(rect.InverseTransformPoint(screenPoint));
+	}
 }

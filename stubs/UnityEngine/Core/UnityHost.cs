@@ -12,6 +12,8 @@ namespace UnityEngine
 
 		public static void Build(Action build) => Engine.Build(build);
 
+		public static void PrefabHolder(Type type) => Engine.prefabHolders.Add(type);
+
 		public static void Frame(float deltaTime = 1f / 30f)
 		{
 			Engine.Frame(deltaTime);
@@ -23,10 +25,17 @@ namespace UnityEngine
 
 		public static void Run(float seconds, float deltaTime = 1f / 30f)
 		{
-			for (float t = 0f; t < seconds && !QuitRequested; t += deltaTime) Frame(deltaTime);
+			for (int n = (int)Math.Ceiling(seconds / deltaTime - 1e-4); n > 0 && !QuitRequested; n--) Frame(deltaTime);
 		}
 
 		public static GameObject[] Roots() => Engine.objects.FindAll(go => !go.destroyed && !go.isAsset && go.transform.parent == null && (go.hideFlags & HideFlags.HideInHierarchy) == 0).ToArray();
+
+		public static void Pause(bool paused)
+		{
+			if (paused) Engine.ForAll("OnApplicationFocus", false);
+			Engine.ForAll("OnApplicationPause", paused);
+			if (!paused) Engine.ForAll("OnApplicationFocus", true);
+		}
 
 		public static void Press(KeyCode key)
 		{
@@ -44,7 +53,9 @@ namespace UnityEngine
 			Application.ResetData();
 			AssetBundle.loaded.Clear();
 			Caching.ClearCache();
-			Input.held.Clear(); Input.down.Clear(); Input.up.Clear();
+			Input.held.Clear();
+			Input.down.Clear();
+			Input.up.Clear();
 			QuitRequested = false;
 		}
 	}

@@ -9,8 +9,8 @@ namespace UnityEngine.EventSystems
 	{
 		public static EventSystem current { get; set; }
 
-		protected virtual void OnEnable() => current = this;
-		protected virtual void OnDisable() { if (current == this) current = null; }
+		void OnEnable() => current = this;
+		void OnDisable() { if (current == this) current = null; }
 
 		// No UI ray casting happens in the stand-in: no pointer is ever over a UI object.
 		public bool IsPointerOverGameObject(int pointerId) => false;

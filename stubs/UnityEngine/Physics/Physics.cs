@@ -139,16 +139,17 @@ namespace UnityEngine
 			var now = new HashSet<(Collider, Collider)>();
 			for (int i = 0; i < all.Count; i++)
 				for (int j = i + 1; j < all.Count; j++)
-					if (all[i].gameObject != all[j].gameObject && Physics.Overlap(all[i], all[j])) now.Add((all[i], all[j]));
+					if (all[i].gameObject != all[j].gameObject && Physics.Overlap(all[i], all[j])) now.Add(all[i].GetInstanceID() < all[j].GetInstanceID() ? (all[i], all[j]) : (all[j], all[i]));
 			foreach (var pair in now) Send(pair, touching.Contains(pair) ? "OnTriggerStay" : "OnTriggerEnter");
 			foreach (var pair in touching)
-				if (!now.Contains(pair) && pair.Item1.Live && pair.Item2.Live) Send(pair, "OnTriggerExit");
+				if (!now.Contains(pair)) Send(pair, "OnTriggerExit");
 			touching.Clear();
 			touching.UnionWith(now);
 		}
 
 		static void Send((Collider a, Collider b) pair, string message)
 		{
+			if (!pair.a.Live || !pair.b.Live) return;
 			foreach (var mb in pair.a.GetComponents<MonoBehaviour>()) Engine.Call(mb, message, pair.b);
 			foreach (var mb in pair.b.GetComponents<MonoBehaviour>()) Engine.Call(mb, message, pair.a);
 		}

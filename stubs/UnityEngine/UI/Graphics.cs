@@ -6,7 +6,7 @@ namespace UnityEngine.UI
 	[RequireComponent(typeof(RectTransform))]
 	public abstract class Graphic : UIBehaviour
 	{
-		public virtual Color color { get; set; } = Color.white;
+		public Color color { get; set; } = Color.white;
 		public RectTransform rectTransform => transform as RectTransform;
 	}
 
@@ -28,7 +28,7 @@ namespace UnityEngine.UI
 
 	public class Text : MaskableGraphic
 	{
-		public virtual string text { get; set; } = "";
+		public string text { get; set; } = "";
 	}
 
 	public class Mask : UIBehaviour

@@ -20,8 +20,8 @@ namespace UnityEngine.UI
 	public abstract class LayoutGroup : UIBehaviour
 	{
 		public RectOffset padding { get; set; } = new RectOffset();
-		public virtual void SetLayoutHorizontal() { }
-		public virtual void SetLayoutVertical() { }
+		public void SetLayoutHorizontal() { }
+		public void SetLayoutVertical() { }
 	}
 
 	public abstract class HorizontalOrVerticalLayoutGroup : LayoutGroup
@@ -33,8 +33,8 @@ namespace UnityEngine.UI
 
 	public class ContentSizeFitter : UIBehaviour
 	{
-		public virtual void SetLayoutHorizontal() { }
-		public virtual void SetLayoutVertical() { }
+		public void SetLayoutHorizontal() { }
+		public void SetLayoutVertical() { }
 	}
 
 	public class LayoutElement : UIBehaviour

@@ -2,5 +2,5 @@ namespace BriroTia
 {
 	using Zenject;
 
-	public class GetNewStandingsCommand : BaseServiceSignal<GetLeaderboardCommand, LeaderboardRequestVO> { }
+	public class GetNewStandingsCommand : BaseServiceSignal<GetNewStandingsCommand, LeaderboardRequestVO> { }
 }

@@ -1,0 +1,10 @@
+namespace BriroTia
+{
+    public enum BattleType
+    {
+        PVP,
+        PVE,
+        FTUE,
+        Test
+    }
+}

@@ -1,0 +1,13 @@
+namespace BriroTia
+{
+	public class FullScreenPopup : BasePopup
+	{
+		public override Popup Type
+		{
+			get
+			{
+				return Popup.Fullscreen;
+			}
+		}
+	}
+}

@@ -1,0 +1,11 @@
+namespace BriroTia
+{
+	public enum Popup
+	{
+		None,
+		Small,
+		Panel,
+		Fullscreen,
+		Special
+	}
+}
