@@ -11,8 +11,10 @@ namespace Zenject
 
 		internal void AddHandler(Delegate handler) { handlers.Add(handler); }
 		internal void RemoveHandler(Delegate handler) { handlers.Remove(handler); }
-		protected void AddListener(Delegate listener) { listeners.Add(listener); }
-		protected void RemoveListener(Delegate listener) { listeners.Remove(listener); }
+		protected void Listen(Delegate listener) { listeners.Add(listener); }
+		protected void Unlisten(Delegate listener) { listeners.Remove(listener); }
+
+		public bool HasHandler { get { return handlers.Count + listeners.Count > 0; } }
 
 		protected Delegate[] Targets()
 		{
@@ -25,8 +27,8 @@ namespace Zenject
 
 	public abstract class Signal<TDerived> : SignalBase
 	{
-		public static TDerived operator +(Signal<TDerived> signal, Action listener) { signal.AddListener(listener); return (TDerived)(object)signal; }
-		public static TDerived operator -(Signal<TDerived> signal, Action listener) { signal.RemoveListener(listener); return (TDerived)(object)signal; }
+		public static TDerived operator +(Signal<TDerived> signal, Action listener) { signal.Listen(listener); return (TDerived)(object)signal; }
+		public static TDerived operator -(Signal<TDerived> signal, Action listener) { signal.Unlisten(listener); return (TDerived)(object)signal; }
 
 		public void Fire()
 		{
@@ -36,8 +38,11 @@ namespace Zenject
 
 	public abstract class Signal<TDerived, TParam1> : SignalBase
 	{
-		public static TDerived operator +(Signal<TDerived, TParam1> signal, Action<TParam1> listener) { signal.AddListener(listener); return (TDerived)(object)signal; }
-		public static TDerived operator -(Signal<TDerived, TParam1> signal, Action<TParam1> listener) { signal.RemoveListener(listener); return (TDerived)(object)signal; }
+		public static TDerived operator +(Signal<TDerived, TParam1> signal, Action<TParam1> listener) { signal.Listen(listener); return (TDerived)(object)signal; }
+		public static TDerived operator -(Signal<TDerived, TParam1> signal, Action<TParam1> listener) { signal.Unlisten(listener); return (TDerived)(object)signal; }
+
+		public void AddListener(Action<TParam1> listener) { Listen(listener); }
+		public void RemoveListener(Action<TParam1> listener) { Unlisten(listener); }
 
 		public void Fire(TParam1 p1)
 		{
@@ -47,8 +52,8 @@ namespace Zenject
 
 	public abstract class Signal<TDerived, TParam1, TParam2> : SignalBase
 	{
-		public static TDerived operator +(Signal<TDerived, TParam1, TParam2> signal, Action<TParam1, TParam2> listener) { signal.AddListener(listener); return (TDerived)(object)signal; }
-		public static TDerived operator -(Signal<TDerived, TParam1, TParam2> signal, Action<TParam1, TParam2> listener) { signal.RemoveListener(listener); return (TDerived)(object)signal; }
+		public static TDerived operator +(Signal<TDerived, TParam1, TParam2> signal, Action<TParam1, TParam2> listener) { signal.Listen(listener); return (TDerived)(object)signal; }
+		public static TDerived operator -(Signal<TDerived, TParam1, TParam2> signal, Action<TParam1, TParam2> listener) { signal.Unlisten(listener); return (TDerived)(object)signal; }
 
 		public void Fire(TParam1 p1, TParam2 p2)
 		{
@@ -58,8 +63,8 @@ namespace Zenject
 
 	public abstract class Signal<TDerived, TParam1, TParam2, TParam3> : SignalBase
 	{
-		public static TDerived operator +(Signal<TDerived, TParam1, TParam2, TParam3> signal, Action<TParam1, TParam2, TParam3> listener) { signal.AddListener(listener); return (TDerived)(object)signal; }
-		public static TDerived operator -(Signal<TDerived, TParam1, TParam2, TParam3> signal, Action<TParam1, TParam2, TParam3> listener) { signal.RemoveListener(listener); return (TDerived)(object)signal; }
+		public static TDerived operator +(Signal<TDerived, TParam1, TParam2, TParam3> signal, Action<TParam1, TParam2, TParam3> listener) { signal.Listen(listener); return (TDerived)(object)signal; }
+		public static TDerived operator -(Signal<TDerived, TParam1, TParam2, TParam3> signal, Action<TParam1, TParam2, TParam3> listener) { signal.Unlisten(listener); return (TDerived)(object)signal; }
 
 		public void Fire(TParam1 p1, TParam2 p2, TParam3 p3)
 		{
@@ -69,8 +74,8 @@ namespace Zenject
 
 	public abstract class Signal<TDerived, TParam1, TParam2, TParam3, TParam4> : SignalBase
 	{
-		public static TDerived operator +(Signal<TDerived, TParam1, TParam2, TParam3, TParam4> signal, Action<TParam1, TParam2, TParam3, TParam4> listener) { signal.AddListener(listener); return (TDerived)(object)signal; }
-		public static TDerived operator -(Signal<TDerived, TParam1, TParam2, TParam3, TParam4> signal, Action<TParam1, TParam2, TParam3, TParam4> listener) { signal.RemoveListener(listener); return (TDerived)(object)signal; }
+		public static TDerived operator +(Signal<TDerived, TParam1, TParam2, TParam3, TParam4> signal, Action<TParam1, TParam2, TParam3, TParam4> listener) { signal.Listen(listener); return (TDerived)(object)signal; }
+		public static TDerived operator -(Signal<TDerived, TParam1, TParam2, TParam3, TParam4> signal, Action<TParam1, TParam2, TParam3, TParam4> listener) { signal.Unlisten(listener); return (TDerived)(object)signal; }
 
 		public void Fire(TParam1 p1, TParam2 p2, TParam3 p3, TParam4 p4)
 		{

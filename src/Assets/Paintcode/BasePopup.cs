@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using TMPro;
 using UnityEngine;
 using Zenject;
 
@@ -17,8 +16,7 @@ namespace BriroTia
 		[SerializeField]
 		private Transform contentAnchor;
 
-		[SerializeField]
-		private TextMeshProUGUI titleLabel;
+		public RagnaUIText titleText;
 
 		[SerializeField]
 		private GameObject closeButton;
@@ -107,8 +105,8 @@ namespace BriroTia
 
 		private void Display(Page page)
 		{
-			titleLabel.text = page.Title;
-			titleLabel.gameObject.SetActive(!string.IsNullOrEmpty(page.Title));
+			titleText.text = page.Title;
+			titleText.gameObject.SetActive(!string.IsNullOrEmpty(page.Title));
 			closeButton.SetActive(page.IsClosable);
 		}
 

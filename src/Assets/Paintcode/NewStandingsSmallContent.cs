@@ -194,7 +194,7 @@ namespace BriroTia
 		{
 			LeaderBoardPlayerListItem leaderBoardPlayerListItem = scroller.GetCellView(factory) as LeaderBoardPlayerListItem;
 			LeaderboardEntryVO leaderboardEntryVO = list[dataIndex];
-			leaderBoardPlayerListItem.Init(leaderboardEntryVO, LeagueVO, (leaderboardEntryVO.Trophies > LeagueVO.PromotedThreshold) ? PromotionStatus.Promoted : ((leaderboardEntryVO.Trophies < LeagueVO.DemotedThreshold) ? PromotionStatus.Demoted : PromotionStatus.Neutral));
+			leaderBoardPlayerListItem.Init(leaderboardEntryVO, LeagueVO, (leaderboardEntryVO.Trophies > LeagueVO.PromotedThreshold) ? PromotionStatus.Promote : ((leaderboardEntryVO.Trophies < LeagueVO.DemotedThreshold) ? PromotionStatus.Demote : PromotionStatus.Keep));
 			return leaderBoardPlayerListItem;
 		}
 	}

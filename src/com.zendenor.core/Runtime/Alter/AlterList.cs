@@ -23,6 +23,11 @@ namespace Zendenor.GamePlay.Components
 			alters.RemoveAll(a => a.Property == property && a.Channel == channel);
 		}
 
+		public void Clear()
+		{
+			alters.Clear();
+		}
+
 		public float Compute(AlterProperty property, float value, int channel)
 		{
 			foreach (IAlter alter in alters)

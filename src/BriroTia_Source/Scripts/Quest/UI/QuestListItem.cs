@@ -5,7 +5,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UniRx;
 using Zenject;
-using BriroTia.Constants;
 using Zendenor;
 
 

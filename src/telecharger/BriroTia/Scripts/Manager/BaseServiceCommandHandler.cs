@@ -108,9 +108,9 @@ namespace BriroTia
                         {
                             int type = messages[i].GetInt("Type").Value;
 
-                            IDataObject data = messages[i].GetDataObject("Data");
+                            IDataObject d = messages[i].GetDataObject("Data");
 
-                            serverMessageSignal.Fire((ServiceMessageType)type, data);
+                            serverMessageSignal.Fire((ServiceMessageType)type, d);
                         }
                     }
                 }

@@ -130,7 +130,7 @@ namespace BriroTia
             }
         }
 
-        public void Show(Type contentType, string title, bool isClosableButtonNeeded)
+        public void Show(Type contentType, string title = "", bool isClosableButtonNeeded = true)
         {
             IPopupContent content = popupContentTypeContentDictionary[contentType];
             content.gameObject.SetActive(true);
@@ -138,7 +138,7 @@ namespace BriroTia
             popupTypePopupDictionnary[content.Type].Show(content, title, isClosableButtonNeeded);
         }
 
-        public void AddContent(Type contentType, string title, bool isClosableButtonNeeded)
+        public void AddContent(Type contentType, string title, bool isClosableButtonNeeded = true)
         {
             IPopupContent content = popupContentTypeContentDictionary[contentType];
             content.gameObject.SetActive(true);

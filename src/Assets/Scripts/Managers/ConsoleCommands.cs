@@ -1,0 +1,6 @@
+namespace BriroTia
+{
+    public class ConsoleCommands
+    {
+    }
+}

@@ -1,0 +1,4 @@
+namespace BriroTia {
+    public class AssetResourceModel : DataModel<AssetResourceVO> {
+    }
+}

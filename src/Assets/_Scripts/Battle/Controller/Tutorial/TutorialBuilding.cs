@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace BriroTia
+{
+	public class TutorialBuilding : MonoBehaviour
+	{
+		public int SlotId { get; set; }
+	}
+}

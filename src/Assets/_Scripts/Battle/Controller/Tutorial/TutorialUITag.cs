@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace BriroTia
+{
+	public class TutorialUITag : MonoBehaviour
+	{
+		public string Tag;
+	}
+}

@@ -1,0 +1,9 @@
+namespace BriroTia
+{
+	public enum PromotionStatus
+	{
+		Keep,
+		Promote,
+		Demote
+	}
+}

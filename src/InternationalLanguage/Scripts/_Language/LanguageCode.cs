@@ -1,0 +1,11 @@
+namespace BriroTia
+{
+	public enum LanguageCode
+	{
+		EN,
+		FR,
+		PT,
+		ES,
+		DE
+	}
+}

@@ -1,0 +1,9 @@
+namespace BriroTia
+{
+	public enum CrateInfoMode
+	{
+		NormalCrate,
+		ConfirmAds,
+		OpenAds
+	}
+}

@@ -1,0 +1,8 @@
+namespace BriroTia
+{
+    public static class TextureRenderSystemID
+    {
+        public const string Mothership = "Mothership";
+        public const string MothershipRoom = "MothershipRoom";
+    }
+}
