@@ -115,11 +115,7 @@ public class GameSparksUnity : MonoBehaviour
 {
 	public GameSparksSettings settings;
 
-	void Start()
-	{
-		DontDestroyOnLoad(gameObject);
-		GameSparks.Core.GS.Initialise();
-	}
-
+	void Awake() => DontDestroyOnLoad(gameObject);
+	void Start() => GameSparks.Core.GS.Initialise();
 	void Update() => GameSparks.Core.GS.Update();
 }

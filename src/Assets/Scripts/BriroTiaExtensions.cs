@@ -13,6 +13,11 @@ namespace BriroTia
             return Language.Get(key);
         }
 
+        public static string Format(this string format, params object[] args)
+        {
+            return string.Format(format, args);
+        }
+
         public static string ToFormattedPrice(this int value)
         {
             return value.ToString("N0", CultureInfo.InvariantCulture);
@@ -37,7 +42,7 @@ namespace BriroTia
             List<string> parts = new List<string>();
             for (int i = 0; i < values.Length && (allUnits || parts.Count < 2); i++)
             {
-                if (values[i] > 0 || parts.Count > 0)
+                if (values[i] > 0)
                 {
                     parts.Add(values[i] + units[i]);
                 }

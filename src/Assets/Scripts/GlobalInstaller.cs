@@ -3,7 +3,6 @@ using Zenject;
 using Zendenor;
 using Zendenor.Analytics;
 using System;
-using BriroTia.Audio;
 using BriroTia;
 
 namespace BriroTia

@@ -1,7 +1,5 @@
 using Zenject;
-using BriroTia.Signal;
 using UnityEngine;
-using BriroTia.Manager;
 using UnityEngine.UI;
 
 namespace BriroTia.Tests

@@ -321,4 +321,11 @@ namespace UnityEngine
 			destroyed = true;
 		}
 	}
+
+	// A bundle's manifest: the stand-in's bundles are blank placeholders, so their manifest lists no bundle.
+	public class AssetBundleManifest : Object
+	{
+		public string[] GetAllAssetBundles() => new string[0];
+		public Hash128 GetAssetBundleHash(string assetBundleName) => default;
+	}
 }

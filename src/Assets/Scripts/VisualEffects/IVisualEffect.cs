@@ -3,7 +3,7 @@ using UnityEngine;
 
 namespace BriroTia
 {
-    /// A pooled visual effect: played at a position or on an owner, and stopped at once or after a delay; tells when it stops.
+    // A pooled visual effect: played at a position or on an owner, and stopped at once or after a delay; tells when it stops.
     public interface IVisualEffect
     {
         event EventHandler OnStop;

@@ -1,6 +1,6 @@
 namespace BriroTia
 {
-    /// The moments of an item's life that an effect component plays a visual effect for.
+    // The moments of an item's life that an effect component plays a visual effect for.
     public enum VisualEffectActions
     {
         OnSpawn,

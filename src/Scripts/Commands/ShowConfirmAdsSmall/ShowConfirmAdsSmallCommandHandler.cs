@@ -10,7 +10,7 @@ namespace BriroTia
 		public void Execute(Ref<ConfirmAdsSmallContent.Mode> mode)
 		{
 			content.Init(mode);
-			manager.Show(content.GetType(), "RC_GENERAL_PANEL_162".ToLocalizedString(), ((ConfirmAdsSmallContent.Mode) mode == ConfirmAdsSmallContent.Mode.Free));
+			manager.Show(content.GetType(), "RC_GENERAL_PANEL_162".ToLocalizedString(), ((ConfirmAdsSmallContent.Mode) mode == ConfirmAdsSmallContent.Mode.Confirm));
 		}
 	}
 }

@@ -2,10 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using BriroTia;
-using BriroTia.Signal;
 using Zenject;
-using BriroTia.Model;
-using BriroTia.Manager;
 
 namespace BriroTia.Tests
 {

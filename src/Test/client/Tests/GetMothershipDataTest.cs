@@ -1,10 +1,8 @@
 using System.Collections;
 using System.Collections.Generic;
-using BriroTia.Model;
 using UnityEngine;
 using UnityEngine.UI;
 using Zenject;
-using BriroTia.Signal;
 
 namespace BriroTia.Tests
 {

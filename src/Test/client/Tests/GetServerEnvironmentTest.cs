@@ -1,15 +1,12 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using BriroTia.Model;
 using UnityEngine;
 using UnityEngine.UI;
 using Zenject;
-using BriroTia.Signal;
 using System.Collections.Generic;
 using UnityEngine.Networking;
 using UnityEngine.Events;
-using BriroTia.Manager;
 
 namespace BriroTia.Tests
 {

@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using BriroTia.Model;
 using UnityEngine;
 using UnityEngine.UI;
 using Zenject;

@@ -4,49 +4,60 @@ using UnityEngine.AI;
 
 namespace BriroTia
 {
-    /// Movement of a unit through its NavMeshAgent, which walks to the target (followed if it moves) at the component's speed.
+    // Movement of a unit through its NavMeshAgent, which walks to the target (followed if it moves) at the component's speed.
     public class UnityNavmeshAgentMovementComponent : BaseMovementComponent
     {
         private NavMeshAgent agent;
 
         public bool IsDestinationSet { get; set; }
 
+        private NavMeshAgent Agent
+        {
+            get
+            {
+                if (agent == null)
+                {
+                    agent = GetComponent<NavMeshAgent>();
+                    if (agent == null)
+                    {
+                        agent = gameObject.AddComponent<NavMeshAgent>();
+                    }
+                }
+                return agent;
+            }
+        }
+
         private void Awake()
         {
-            agent = GetComponent<NavMeshAgent>();
-            if (agent == null)
-            {
-                agent = gameObject.AddComponent<NavMeshAgent>();
-            }
-            OnMovementEnded += (sender, e) => agent.ResetPath();
+            OnMovementEnded += (sender, e) => Agent.ResetPath();
             OnMovementCompleted += (sender, e) => IsDestinationSet = false;
         }
 
         public void Warp(Vector3 position)
         {
-            agent.Warp(position);
+            Agent.Warp(position);
         }
 
         protected override void BeginMovement()
         {
-            agent.speed = Speed;
-            agent.stoppingDistance = stoppingDistance;
-            agent.isStopped = false;
-            agent.SetDestination(Target.Position);
+            Agent.speed = Speed;
+            Agent.stoppingDistance = stoppingDistance;
+            Agent.isStopped = false;
+            Agent.SetDestination(Target.Position);
         }
 
         protected override void StepMovement(float deltaTime)
         {
-            agent.speed = Speed;
-            if (agent.destination != Target.Position)
+            Agent.speed = Speed;
+            if (Agent.destination != Target.Position)
             {
-                agent.SetDestination(Target.Position);
+                Agent.SetDestination(Target.Position);
             }
         }
 
         protected override bool HasArrived()
         {
-            return agent.remainingDistance <= stoppingDistance + 0.01f;
+            return Agent.remainingDistance <= stoppingDistance + 0.01f;
         }
 
         public override void Reset()

@@ -1,5 +1,4 @@
 using Zendenor.Analytics;
-using Zendenor.Serialization;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.EventSystems;

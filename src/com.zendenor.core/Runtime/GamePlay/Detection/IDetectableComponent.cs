@@ -1,8 +1,7 @@
 namespace Zendenor.GamePlay.Components.Detection
 {
 	/** An item that detectors can find, by its tags **/
-	public interface IDetectableComponent : IItemComponent
+	public interface IDetectableComponent : IItemComponent, ITagComponent
 	{
-		TagList TagList { get; }
 	}
 }

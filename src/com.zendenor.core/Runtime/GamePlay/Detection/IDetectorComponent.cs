@@ -4,12 +4,11 @@ namespace Zendenor.GamePlay.Components.Detection
 	using System.Collections.Generic;
 
 	/** Finds the detectables whose tags pass its filter in each of its ranges, and tells when one enters or leaves a range **/
-	public interface IDetectorComponent : IItemComponent
+	public interface IDetectorComponent : IItemComponent, ITagFilterComponent
 	{
 		event EventHandler<DetectorComponentEventArgs> OnDetectionRangeEnter;
 		event EventHandler<DetectorComponentEventArgs> OnDetectionRangeExit;
 
-		TagFilter TagFilter { get; }
 		IList<IdentifiedDetectionRange> DetectionRanges { get; }
 
 		void SetDetectionRange(int detectionRangeId, DetectionRange range);

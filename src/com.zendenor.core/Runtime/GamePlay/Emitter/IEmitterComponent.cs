@@ -4,7 +4,7 @@ namespace Zendenor
 	using System.Collections.Generic;
 
 	/** Emits the amounts of its channels to its target receiver, once or every Rate seconds (Auto), each emission applied Delay seconds after it starts **/
-	public interface IEmitterComponent : IItemComponent
+	public interface IEmitterComponent : IItemComponent, ITagFilterComponent
 	{
 		event EventHandler OnEmitterStarted;
 		event EventHandler OnEmitterStopped;
@@ -16,7 +16,6 @@ namespace Zendenor
 		event EventHandler OnEmissionRateChanged;
 
 		IReceiverComponent Target { get; set; }
-		TagFilter TagFilter { get; }
 		IList<int> Channels { get; }
 		float Rate { get; set; }
 		float Delay { get; set; }

@@ -12,6 +12,7 @@ namespace Zendenor
 		int ProjectilesCount { get; set; }
 		Transform ProjectileAnchor { get; set; }
 		int NumberOfProjectilesByEmission { get; set; }
+		bool AutoManagedProjectile { get; set; }
 		IGameObjectInstancier<GameObject> Instancier { get; set; }
 	}
 }

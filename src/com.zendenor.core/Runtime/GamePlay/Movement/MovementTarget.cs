@@ -2,11 +2,11 @@ namespace Zendenor
 {
 	using UnityEngine;
 
-	/** Where a movement goes: a fixed point, or a transform followed while it moves **/
+	/** Where a movement goes: a fixed point, or a transform followed while it moves (and its last place once it is gone) **/
 	public class MovementTarget
 	{
 		private readonly Transform transform;
-		private readonly Vector3 position;
+		private Vector3 position;
 
 		public MovementTarget(Vector3 position)
 		{
@@ -16,11 +16,19 @@ namespace Zendenor
 		public MovementTarget(Transform transform)
 		{
 			this.transform = transform;
+			position = transform.position;
 		}
 
 		public Vector3 Position
 		{
-			get { return transform != null ? transform.position : position; }
+			get
+			{
+				if (transform != null)
+				{
+					position = transform.position;
+				}
+				return position;
+			}
 		}
 	}
 }

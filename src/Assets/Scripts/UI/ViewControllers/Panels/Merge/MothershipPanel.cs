@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Assets.Scripts.UI.ViewControllers.Popup;
 using UnityEngine;
 using UnityEngine.AI;
 using UnityEngine.UI;
@@ -198,7 +197,7 @@ namespace BriroTia
 
             BuildMothershipNavMesh(go);
             patrolMinionManager.SpawnPatrollingMinionWithTargets(ref WaypointsTransform,
-                gameDataModel.GameConfigs.PatrolMinionConfigVO.MothershipMinionId, gameDataModel.GameConfigs.PatrolMinionConfigVO.NbMinionInMothership, parentTransform:patrollingMinionRoot);
+                gameDataModel.GameConfigs.PatrolMinionConfigVO.MothershipMinionId, gameDataModel.GameConfigs.PatrolMinionConfigVO.NbMinionInMothership, root:patrollingMinionRoot);
 
             OnSelectTab(TabName.Home);
         }

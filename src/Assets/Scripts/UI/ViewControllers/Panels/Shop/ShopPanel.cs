@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using Assets.Scripts.UI.ViewControllers;
 using UnityEngine;
 using UnityEngine.UI;
 using Zenject;
@@ -149,7 +148,7 @@ namespace BriroTia
 
         private void PurchasePack(ProductVO vo)
         {
-            if (vo.ProductType == PurchaseType.Normal)
+            if (vo.ProductType == ProductVO.Type.Consumable)
             {
                 productShopManager.Purchase(vo.Id, OnPurchaseResult);
             }

@@ -1,0 +1,9 @@
+namespace BriroTia
+{
+	public enum CameraMode
+	{
+		None,
+		FollowTarget,
+		Free
+	}
+}

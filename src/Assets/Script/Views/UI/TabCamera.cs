@@ -1,0 +1,8 @@
+namespace BriroTia
+{
+	public enum TabCamera
+	{
+		Home,
+		Colony
+	}
+}

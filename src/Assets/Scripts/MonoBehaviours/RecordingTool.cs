@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace BriroTia
+{
+    public class RecordingTool : MonoBehaviour
+    {
+    }
+}

@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace BriroTia
+{
+    public class TransformList : MonoBehaviour
+    {
+        public List<Transform> transformList;
+    }
+}

@@ -1,0 +1,8 @@
+namespace BriroTia
+{
+    public enum MinionInputEvent
+    {
+        Stop = 20,
+        StartPatrolling = 21
+    }
+}

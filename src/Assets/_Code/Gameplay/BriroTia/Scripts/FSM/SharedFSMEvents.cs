@@ -1,0 +1,9 @@
+namespace BriroTia
+{
+    public enum SharedFSMEvents
+    {
+        OnKilled = 1,
+        OnStunned = 2,
+        OnStunEnded = 3
+    }
+}

@@ -1,0 +1,8 @@
+namespace BriroTia
+{
+    public enum WalkerState
+    {
+        Walk = 10,
+        Wait = 11
+    }
+}

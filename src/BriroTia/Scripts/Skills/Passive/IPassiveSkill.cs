@@ -1,0 +1,7 @@
+namespace BriroTia
+{
+    public interface IPassiveSkill
+    {
+        void Init(PassiveSkillsVO passiveSkillVO, int currentLevel);
+    }
+}

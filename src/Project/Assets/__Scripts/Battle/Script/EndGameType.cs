@@ -1,0 +1,10 @@
+namespace BriroTia
+{
+    public enum EndGameType
+    {
+        Victory,
+        Death,
+        TimeOut,
+        Retreat
+    }
+}

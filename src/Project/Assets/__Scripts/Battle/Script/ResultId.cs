@@ -1,0 +1,7 @@
+namespace BriroTia
+{
+    public static class ResultId
+    {
+        public const int NONE = 0;
+    }
+}

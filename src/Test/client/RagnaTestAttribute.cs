@@ -1,0 +1,9 @@
+using System;
+
+namespace BriroTia.Tests
+{
+	[AttributeUsage(AttributeTargets.Method)]
+	public class RagnaTestAttribute : Attribute
+	{
+	}
+}
