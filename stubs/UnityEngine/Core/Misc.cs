@@ -72,6 +72,7 @@ namespace UnityEngine
 		}
 		public static string streamingAssetsPath => Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
 		public static string identifier => "com.zendenor.brirotia";
+		public static string version => typeof(Application).Assembly.GetName().Version.ToString(3);
 		public static RuntimePlatform platform => OperatingSystem.IsWindows() ? RuntimePlatform.WindowsPlayer : OperatingSystem.IsMacOS() ? RuntimePlatform.OSXPlayer : RuntimePlatform.LinuxPlayer;
 		public static void OpenURL(string url) => Console.WriteLine("[OpenURL] " + url);
 		public static void Quit()

@@ -16,8 +16,8 @@ namespace BriroTia
     public UniRx.ReactiveProperty<bool> IsNewReactive = new UniRx.ReactiveProperty<bool>();
     public ReactiveProperty<bool> DataChanged = new ReactiveProperty<bool>();
 
-    public UserHeroVO(int id, int level, int tokens, int deckindex, bool isnew, bool isjustunlocked, int stoneid,
-      float activestoneendtime)
+    public UserHeroVO(int id, int level, int tokens, int deckindex = -1, bool isnew = false, bool isjustunlocked = false, int stoneid = 0,
+      float activestoneendtime = 0)
     {
       this.id = id;
       this.level = level;
