@@ -4,6 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
 using UnityEngine;
 using Object = UnityEngine.Object;
 
@@ -229,7 +230,17 @@ namespace Zenject
 				else ((PropertyInfo)pair.Key).SetValue(instance, value);
 			}
 			foreach (var method in info.Methods)
-				method.Invoke(instance, method.GetParameters().Select(p => ResolveParameter(p, type, extras)).ToArray());
+				Call(() => method.Invoke(instance, method.GetParameters().Select(p => ResolveParameter(p, type, extras)).ToArray()));
+		}
+
+		static object Call(Func<object> invoke)
+		{
+			try { return invoke(); }
+			catch (TargetInvocationException e)
+			{
+				ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+				throw;
+			}
 		}
 
 		public void Inject(object instance)
@@ -247,7 +258,7 @@ namespace Zenject
 			var extras = extraArgs != null ? extraArgs.ToList() : new List<object>();
 			var constructor = Info(type).Constructor;
 			var instance = constructor != null
-				? constructor.Invoke(constructor.GetParameters().Select(p => ResolveParameter(p, type, extras)).ToArray())
+				? Call(() => constructor.Invoke(constructor.GetParameters().Select(p => ResolveParameter(p, type, extras)).ToArray()))
 				: Activator.CreateInstance(type);
 			early(instance);
 			InjectMembers(instance, extras);
@@ -339,7 +350,9 @@ namespace Zenject
 			{
 				var instance = toInject[0];
 				toInject.RemoveAt(0);
-				if (done.Add(instance)) Inject(instance);
+				if (!done.Add(instance)) continue;
+				try { Inject(instance); }
+				catch (Exception e) { Debug.LogError("Zenject: could not inject " + instance + ": " + e); }
 			}
 		}
 

@@ -721,7 +721,7 @@ namespace BriroTia
             return new Vector3();
         }
 
-		public Vector3 GetWorldPoint(string[] layers)
+		public Vector3 GetWorldPoint(params string[] layers)
 		{
 			RaycastHit hit;
 			var ray = camera.ScreenPointToRay(GetInputPosition());

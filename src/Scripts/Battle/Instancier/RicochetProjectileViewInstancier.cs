@@ -1,5 +1,4 @@
 using Zendenor;
-using BriroTia.PassiveSkill;
 using UnityEngine;
 using Zenject;
 

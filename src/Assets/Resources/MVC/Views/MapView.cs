@@ -271,8 +271,8 @@ namespace BriroTia
             CurrentMap.RemoveSlot(slot);
         }
 
-        public BuildingSlot CreateSlot(int id, float slotX, float slotY, float slotZ, int level, int stoneId, float stoneActiveTime,
-            int stoneLevel)
+        public BuildingSlot CreateSlot(int id, float slotX, float slotY, float slotZ, int level, int stoneId = 0, float stoneActiveTime = 0,
+            int stoneLevel = 0)
         {
             var slot = new SlotVO(slotX, slotY, slotZ, id, -1, level, -1, 0, stoneId, stoneActiveTime, stoneLevel);
             return CurrentMap.CreateSlot(slot);

@@ -260,6 +260,20 @@ namespace BriroTia {
             return false;
         }
 
+        // The buildable place for a new building that is nearest to the given position (the camera's), if any.
+        public bool ComputeBuildablePosition(int size, Vector3 nearTo, BuildingType buildingType, out Vector3 position) {
+            position = Vector3.zero;
+            float best = float.PositiveInfinity;
+            foreach (Vector3 tile in Terrain) {
+                float distance = new Vector2(tile.x - nearTo.x, tile.z - nearTo.z).sqrMagnitude;
+                if (distance < best && IsBuildable(tile.x, tile.y, tile.z, size, null, buildingType)) {
+                    best = distance;
+                    position = tile;
+                }
+            }
+            return best < float.PositiveInfinity;
+        }
+
         public bool CollectTombstonesAvailable() {
             return UserMap != null && UserMap.Tombstones.Count > 0;
         }

@@ -4,8 +4,6 @@ using System.Collections;
 using System;
 using DG.Tweening;
 using Zenject;
-using BriroTia.UI;
-using Brirotia.Common;
 using UniRx;
 
 namespace BriroTia

@@ -1,0 +1,9 @@
+namespace BriroTia
+{
+    public enum OffMeshLinkMoveMethod
+    {
+        Teleport,
+        NormalSpeed,
+        Parabola
+    }
+}
