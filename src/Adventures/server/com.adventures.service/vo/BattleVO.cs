@@ -17,7 +17,7 @@ namespace BriroTia
         private readonly int defensiveMinionsLevel;
         private readonly ResourcesVO lootableResources;
         private readonly int pveMapId;
-        private readonly int duration;
+        private int duration;
         private readonly int defensiveMinionStoneId;
         private readonly int defensiveStoneLevel;
         private readonly int offensiveMinionStoneId;
@@ -70,7 +70,7 @@ namespace BriroTia
         public int DefensiveMinionsLevel              { get { return defensiveMinionsLevel; } }
         public ResourcesVO LootableResources          { get { return lootableResources; } }
         public int PveMapId                           { get { return pveMapId; } }
-        public int Duration                           { get { return duration; } }
+        public int Duration                           { get { return duration; } set { duration = value; } }
         public int DefensiveMinionStoneId             { get { return defensiveMinionStoneId; } }
         public int DefensiveStoneLevel                { get { return defensiveStoneLevel; } }
         public int OffensiveMinionStoneId             { get { return offensiveMinionStoneId; } }

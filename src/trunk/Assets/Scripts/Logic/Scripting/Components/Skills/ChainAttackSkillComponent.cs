@@ -49,7 +49,7 @@ namespace BriroTia
             var tagList = TagManager.ConvertTagListNameToTag(SkillVO.DetectionTags);
             var filter = new TagFilter(tagList);
 
-            var proto = new ProjectileVO(indexPrefab: 0, indexData: 0, indexOnAttacked: 0, onFireID: -1, onAttackedID: -1, indexSmallBang: SkillVO.OnSkillEffectId, timerComponent: -1);
+            var proto = new ProjectileVO(0, 0, 0, -1, -1, SkillVO.OnSkillEffectId, -1);
             electricProjectile.InitComponents(proto, AttackType.Default, 0.01f, 0.01f, SkillLevelVO.SkillStats.AOEMultiplier, SkillLevelVO.SkillStats.Speed, new List<float>() { 0, SkillLevelVO.SkillRange }, 1, 0, filter, this.SkillOwner, SkillLevelVO.SkillRange, (int)SkillLevelVO.SkillDuration, SkillVO.OnAdditionalSkillEffectId[0], SkillVO.OnAdditionalSkillEffectId[1], SkillLevelVO.SkillStats.Timer);
 
 
