@@ -473,7 +473,15 @@ namespace UnityEngine
 			if (ft.IsArray) return Array.CreateInstance(ft.GetElementType(), 0);
 			if (ft.IsGenericType) return Activator.CreateInstance(ft);
 			if (ft == typeof(string)) return "";
-			if (depth >= PlaceholderDepth || ft.IsAbstract) return null;
+			if (ft.IsAbstract) return null;
+			// plain serializable classes are always there, as Unity serializes them inline (to a depth of 10)
+			if (!typeof(Object).IsAssignableFrom(ft) && ft.IsClass && ft.GetConstructor(Type.EmptyTypes) != null && depth < 10)
+			{
+				var o = Activator.CreateInstance(ft);
+				FillFields(o, ft, holder, depth + 1);
+				return o;
+			}
+			if (depth >= PlaceholderDepth) return null;
 			if (ft == typeof(GameObject) || typeof(Component).IsAssignableFrom(ft))
 			{
 				if (prefab) assetDepth++;
@@ -494,12 +502,6 @@ namespace UnityEngine
 				var o = typeof(ScriptableObject).IsAssignableFrom(ft) ? ScriptableObject.CreateInstance(ft) : New(ft);
 				o.name = name;
 				if (ft.Assembly != stubs) FillFields(o, ft, holder, depth + 1);
-				return o;
-			}
-			if (ft.IsClass && ft.GetConstructor(Type.EmptyTypes) != null)
-			{
-				var o = Activator.CreateInstance(ft);
-				FillFields(o, ft, holder, depth + 1);
 				return o;
 			}
 			return null;

@@ -1,0 +1,173 @@
+// The start of BriroTia outside Unity: plays Unity's part (the scenes' objects, the frame loop, a player's taps)
+// and the game server's part (reply files for the GameSparks stand-in). Everything else is the game's own code.
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using BriroTia;
+using GameSparks.Core;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
+using BriroTia.Tests;
+using Zenject;
+
+namespace BriroTia.Host
+{
+	public static class Program
+	{
+		// dotnet run --project examples/Host [-- SERVER_FOLDER] [test [tests=A,B]]
+		public static int Main(string[] args)
+		{
+			bool test = args.Contains("test");
+			Start(args.FirstOrDefault(a => a != "test" && !a.Contains("=")) ?? Path.Combine(AppContext.BaseDirectory, "server"), test);
+			if (test) return RunTests();
+			for (int frame = 0; frame < 900 && SceneManager.GetActiveScene().name != "Game" && !UnityHost.QuitRequested; frame++)
+				UnityHost.Frame();
+			UnityHost.Run(1f);
+			Console.WriteLine("Scene: " + SceneManager.GetActiveScene().name);
+			string line;
+			while (!UnityHost.QuitRequested && (line = Console.ReadLine()) != null)
+			{
+				try { Command(line.Trim()); }
+				catch (Exception e) { Console.WriteLine("error: " + (e.InnerException ?? e).Message); }
+			}
+			return 0;
+		}
+
+		// The game's in-game tests: the Test scene's TestsManager runs them and reports.
+		static int RunTests()
+		{
+			TestsManager manager = null;
+			while (manager == null || !manager.IsDone)
+			{
+				UnityHost.Frame();
+				manager = manager ?? UnityEngine.Object.FindObjectOfType<TestsManager>();
+			}
+			return manager.CurrentResult.Failed.Count == 0 ? 0 : 1;
+		}
+
+		// Registers the scenes, sets up the project context with GlobalInstaller and loads Loading.
+		public static void Start(string serverFolder, bool test = false)
+		{
+			GameSparksSettings.ReplyFolder = serverFolder;
+			UnityHost.PrefabHolder(typeof(GlobalInstaller));
+			UnityHost.PrefabHolder(typeof(GlobalResources));
+			UnityHost.RegisterScene("Loading", () =>
+			{
+				Context<LoadingSceneInstaller>();
+				Object<LoadingMediator>();
+				Object<PopupManager>();
+				Camera();
+			});
+			UnityHost.RegisterScene("Game", () =>
+			{
+				Context<GameSceneInstaller>();
+				Object<PopupManager>();
+				Object<MapView>();
+				Object<TextureRenderSystem>();
+				Object<QuestButtonComponent>();
+				new GameObject("TowerRoot").tag = "TowerRoot";
+				Camera();
+			});
+			UnityHost.RegisterScene("Combat", () =>
+			{
+				Context<CombatSceneInstaller>();
+				Object<PopupManager>();
+				Object<BattleMediator>();
+				Object<HeroesController>();
+				Object<DefensiveHeroController>();
+				Camera();
+			});
+			UnityHost.RegisterScene("SeasonEnd", () =>
+			{
+				Context<SeasonEndSceneInstaller>();
+				Object<PopupManager>();
+				Object<SeasonEndFullscreenContent>();
+				Camera();
+			});
+			UnityHost.RegisterScene("Test", () =>
+			{
+				Context<RagnaTestSceneInstaller>();
+				var tests = new GameObject("Tests");
+				foreach (var test in new[] { typeof(GamesparksAuthTest), typeof(GetServerEnvironmentTest), typeof(LoadLocalizationTest),
+					typeof(GetGameDataTest), typeof(GetServerDataTest), typeof(GetMothershipDataTest), typeof(GetUserDataTest),
+					typeof(LoadAssetBundlesTest), typeof(AddBuildingTest), typeof(OpenRewardTest), typeof(DebugTests) })
+					tests.AddComponent(test);
+				Object<TestsManager>();
+			});
+			UnityHost.Build(() =>
+			{
+				Object<GlobalResources>();
+				UnityEngine.Object.DontDestroyOnLoad(Object<BadConnectionManager>().gameObject);
+				if (!test) Object<GameSparksUnity>("GameSparks").settings = GameSparksSettings.Instance;
+			});
+			UnityHost.Build(() =>
+			{
+				var context = new GameObject("ProjectContext");
+				context.AddComponent<ProjectContext>().Installers.Add(context.AddComponent<GlobalInstaller>());
+			});
+			SceneManager.LoadScene(test ? "Test" : "Loading");
+		}
+
+		static void Camera()
+		{
+			Object<EventSystem>();
+			Object<Camera>("Main Camera").tag = "MainCamera";
+		}
+
+		static T Object<T>(string name = null) where T : Component => new GameObject(name ?? typeof(T).Name).AddComponent<T>();
+
+		static void Context<T>() where T : MonoInstaller
+		{
+			var context = new GameObject("SceneContext");
+			context.AddComponent<SceneContext>().Installers.Add(context.AddComponent<T>());
+		}
+
+		static void Command(string line)
+		{
+			var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+			if (words.Length == 0) return;
+			switch (words[0])
+			{
+				case "wait": UnityHost.Run(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture)); break;
+				case "screen": foreach (var root in UnityHost.Roots()) Print(root.transform, 0); break;
+				case "quit": Application.Quit(); break;
+				case "click": Click(words[1], words.Skip(2).ToArray()); UnityHost.Run(0.5f); break;
+				default: Console.WriteLine("commands: click <Component>.<Method> [args], wait <seconds>, screen, quit"); break;
+			}
+		}
+
+		// What a button wired in the scene does: calls a public method on the live component.
+		static void Click(string target, string[] args)
+		{
+			var dot = target.LastIndexOf('.');
+			string type = target.Substring(0, dot), method = target.Substring(dot + 1);
+			var component = UnityHost.Roots().SelectMany(r => r.GetComponentsInChildren<MonoBehaviour>(false))
+				.FirstOrDefault(c => c.GetType().Name == type) ?? throw new Exception("no active " + type);
+			var info = component.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
+				.First(m => m.Name == method && m.GetParameters().Length == args.Length);
+			var values = info.GetParameters().Select((p, i) => Convert(args[i], p.ParameterType)).ToArray();
+			Console.WriteLine("click " + target + " " + string.Join(" ", args));
+			info.Invoke(component, values);
+		}
+
+		static object Convert(string value, Type type)
+		{
+			if (type.IsEnum) return Enum.Parse(type, value);
+			if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(Ref<>))
+				return Activator.CreateInstance(type, Convert(value, type.GetGenericArguments()[0]));
+			return System.Convert.ChangeType(value, type, System.Globalization.CultureInfo.InvariantCulture);
+		}
+
+		static void Print(Transform transform, int depth)
+		{
+			if (!transform.gameObject.activeSelf) return;
+			var texts = transform.GetComponents<Component>()
+				.Select(c => c.GetType().GetProperty("text", typeof(string))?.GetValue(c) as string)
+				.Where(t => !string.IsNullOrEmpty(t));
+			Console.WriteLine(new string(' ', depth * 2) + transform.name + string.Concat(texts.Select(t => " \"" + t + "\"")));
+			foreach (Transform child in transform) Print(child, depth + 1);
+		}
+	}
+}
