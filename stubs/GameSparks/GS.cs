@@ -21,8 +21,18 @@ namespace GameSparks.Core
 		public static Action<bool> GameSparksAvailable;
 		public static Action<string> GameSparksAuthenticated;
 
-		public static void Disconnect() => SetAvailable(false);
-		public static void Reconnect() => SetAvailable(initialised && Directory.Exists(GameSparksSettings.ReplyFolder ?? ""));
+		static bool reconnecting;
+
+		public static void Disconnect() => SetAvailable(reconnecting = false);
+		// like the real SDK, the connection comes back on a later frame
+		public static void Reconnect() => reconnecting = true;
+
+		public static void Reset()
+		{
+			pending.Clear();
+			initialised = reconnecting = Authenticated = false;
+			Available = false;
+		}
 
 		internal static void Initialise()
 		{
@@ -47,6 +57,11 @@ namespace GameSparks.Core
 		{
 			if (updatedFrame == Time.frameCount) return;
 			updatedFrame = Time.frameCount;
+			if (reconnecting)
+			{
+				reconnecting = false;
+				SetAvailable(initialised && Directory.Exists(GameSparksSettings.ReplyFolder ?? ""));
+			}
 			foreach (var p in pending.ToArray())
 			{
 				var reply = Available && Time.frameCount > p.frame ? ReadReply(p.request) : null;
