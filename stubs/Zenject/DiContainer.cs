@@ -307,7 +307,7 @@ namespace Zenject
 
 		object Finish(GameObject gameObject, Type componentType, Transform parentTransform, Action<object> early)
 		{
-			object result = componentType == null ? gameObject : (object)FindComponent(gameObject, componentType);
+			object result = componentType == null ? gameObject : (object)gameObject.GetComponentInChildren(componentType, true);
 			if (result == null) throw new InvalidOperationException("Zenject: no " + componentType + " on " + gameObject.name);
 			early(result);
 			foreach (var behaviour in gameObject.GetComponentsInChildren<MonoBehaviour>(true)) Inject(behaviour);

@@ -363,7 +363,7 @@ namespace UnityEngine
 
 		static GameObject CloneTree(GameObject src, Dictionary<Object, Object> map)
 		{
-			var go = new GameObject(src.name, src.transform is RectTransform) { active = src.active, tag = src.tag, layer = src.layer };
+			var go = new GameObject(src.name, src.transform is RectTransform) { active = src.active, tag = src.tag, layer = src.layer, isPlaceholder = src.isPlaceholder };
 			map[src] = go;
 			map[src.transform] = go.transform;
 			foreach (var c in src.components) if (!(c is Transform)) map[c] = NewComponent(go, c.GetType());
@@ -487,7 +487,7 @@ namespace UnityEngine
 				if (prefab) assetDepth++;
 				try
 				{
-					var child = new GameObject(name, holder.transform is RectTransform || ft == typeof(RectTransform));
+					var child = new GameObject(name, true) { isPlaceholder = true };
 					if (!prefab) child.transform.SetParent(holder.transform, false);
 					if (ft == typeof(GameObject)) return child;
 					if (typeof(Transform).IsAssignableFrom(ft)) return child.transform;
@@ -505,6 +505,19 @@ namespace UnityEngine
 				return o;
 			}
 			return null;
+		}
+
+		internal static Component PlaceholderComponent(GameObject go, Type type)
+		{
+			if (!go.isPlaceholder || !typeof(Component).IsAssignableFrom(type) || type.IsAbstract || typeof(Transform).IsAssignableFrom(type)) return null;
+			if (go.isAsset) assetDepth++;
+			try
+			{
+				var c = go.AddComponent(type);
+				if (type.Assembly != stubs) FillFields(c, type, go, PlaceholderDepth - 1);
+				return c;
+			}
+			finally { if (go.isAsset) assetDepth--; }
 		}
 
 		internal static Object New(Type t)

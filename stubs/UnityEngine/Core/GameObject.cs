@@ -11,6 +11,8 @@ namespace UnityEngine
 		internal bool active = true;
 		internal int sceneHandle;
 		internal bool isAsset;
+		// a blank placeholder for what a scene or prefab would hold: it carries whatever component its users ask of it
+		internal bool isPlaceholder;
 		Transform _transform;
 
 		public GameObject() : this("New Game Object") { }
@@ -66,18 +68,18 @@ namespace UnityEngine
 		public Component GetComponent(Type type)
 		{
 			foreach (var c in components) if (type.IsInstanceOfType(c) && !c.destroyed) return c;
-			return null;
+			return Engine.PlaceholderComponent(this, type);
 		}
 		public T[] GetComponents<T>() => Collect<T>(false, false, true);
 		public Component[] GetComponents(Type type) => Collect<Component>(false, false, true, type);
 		public void GetComponents<T>(List<T> results) { results.Clear(); results.AddRange(GetComponents<T>()); }
-		public T GetComponentInChildren<T>(bool includeInactive = false) { var a = Collect<T>(true, false, includeInactive); return a.Length > 0 ? a[0] : default; }
-		public Component GetComponentInChildren(Type type, bool includeInactive = false) { var a = Collect<Component>(true, false, includeInactive, type); return a.Length > 0 ? a[0] : null; }
+		public T GetComponentInChildren<T>(bool includeInactive = false) { var a = Collect<T>(true, false, includeInactive); return a.Length > 0 ? a[0] : (T)(object)Engine.PlaceholderComponent(this, typeof(T)); }
+		public Component GetComponentInChildren(Type type, bool includeInactive = false) { var a = Collect<Component>(true, false, includeInactive, type); return a.Length > 0 ? a[0] : Engine.PlaceholderComponent(this, type); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => Collect<T>(true, false, includeInactive);
 		public void GetComponentsInChildren<T>(bool includeInactive, List<T> results) { results.Clear(); results.AddRange(Collect<T>(true, false, includeInactive)); }
 		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) => Collect<Component>(true, false, includeInactive, type);
-		public T GetComponentInParent<T>() { var a = Collect<T>(false, true, false); return a.Length > 0 ? a[0] : default; }
-		public Component GetComponentInParent(Type type) { var a = Collect<Component>(false, true, false, type); return a.Length > 0 ? a[0] : null; }
+		public T GetComponentInParent<T>() { var a = Collect<T>(false, true, false); return a.Length > 0 ? a[0] : (T)(object)Engine.PlaceholderComponent(this, typeof(T)); }
+		public Component GetComponentInParent(Type type) { var a = Collect<Component>(false, true, false, type); return a.Length > 0 ? a[0] : Engine.PlaceholderComponent(this, type); }
 
 		internal T[] Collect<T>(bool children, bool parents, bool includeInactive, Type type = null)
 		{

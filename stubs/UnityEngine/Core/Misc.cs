@@ -205,6 +205,7 @@ namespace UnityEngine
 	public class AnimationCurve
 	{
 		public Keyframe[] keys;
+		public AnimationCurve() : this(new Keyframe[0]) { }
 		public AnimationCurve(params Keyframe[] keys) { this.keys = keys ?? new Keyframe[0]; }
 		public float Evaluate(float time)
 		{
@@ -287,7 +288,7 @@ namespace UnityEngine
 				Engine.assetDepth++;
 				try
 				{
-					var go = new GameObject(name, typeof(RectTransform).IsAssignableFrom(type));
+					var go = new GameObject(name, true) { isPlaceholder = true };
 					var c = type == typeof(GameObject) ? null : go.GetComponent(type) ?? go.AddComponent(type);
 					Engine.Fill(go);
 					return c != null ? (Object)c : go;
