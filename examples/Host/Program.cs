@@ -20,7 +20,9 @@ namespace BriroTia.Host
 		public static int Main(string[] args)
 		{
 			bool test = args.Contains("test");
-			Start(args.FirstOrDefault(a => a != "test" && !a.Contains("=")) ?? Path.Combine(AppContext.BaseDirectory, "server"), test);
+			string server = args.FirstOrDefault(a => a != "test" && !a.Contains("=")) ?? Path.Combine(AppContext.BaseDirectory, "server");
+			// the in-game tests' own replies come first, then the start's
+			Start(test ? Path.Combine(AppContext.BaseDirectory, "server-tests") + Path.PathSeparator + server : server, test);
 			if (test) return RunTests();
 			for (int frame = 0; frame < 900 && SceneManager.GetActiveScene().name != "Game" && !UnityHost.QuitRequested; frame++)
 				UnityHost.Frame();
@@ -165,7 +167,7 @@ namespace BriroTia.Host
 			if (!transform.gameObject.activeSelf) return;
 			var texts = transform.GetComponents<Component>()
 				.Select(c => c.GetType().GetProperty("text", typeof(string))?.GetValue(c) as string)
-				.Where(t => !string.IsNullOrEmpty(t));
+				.Where(t => !string.IsNullOrEmpty(t)).Distinct();
 			Console.WriteLine(new string(' ', depth * 2) + transform.name + string.Concat(texts.Select(t => " \"" + t + "\"")));
 			foreach (Transform child in transform) Print(child, depth + 1);
 		}

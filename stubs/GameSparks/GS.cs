@@ -60,7 +60,7 @@ namespace GameSparks.Core
 			if (reconnecting)
 			{
 				reconnecting = false;
-				SetAvailable(initialised && Directory.Exists(GameSparksSettings.ReplyFolder ?? ""));
+				SetAvailable(initialised && Directory.Exists((GameSparksSettings.ReplyFolder ?? "").Split(Path.PathSeparator)[0]));
 			}
 			foreach (var p in pending.ToArray())
 			{
@@ -87,8 +87,13 @@ namespace GameSparks.Core
 
 		static GSData ReadReply(GSRequestData request)
 		{
-			var path = Path.Combine(GameSparksSettings.ReplyFolder, (request.GetString("ServiceId") ?? request.GetString("@class").TrimStart('.')) + ".json");
-			return File.Exists(path) ? GSData.Parse(File.ReadAllText(path)) : null;
+			// the first of the reply folders (a path list) that holds a reply for this request answers it
+			foreach (var folder in GameSparksSettings.ReplyFolder.Split(Path.PathSeparator))
+			{
+				var path = Path.Combine(folder, (request.GetString("ServiceId") ?? request.GetString("@class").TrimStart('.')) + ".json");
+				if (File.Exists(path)) return GSData.Parse(File.ReadAllText(path));
+			}
+			return null;
 		}
 	}
 
