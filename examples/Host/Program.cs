@@ -79,6 +79,7 @@ namespace BriroTia.Host
 				Object<BattleMediator>();
 				Object<HeroesController>();
 				Object<DefensiveHeroController>();
+				new GameObject("TowerRoot").tag = "TowerRoot";
 				Camera();
 			});
 			UnityHost.RegisterScene("SeasonEnd", () =>

@@ -69,6 +69,7 @@ namespace UnityEngine
 		{
 			if (dataPath_ != null) Directory.Delete(dataPath_, true);
 			dataPath_ = null;
+			logMessageReceived = null;
 		}
 		public static string streamingAssetsPath => Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
 		public static string identifier => "com.zendenor.brirotia";

@@ -1,0 +1,68 @@
+using Xunit;
+
+namespace BriroTia.Tests
+{
+	public class ColonyCommandTests
+	{
+		[Fact]
+		public void AddBuildingPutsTheNewSlotOnTheMap()
+		{
+			Game.StartToGameScene();
+			var map = Game.Resolve<MapModel>();
+			Commands.Reply("colony", "AddBuilding");
+
+			Game.Resolve<AddBuildingCommand>().Fire(new AddBuildingRequestVO(3, 201, 1, 4, false));
+
+			Assert.True(Game.RunUntil(() => map.GetSlot(4) != null, 5));
+			Assert.Equal(2, map.GetSlot(4).BuildingId);
+			Assert.Same(map.GetSlot(4), map.GetSlot(new UnityEngine.Vector3(3, 1, 4)));
+			Assert.Equal(4, map.Slots.Count);
+			Assert.False(Commands.Blocked);
+		}
+
+		[Fact]
+		public void MoveBuildingThatTheServerRefusesShowsItsMessage()
+		{
+			Game.StartToGameScene();
+			string shown = null;
+			var displayMessage = Game.Resolve<UISignal.DisplayMessageSignal>();
+			displayMessage += (message, type) => shown = message;
+			Game.Reply("MoveBuilding", "{\"error\":{\"GameException\":\"RC_NEGATIVE_ALERT_025\"}}");
+
+			Game.Resolve<MoveBuildingCommand>().Fire(new MoveBuildingRequestVO(3, 4, 1, 2));
+
+			Assert.True(Game.RunUntil(() => shown != null, 5));
+			Assert.Equal("Unlock this building in the mothership first.", shown);
+		}
+
+		[Fact]
+		public void RemoveBuildingTakesTheSlotOffTheMap()
+		{
+			Game.StartToGameScene();
+			var map = Game.Resolve<MapModel>();
+			SlotVO deleted = null;
+			Game.Resolve<ModelSignal.MapModelSlotDeletedSignal>().AddListener(slot => deleted = slot);
+			Commands.Reply("colony", "RemoveBuilding");
+
+			Game.Resolve<RemoveBuildingCommand>().Fire(new RemoveBuildingRequestVO(3));
+
+			Assert.True(Game.RunUntil(() => deleted != null, 5));
+			Assert.Equal(3, deleted.Id);
+			Assert.Null(map.GetSlot(3));
+			Assert.Equal(2, map.Slots.Count);
+		}
+
+		[Fact]
+		public void CollectTombstonesTakesTheResourcesTheServerPushes()
+		{
+			Game.StartToGameScene();
+			var resources = Game.Resolve<ResourcesModel<ResourcesVO>>();
+			Commands.Reply("colony", "CollectTombstones");
+
+			Game.Resolve<CollectTombstonesCommand>().Fire(new CollectTombstonesRequestVO());
+
+			Assert.True(Game.RunUntil(() => resources.Resources.Value.Get(ResourceType.Soft2) == 380, 5));
+			Assert.Equal(1500, resources.Resources.Value.Get(ResourceType.Soft1));
+		}
+	}
+}
