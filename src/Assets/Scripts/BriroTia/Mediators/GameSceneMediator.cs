@@ -4,7 +4,7 @@ using Zenject;
 namespace BriroTia
 {
     // Glue of the Game scene: remembers the active tab, moves to the neighbouring tab on a swipe and,
-    // once the colony map is ready, shows what the player must see on arriving (season end, new standings, daily reward).
+    // once the colony map is ready, ends the battle mode and shows what the player must see on arriving (season end, new standings, daily reward).
     public class GameSceneMediator : MonoBehaviour
     {
         [Inject] private GameManager gameManager;
@@ -18,9 +18,17 @@ namespace BriroTia
         [Inject] private PlayEndSeasonSequenceCommand playEndSeasonSequenceCommand;
         [Inject] private GetNewStandingsCommand getNewStandingsCommand;
         [Inject] private ShowDailyRewardPanelCommand showDailyRewardPanelCommand;
+        [Inject] private BattleModel battleModel;
+        [Inject] private ServerSignal.ProcessPendingServerMessagesSignal processPendingServerMessagesSignal;
 
         public void OnMapReady()
         {
+            if (battleModel.IsActive)
+            {
+                // back from a battle: the server messages held during it apply now
+                battleModel.IsActive = false;
+                processPendingServerMessagesSignal.Fire();
+            }
             if (playerModel.UserStatus == UserStatus.InFTUE || tutorialManager.IsTutorialInProgress())
             {
                 return;

@@ -51,13 +51,13 @@ namespace Zendenor
 			return item != null ? item.detectionRange : null;
 		}
 
-		/** The detectables in a range, as last sorted, or sorted again now if update is set **/
+		/** The detectables in a range, as last sorted, or as they are now if update is set (entering and leaving are told on the next sorting) **/
 		public IList<IDetectableComponent> InRange(int detectionRangeId = 0, bool update = false)
 		{
 			IdentifiedDetectionRange item = detectionRanges.Find(r => r.id == detectionRangeId);
 			if (item != null && update)
 			{
-				Refresh(item);
+				return Sort(item);
 			}
 			List<IDetectableComponent> found;
 			return inRange.TryGetValue(detectionRangeId, out found) ? new List<IDetectableComponent>(found) : new List<IDetectableComponent>();
@@ -91,15 +91,7 @@ namespace Zendenor
 			{
 				previous = new List<IDetectableComponent>();
 			}
-			List<IDetectableComponent> current = new List<IDetectableComponent>();
-			foreach (IDetectableComponent detectable in Detectables)
-			{
-				if (detectable.gameObject != gameObject && detectable.IsActive && detectable.gameObject.activeInHierarchy
-					&& tagFilter.HasTag(detectable.TagList.Tags) && range.detectionRange.Contains(DistanceTo(detectable)))
-				{
-					current.Add(detectable);
-				}
-			}
+			List<IDetectableComponent> current = Sort(range);
 			inRange[range.id] = current;
 			foreach (IDetectableComponent left in previous)
 			{
@@ -115,6 +107,20 @@ namespace Zendenor
 					OnDetectionRangeEnter?.Invoke(this, new DetectorComponentEventArgs(entered, range.id));
 				}
 			}
+		}
+
+		private List<IDetectableComponent> Sort(IdentifiedDetectionRange range)
+		{
+			List<IDetectableComponent> current = new List<IDetectableComponent>();
+			foreach (IDetectableComponent detectable in Detectables)
+			{
+				if (detectable.gameObject != gameObject && detectable.IsActive && detectable.gameObject.activeInHierarchy
+					&& tagFilter.HasTag(detectable.TagList.Tags) && range.detectionRange.Contains(DistanceTo(detectable)))
+				{
+					current.Add(detectable);
+				}
+			}
+			return current;
 		}
 	}
 }

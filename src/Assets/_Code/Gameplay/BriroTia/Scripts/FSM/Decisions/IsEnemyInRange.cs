@@ -31,9 +31,9 @@ namespace BriroTia
             {
                 detectorComponent = target.GetComponent<IDetectorComponent>();
             }
-            enemyInRange = new List<IDetectableComponent>(detectorComponent.InRange(rangeId, true));
             detectorComponent.OnDetectionRangeEnter += DetectorComponent_OnDetectionRangeEnter;
             detectorComponent.OnDetectionRangeExit += DetectorComponent_OnDetectionRangeExit;
+            enemyInRange = new List<IDetectableComponent>(detectorComponent.InRange(rangeId, true));
             enemyInRange.RemoveAll(e =>
             {
                 if (e.gameObject == null || e.IsActive == false)
