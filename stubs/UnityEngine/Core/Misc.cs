@@ -70,6 +70,7 @@ namespace UnityEngine
 			if (dataPath_ != null) Directory.Delete(dataPath_, true);
 			dataPath_ = null;
 			logMessageReceived = null;
+			Debug.unityLogger.logEnabled = true;
 		}
 		public static string streamingAssetsPath => Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
 		public static string identifier => "com.zendenor.brirotia";
