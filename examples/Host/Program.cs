@@ -60,6 +60,7 @@ namespace BriroTia.Host
 				Context<LoadingSceneInstaller>();
 				Object<LoadingMediator>();
 				Object<PopupManager>();
+				Object<SystemMessageController>();
 				Camera();
 			});
 			UnityHost.RegisterScene("Game", () =>

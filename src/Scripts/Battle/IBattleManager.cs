@@ -1,10 +1,6 @@
-using System.Collections.Generic;
-
 namespace BriroTia
 {
     public interface IBattleManager
     {
-        List<UnitAI> Units { get; }
-        List<BuildingAI> Buildings { get; }
     }
 }

@@ -482,6 +482,9 @@ namespace UnityEngine
 				return o;
 			}
 			if (depth >= PlaceholderDepth) return null;
+			// a scene's reference to one of the scene's own root objects (made by its builder) is that object
+			if (!prefab && typeof(MonoBehaviour).IsAssignableFrom(ft) && FindAll(ft, false).Find(o => o is Component s && !s.gameObject.isPlaceholder && s.transform.parent == null) is Object own)
+				return own;
 			if (ft == typeof(GameObject) || typeof(Component).IsAssignableFrom(ft))
 			{
 				if (prefab) assetDepth++;

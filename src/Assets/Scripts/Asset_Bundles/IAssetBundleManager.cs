@@ -3,7 +3,6 @@ namespace BriroTia
     public interface IAssetBundleManager
     {
         void Init();
-        float GetProgress();
         void BeginDownload();
         UnityEngine.Object LoadAssetFromBundle<T>(string assetName, string bundleName, bool unloadBundle = false);
         void LoadSceneFromBundle(string sceneName, string bundleName);

@@ -4,11 +4,7 @@ namespace Zendenor
 
 	public interface IAdsManager
 	{
-		void Init(string appId, string secret);
-
 		void ShowRewardedVideoAds(Action<bool> callback);
-
-		void PreloadRewardedVideoAds();
 
 		bool IsRewardedVideoAdsAvailable();
 	}

@@ -1,9 +1,6 @@
 namespace Zendenor
 {
-	using UnityEngine;
-
 	public interface ILogManager
 	{
-		void Log(LogType type, string message);
 	}
 }

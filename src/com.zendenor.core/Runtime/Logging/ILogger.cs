@@ -1,10 +1,7 @@
 namespace Zendenor
 {
-	using UnityEngine;
-
 	/** A log output **/
 	public interface ILogger
 	{
-		void Log(LogType type, string message);
 	}
 }

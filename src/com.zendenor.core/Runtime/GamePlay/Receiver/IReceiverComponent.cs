@@ -14,7 +14,5 @@ namespace Zendenor
 		bool IsMinimumLimitReached { get; }
 
 		void Receive(IEmitterComponent source, float multiplier = 1f);
-		void AddAlter(IAlter alter);
-		void RemoveAlter(IAlter alter);
 	}
 }

@@ -75,11 +75,6 @@ namespace Zendenor
 			alters.Add(alter);
 		}
 
-		public void RemoveAlter(IAlter alter)
-		{
-			alters.Remove(alter);
-		}
-
 		internal void ChangeTargeters(int change)
 		{
 			bool wasTargeted = IsTargeted;

@@ -5,7 +5,5 @@ namespace BriroTia
         void ScheduleNotification(string title, string message, int delay);
 
         void CancelAllNotifications();
-
-        void RegisterForNotifications();
     }
 }

@@ -1,0 +1,262 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+namespace BriroTia.Tests
+{
+	// The Game scene's popups, each opened as the game opens it (a show command or a button) and read as `screen` shows it.
+	public class ScreenTests
+	{
+		static T Shown<T>() where T : BasePopupContent
+		{
+			UnityHost.Run(0.3f);
+			var content = Game.Resolve<T>();
+			Assert.True(content.gameObject.activeInHierarchy, typeof(T).Name + " is not shown");
+			return content;
+		}
+
+		static string Title(Component content) => content.GetComponentInParent<BasePopup>().titleText.text;
+
+		static string[] Texts(Component root, string name) =>
+			root.GetComponentsInChildren<RagnaUIText>().Where(t => t.name == name).Select(t => t.text).ToArray();
+
+		static string L(string key, params object[] args) => string.Format(key.ToLocalizedString(), args);
+
+		static T Find<T>() where T : Component => Object.FindObjectOfType<T>();
+
+		[Fact]
+		public void CrateInfoAndRewardsInboxShowTheCratesOfTheModels()
+		{
+			Game.StartToGameScene();
+			var configs = Game.Resolve<GameDataModel>().GameConfigs;
+			var freeCrate = Game.Resolve<GameDataModel>().CrateModel.Get(configs.FreeCrateId);
+
+			Game.Resolve<ShowCrateInfoPopupCommand>().Fire(freeCrate, -1, CrateInfoMode.NormalCrate);
+
+			var info = Shown<CrateInfosSmallContent>();
+			Assert.Equal(L("RC_GENERAL_PANEL_274", freeCrate.Name.ToLocalizedString()), Title(info));
+			Assert.Equal(new[] { freeCrate.SC1Reward[0] + "-" + freeCrate.SC1Reward[1] }, Texts(info, "sc1ValueLabel"));
+
+			Find<HomePanel>().OpenRewardInbox();
+
+			var inbox = Shown<RewardsInboxPanelContent>();
+			var names = Game.Resolve<PlayerModel>().RewardsInbox.Select(r => r.RewardData == null ? "" : r.RewardData.Name.ToLocalizedString());
+			Assert.Equal(names, Texts(inbox, "crateNameLabel"));
+		}
+
+		[Fact]
+		public void HeroUnlockedShowsTheHerosUnlockText()
+		{
+			Game.StartToGameScene();
+			var hero = Game.Resolve<HeroModel>().Get(3);
+
+			Game.Resolve<ShowHeroUnlockedFullscreenCommand>().Fire(hero);
+
+			var content = Shown<HeroUnlockFullscreenContent>();
+			Assert.Contains(hero.UnlockText.ToLocalizedString(), Texts(content, "Label"));
+		}
+
+		[Fact]
+		public void SubStructuresPanelListsTheCategorysStructuresAndStacksOnAnOpenPanel()
+		{
+			Game.StartToGameScene();
+			var mothership = Game.Resolve<MothershipModel>();
+			var category = mothership.Get(11);
+			Find<HomePanel>().OpenQuestsPanel();
+			var quests = Shown<QuestsPanelContent>();
+
+			Game.Resolve<ShowMothershipSubStuctureInfoPanelContentCommand>().Fire(category);
+
+			var content = Shown<MothershipSubStuctureInfoPanelContent>();
+			Assert.Equal(mothership.GetCategory(category.StructureTemplate.PerkValue).Type.ToLocalizedString(), Title(content));
+			var structures = mothership.GetCategoryStructures(category.StructureTemplate.PerkValue);
+			var comingSoon = Enumerable.Repeat("", Game.Resolve<GameDataModel>().GameConfigs.ComingSoonArsenalStructures);
+			Assert.Equal(structures.Select(s => s.StructureTemplate.Name.ToLocalizedString()).Concat(comingSoon), Texts(content, "nameLabel"));
+			Assert.Equal(structures.Select(s => s.Level.ToString()).Concat(comingSoon), Texts(content, "levelLabel"));
+			Assert.False(quests.gameObject.activeInHierarchy);
+
+			content.GetComponentInParent<BasePopup>().OnCloseButtonClick();
+
+			Assert.True(quests.gameObject.activeInHierarchy);
+			Assert.False(content.gameObject.activeInHierarchy);
+			Assert.Equal("RC_GENERAL_BUTTON_021".ToLocalizedString(), Title(quests));
+		}
+
+		[Fact]
+		public void QuestsPanelAndTheDailyRewardsDueOnArrivalShowTheModelsProgress()
+		{
+			Game.StartToGameScene();
+			var quests = Game.Resolve<QuestModel>().GetQuests();
+
+			Find<HomePanel>().OpenQuestsPanel();
+
+			var panel = Shown<QuestsPanelContent>();
+			Assert.Equal("RC_GENERAL_BUTTON_021".ToLocalizedString(), Title(panel));
+			Assert.Equal(quests.Select(q => q.Name.ToLocalizedString()), Texts(panel, "titleLabel"));
+			Assert.Equal(quests.Select(q => q.ProgressValue + "/" + q.TargetValue), Texts(panel, "progressLabel"));
+
+			var player = Game.Resolve<PlayerModel>();
+			player.NextDailyRewardAvailableTime = Game.Resolve<ServerModel>().UTCTime.Value;
+			Game.Resolve<MapSignal.MapReadySignal>().Fire();
+
+			var daily = Shown<DailyRewardsPanelContent>();
+			Assert.Equal("RC_GENERAL_PANEL_339".ToLocalizedString(), Title(daily));
+			Assert.Contains(L("RC_GENERAL_PANEL_345", player.DailyRewardCount + 1), Texts(daily, "dayText"));
+		}
+
+		[Fact]
+		public void FirstTimeOfferShowsTheOfferOfTheShopData()
+		{
+			Game.StartToGameScene();
+
+			Find<HomePanel>().OpenFirstTimeOffer();
+
+			var content = Shown<FirstTimeOfferPanelContent>();
+			Assert.Equal("RC_GENERAL_PANEL_349".ToLocalizedString(), Title(content));
+			var data = Game.Resolve<GameDataModel>();
+			var crate = data.CrateModel.Get(data.ShopData.Packs.Single(p => p.PurchaseType == PurchaseType.FirstTimeOffer).CrateId);
+			Assert.Equal(new[] { "x" + crate.TotalTokens + " " + data.RarityModel.Get(3).Name.ToLocalizedString() }, Texts(content, "cardsLabel"));
+			Assert.Equal(new[] { crate.SC1Reward[0].ToFormattedPrice() }, Texts(content, "sc1Label"));
+		}
+
+		[Fact]
+		public void LeaderboardShowsThePlayersLeague()
+		{
+			Game.StartToGameScene();
+			var league = Game.Resolve<GameDataModel>().LeagueModel.Get(Game.Resolve<PlayerModel>().CurrentLeague);
+
+			Game.Resolve<ShowLeaderboardPanelCommand>().Fire();
+
+			var content = Shown<LeaderboardPanelContent>();
+			Assert.Equal(new[] { league.DisplayName.ToLocalizedString() }, Texts(content, "leagueNameLabel"));
+			Assert.Equal(new[] { league.SortOrder.ToString() }, Texts(content, "leagueOrderLabel"));
+		}
+
+		[Fact]
+		public void SeasonEndPopupShowsTheLeagueAndNoRewardWhenNoneIsPending()
+		{
+			Game.StartToGameScene();
+			var player = Game.Resolve<PlayerModel>();
+			var league = Game.Resolve<GameDataModel>().LeagueModel.Get(player.CurrentLeague);
+
+			Game.Resolve<ShowSeasonEndSmallContentCommand>().Fire();
+
+			var content = Shown<SeasonEndSmallContent>();
+			Assert.Equal("RC_GENERAL_PANEL_150".ToLocalizedString(), Title(content));
+			Assert.Equal(new[] { league.DisplayName.ToLocalizedString() }, Texts(content, "leagueNameLabel"));
+			Assert.Equal(new[] { "RC_GENERAL_PANEL_286".ToLocalizedString() }, Texts(content, "rewardLabel"));
+			Assert.Equal(new[] { "RC_GENERAL_BUTTON_016".ToLocalizedString() }, Texts(content, "buttonLabel"));
+		}
+
+		[Fact]
+		public void ArrivingAtACycleEndPlaysTheSeasonEndSceneWhoseContinueReturnsToTheGame()
+		{
+			Game.StartToGameScene();
+
+			Game.Resolve<MapModel>().EndCycle = true;
+			Game.Resolve<MapSignal.MapReadySignal>().Fire();
+
+			Assert.True(Game.RunUntil(() => SceneManager.GetActiveScene().name == "SeasonEnd", 10f));
+			var content = Find<SeasonEndFullscreenContent>();
+			Assert.True(Game.RunUntil(() => content.transform.Find("continueButton").gameObject.activeSelf, 10f), "the season data did not reload");
+			Assert.False(content.transform.Find("loadingSpinner").gameObject.activeSelf);
+			content.OnContinueClick();
+			Assert.True(Game.RunUntil(() => SceneManager.GetActiveScene().name == "Game", 10f));
+		}
+
+		[Fact]
+		public void DestroyBuildingAsksAboutTheSlotsBuilding()
+		{
+			Game.StartToGameScene();
+			var slot = Find<BuildingSlot>();
+
+			Game.Resolve<ShowDestroyBuildingSmallContentCommand>().Fire(slot);
+
+			var content = Shown<DestroyBuildingSmallContent>();
+			Assert.Equal(L("RC_GENERAL_PANEL_084", slot.BuildingVO.Name.ToLocalizedString()), Title(content));
+		}
+
+		[Fact]
+		public void BattleLogButtonShowsTheServersReports()
+		{
+			Game.StartToGameScene();
+			Game.Reply("GetBattleReports", "{\"scriptData\":{\"Success\":true,\"Data\":{\"BattleReports\":[]}}}");
+
+			Find<HomePanel>().OpenLog();
+
+			var content = Shown<BattleReportsPanelContent>();
+			Assert.Equal("RC_GENERAL_PANEL_056".ToLocalizedString(), Title(content));
+			Assert.Equal(0, Game.Resolve<PlayerModel>().NewBattleReports.Value);
+		}
+
+		[Fact]
+		public void ShieldWarningShowsTheRemainingShieldAndRunsTheConfirmedAction()
+		{
+			Game.StartToGameScene();
+			bool confirmed = false;
+
+			Game.Resolve<ShowShieldWarningSmallCommand>().Fire(() => confirmed = true, 3600);
+
+			var content = Shown<ShieldWarningSmallContent>();
+			Assert.Equal("RC_GENERAL_PANEL_178".ToLocalizedString(), Title(content));
+			Assert.Equal(new[] { L("RC_GENERAL_PANEL_179", 3600.ToTimeString(false)) }, Texts(content, "descriptionText"));
+			content.OnOkClick();
+			Assert.True(confirmed);
+		}
+
+		[Fact]
+		public void ShowReplacesAPopupsContentAndAddContentStacksUntilTheCloseButtonUnstacks()
+		{
+			Game.StartToGameScene();
+			var home = Find<HomePanel>();
+			home.OpenQuestsPanel();
+			var quests = Shown<QuestsPanelContent>();
+
+			home.OpenSettings();
+
+			var settings = Shown<SettingsPanelContent>();
+			Assert.False(quests.gameObject.activeInHierarchy);
+			var popup = settings.GetComponentInParent<BasePopup>();
+			settings.ShowCredits();
+			var credits = Shown<CreditsPanelContent>();
+			Assert.False(settings.gameObject.activeInHierarchy);
+
+			popup.OnCloseButtonClick();
+			Assert.True(settings.gameObject.activeInHierarchy);
+			Assert.False(credits.gameObject.activeInHierarchy);
+			Assert.Equal("RC_GENERAL_PANEL_186".ToLocalizedString(), Title(settings));
+
+			popup.OnCloseButtonClick();
+			UnityHost.Run(0.2f);
+			Assert.False(popup.IsOpen);
+			Assert.False(Game.Resolve<PopupManager>().IsOpen);
+		}
+
+		[Fact]
+		public void BackButtonClosesOnlyClosablePopupsAndHidePopupSignalHidesByType()
+		{
+			Game.StartToGameScene();
+			var manager = Game.Resolve<PopupManager>();
+			Game.Resolve<ShowSeasonEndSmallContentCommand>().Fire();
+			Game.Resolve<ShowHeroUnlockedFullscreenCommand>().Fire(Game.Resolve<HeroModel>().Get(1));
+			Find<HomePanel>().OpenSettings();
+			var seasonEnd = Shown<SeasonEndSmallContent>();
+			var heroUnlock = Shown<HeroUnlockFullscreenContent>();
+			var settings = Shown<SettingsPanelContent>();
+
+			UnityHost.Press(KeyCode.Escape);
+			UnityHost.Run(0.2f);
+
+			Assert.False(settings.gameObject.activeInHierarchy);
+			Assert.True(seasonEnd.gameObject.activeInHierarchy && heroUnlock.gameObject.activeInHierarchy);
+
+			Game.Resolve<UISignal.HidePopupSignal>().Fire(Popup.Small);
+			Assert.False(seasonEnd.gameObject.activeInHierarchy);
+			Assert.True(heroUnlock.gameObject.activeInHierarchy && manager.IsOpen);
+
+			Game.Resolve<UISignal.HidePopupSignal>().Fire(Popup.None);
+			Assert.False(heroUnlock.gameObject.activeInHierarchy || manager.IsOpen);
+		}
+	}
+}
