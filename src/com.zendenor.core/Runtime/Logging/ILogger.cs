@@ -1,6 +1,5 @@
 namespace Zendenor
 {
-	/** A log output **/
 	public interface ILogger
 	{
 	}

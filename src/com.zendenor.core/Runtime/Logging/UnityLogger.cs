@@ -1,6 +1,5 @@
 namespace Zendenor
 {
-	/** Logs to the Unity console **/
 	public class UnityLogger : ILogger
 	{
 	}

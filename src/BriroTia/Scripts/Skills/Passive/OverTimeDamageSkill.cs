@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using Zendenor;
 
@@ -17,9 +16,6 @@ namespace BriroTia
         private IDefensiveComponent defensiveComponent;
         private EffectComponent effectComponent;
         private IVisualEffect visualEffect;
-
-        public event EventHandler OnAlterActivated;
-        public event EventHandler OnAlterDeactivated;
 
         public GameObject Target { get; set; }
 
@@ -51,10 +47,6 @@ namespace BriroTia
                 {
                     visualEffect = effectComponent.PlayEffect(VisualEffectActions.Continuous);
                 }
-                if (OnAlterActivated != null)
-                {
-                    OnAlterActivated(gameObject, EventArgs.Empty);
-                }
             }
         }
 
@@ -69,10 +61,6 @@ namespace BriroTia
             {
                 visualEffect.Stop();
                 visualEffect = null;
-            }
-            if (OnAlterDeactivated != null)
-            {
-                OnAlterDeactivated(gameObject, EventArgs.Empty);
             }
         }
 

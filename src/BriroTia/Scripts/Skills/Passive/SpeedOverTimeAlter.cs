@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using Zendenor;
 
@@ -11,9 +10,6 @@ namespace BriroTia
         private IAlter alter;
         private BaseMovementComponent movementComponent;
         private bool isSlowed;
-
-        public event EventHandler OnAlterActivated;
-        public event EventHandler OnAlterDeactivated;
 
         public GameObject Target { get; set; }
 
@@ -35,10 +31,6 @@ namespace BriroTia
             {
                 isSlowed = true;
                 movementComponent.AddAlter(alter);
-                if (OnAlterActivated != null)
-                {
-                    OnAlterActivated(gameObject, EventArgs.Empty);
-                }
             }
             Invoke("Stop", duration);
         }
@@ -52,10 +44,6 @@ namespace BriroTia
             isSlowed = false;
             CancelInvoke("Stop");
             movementComponent.RemoveAlter(alter);
-            if (OnAlterDeactivated != null)
-            {
-                OnAlterDeactivated(gameObject, EventArgs.Empty);
-            }
         }
     }
 }

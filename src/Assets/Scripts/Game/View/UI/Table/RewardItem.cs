@@ -10,11 +10,8 @@ namespace BriroTia
         [SerializeField] private Sprite[] rewardTypeIcons;
         [SerializeField] private RagnaUIText amountLabel;
 
-        public CrateRewardVO Vo { get; private set; }
-
         public void Init(CrateRewardVO vo)
         {
-            Vo = vo;
             icon.sprite = rewardTypeIcons[(int)vo.Type];
             amountLabel.text = "x" + vo.Amount.ToFormattedPrice();
         }

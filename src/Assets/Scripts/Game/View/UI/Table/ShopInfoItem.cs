@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Zenject;
 
 namespace BriroTia
 {
@@ -20,8 +19,5 @@ namespace BriroTia
         {
             OnClick = null;
         }
-
-        public class Factory : Factory<ShopInfoItem>
-        { }
     }
 }

@@ -1,4 +1,3 @@
-using System;
 using BattleSignal;
 using UnityEngine;
 using Zendenor;
@@ -14,9 +13,6 @@ namespace BriroTia
         private AlterVO alterVO;
         private FloatingTextSignal floatingTextSignal;
         private bool isStunned;
-
-        public event EventHandler OnAlterActivated;
-        public event EventHandler OnAlterDeactivated;
 
         public GameObject Target { get; set; }
 
@@ -53,10 +49,6 @@ namespace BriroTia
                 {
                     floatingTextSignal.Fire(Target.transform, alterVO.FloatingText.ToLocalizedString(), new Color32(255, 230, 0, 255), floatingTextSize);
                 }
-                if (OnAlterActivated != null)
-                {
-                    OnAlterActivated(gameObject, EventArgs.Empty);
-                }
             }
             Invoke("Stop", duration);
         }
@@ -74,10 +66,6 @@ namespace BriroTia
             if (alterVO != null && unitAI != null && unitAI.HeroVO != null)
             {
                 unitAI.HeroVO.CurrentAlters.Remove((AlterType)alterVO.Id);
-            }
-            if (OnAlterDeactivated != null)
-            {
-                OnAlterDeactivated(gameObject, EventArgs.Empty);
             }
         }
 
