@@ -60,7 +60,6 @@ namespace BriroTia.Host
 				Context<LoadingSceneInstaller>();
 				Object<LoadingMediator>();
 				Object<PopupManager>();
-				Object<SystemMessageController>();
 				Camera();
 			});
 			UnityHost.RegisterScene("Game", () =>
