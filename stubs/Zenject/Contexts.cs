@@ -35,9 +35,18 @@ namespace Zenject
 				Container.Inject(installer);
 				installer.Install(Container);
 			}
+			Engine.PlaceholderComponentAdded += InjectPlaceholder;
 			foreach (var behaviour in sceneObjects) Container.QueueForInject(behaviour);
 			Container.FlushInjects();
 			Container.Start();
+		}
+
+		// as the prefab's instantiation would have injected it; what the container is instantiating, it injects itself
+		void InjectPlaceholder(Component component)
+		{
+			if (!(component is MonoBehaviour) || component.gameObject.scene != gameObject.scene || Container.Instantiating(component.transform)) return;
+			try { Container.Inject(component); }
+			catch (Exception e) { Debug.LogError("Zenject: could not inject " + component + ": " + e); }
 		}
 
 		protected void Start()
@@ -52,6 +61,7 @@ namespace Zenject
 
 		protected void OnDestroy()
 		{
+			Engine.PlaceholderComponentAdded -= InjectPlaceholder;
 			Container.Dispose();
 		}
 	}

@@ -305,6 +305,12 @@ namespace Zenject
 			return staging.transform;
 		}
 
+		internal bool Instantiating(Transform transform)
+		{
+			while (transform != null && transform.gameObject != staging) transform = transform.parent;
+			return transform != null;
+		}
+
 		object Finish(GameObject gameObject, Type componentType, Transform parentTransform, Action<object> early)
 		{
 			object result = componentType == null ? gameObject : (object)gameObject.GetComponentInChildren(componentType, true);

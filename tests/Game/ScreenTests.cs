@@ -98,7 +98,7 @@ namespace BriroTia.Tests
 
 			var player = Game.Resolve<PlayerModel>();
 			player.NextDailyRewardAvailableTime = Game.Resolve<ServerModel>().UTCTime.Value;
-			Game.Resolve<MapSignal.MapReadySignal>().Fire();
+			Find<GameSceneMediator>().OnMapReady();
 
 			var daily = Shown<DailyRewardsPanelContent>();
 			Assert.Equal("RC_GENERAL_PANEL_339".ToLocalizedString(), Title(daily));
@@ -155,7 +155,7 @@ namespace BriroTia.Tests
 			Game.StartToGameScene();
 
 			Game.Resolve<MapModel>().EndCycle = true;
-			Game.Resolve<MapSignal.MapReadySignal>().Fire();
+			Find<GameSceneMediator>().OnMapReady();
 
 			Assert.True(Game.RunUntil(() => SceneManager.GetActiveScene().name == "SeasonEnd", 10f));
 			var content = Find<SeasonEndFullscreenContent>();

@@ -27,6 +27,9 @@ namespace UnityEngine
 		static int deferDepth;
 		internal static int assetDepth;
 		internal static readonly List<Type> prefabHolders = new List<Type>();
+		static readonly Dictionary<Type, Type> implementations = new Dictionary<Type, Type>();
+		// a component that a live placeholder takes on at run time: the scene's container injects it (Zenject's contexts listen)
+		internal static event Action<Component> PlaceholderComponentAdded;
 
 		internal static void Reset()
 		{
@@ -34,6 +37,7 @@ namespace UnityEngine
 			objects.Clear(); invokes.Clear(); behaviours.Clear(); coroutines.Clear(); destroys.Clear(); pending.Clear(); built.Clear();
 			deferDepth = assetDepth = 0;
 			prefabHolders.Clear();
+			PlaceholderComponentAdded = null;
 		}
 
 		internal static void Register(GameObject go)
@@ -512,15 +516,31 @@ namespace UnityEngine
 
 		internal static Component PlaceholderComponent(GameObject go, Type type)
 		{
-			if (!go.isPlaceholder || !typeof(Component).IsAssignableFrom(type) || type.IsAbstract || typeof(Transform).IsAssignableFrom(type)) return null;
+			if (go.isPlaceholder && (type.IsInterface || type.IsAbstract)) type = Implementation(type);
+			if (!go.isPlaceholder || type == null || !typeof(Component).IsAssignableFrom(type) || typeof(Transform).IsAssignableFrom(type)) return null;
 			if (go.isAsset) assetDepth++;
 			try
 			{
 				var c = go.AddComponent(type);
-				if (type.Assembly != stubs) FillFields(c, type, go, PlaceholderDepth - 1);
+				if (type.Assembly == stubs) return c;
+				FillFields(c, type, go, PlaceholderDepth - 1);
+				if (!go.isAsset) PlaceholderComponentAdded?.Invoke(c);
 				return c;
 			}
 			finally { if (go.isAsset) assetDepth--; }
+		}
+
+		// what a placeholder asked for an interface or abstract type carries: the game's one concrete component of that type
+		// that no other concrete component of it derives from; none if the game has several
+		static Type Implementation(Type type)
+		{
+			if (implementations.TryGetValue(type, out var found)) return found;
+			var all = AppDomain.CurrentDomain.GetAssemblies()
+				.Where(a => a != stubs && !a.IsDynamic && a.GetReferencedAssemblies().Any(r => r.FullName == stubs.FullName))
+				.SelectMany(a => a.GetTypes())
+				.Where(t => typeof(Component).IsAssignableFrom(t) && type.IsAssignableFrom(t) && !t.IsAbstract && !t.ContainsGenericParameters).ToList();
+			var leaves = all.FindAll(t => !all.Exists(s => s.IsSubclassOf(t)));
+			return implementations[type] = leaves.Count == 1 ? leaves[0] : null;
 		}
 
 		internal static Object New(Type t)

@@ -75,7 +75,11 @@ namespace UnityEngine
 		public void GetComponents<T>(List<T> results) { results.Clear(); results.AddRange(GetComponents<T>()); }
 		public T GetComponentInChildren<T>(bool includeInactive = false) { var a = Collect<T>(true, false, includeInactive); return a.Length > 0 ? a[0] : (T)(object)Engine.PlaceholderComponent(this, typeof(T)); }
 		public Component GetComponentInChildren(Type type, bool includeInactive = false) { var a = Collect<Component>(true, false, includeInactive, type); return a.Length > 0 ? a[0] : Engine.PlaceholderComponent(this, type); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => Collect<T>(true, false, includeInactive);
+		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
+		{
+			var a = Collect<T>(true, false, includeInactive);
+			return a.Length == 0 && (typeof(T).IsInterface || typeof(T).IsAbstract) && Engine.PlaceholderComponent(this, typeof(T)) is T c ? new[] { c } : a;
+		}
 		public void GetComponentsInChildren<T>(bool includeInactive, List<T> results) { results.Clear(); results.AddRange(Collect<T>(true, false, includeInactive)); }
 		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) => Collect<Component>(true, false, includeInactive, type);
 		public T GetComponentInParent<T>() { var a = Collect<T>(false, true, false); return a.Length > 0 ? a[0] : (T)(object)Engine.PlaceholderComponent(this, typeof(T)); }
