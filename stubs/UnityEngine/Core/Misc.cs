@@ -61,7 +61,12 @@ namespace UnityEngine
 	{
 		public delegate void LogCallback(string condition, string stackTrace, LogType type);
 		public static event LogCallback logMessageReceived;
-		internal static void Raise(string condition, string stack, LogType type) => logMessageReceived?.Invoke(condition, stack, type);
+		// as in Unity, a failing log handler does not reach the code that logged
+		internal static void Raise(string condition, string stack, LogType type)
+		{
+			try { logMessageReceived?.Invoke(condition, stack, type); }
+			catch (Exception e) { Console.WriteLine("[Exception] in a log handler: " + e.Message); }
+		}
 
 		static string dataPath_;
 		public static string persistentDataPath => dataPath_ ??= Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "BriroTia-" + Environment.ProcessId + "-" + Guid.NewGuid().ToString("N").Substring(0, 8))).FullName;
