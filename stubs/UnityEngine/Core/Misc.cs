@@ -295,9 +295,10 @@ namespace UnityEngine
 				Engine.assetDepth++;
 				try
 				{
-					var go = new GameObject(name, true) { isPlaceholder = true };
+					var go = new GameObject(name, true);
 					var c = type == typeof(GameObject) ? null : go.GetComponent(type) ?? go.AddComponent(type);
 					Engine.Fill(go);
+					go.isPlaceholder = true;
 					return c != null ? (Object)c : go;
 				}
 				finally { Engine.assetDepth--; }
