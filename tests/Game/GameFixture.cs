@@ -11,7 +11,7 @@ using Zenject;
 
 namespace BriroTia.Tests
 {
-	// The game as the start joins it (examples/Host), on a copy of the start's server replies that a test may change.
+	// The game as the start joins it (examples/Host), on the start's server replies, which a test may override.
 	public static class Game
 	{
 		public static string Server { get; private set; }
@@ -25,10 +25,9 @@ namespace BriroTia.Tests
 			GS.GameSparksAuthenticated = null;
 			ScriptMessage.Listener = null;
 			Server = Directory.CreateTempSubdirectory("briro-server-").FullName;
-			foreach (string dir in new[] { "server", server })
-				foreach (string file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, dir)))
-					File.Copy(file, Path.Combine(Server, Path.GetFileName(file)), true);
-			Host.Program.Start(Server, test);
+			// a test's own replies first, then the overlay's, then the start's
+			Host.Program.Start(string.Join(Path.PathSeparator, Server, Path.Combine(AppContext.BaseDirectory, server),
+				Path.Combine(AppContext.BaseDirectory, "server")), test);
 		}
 
 		// The start, from Loading to the Game scene.

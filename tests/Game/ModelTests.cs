@@ -94,7 +94,7 @@ namespace BriroTia.Tests
 			Assert.False(player.IsAnotherRewardOpening(0, Utc));
 
 			Game.Start();
-			Game.Reply("GetUserData", File.ReadAllText(Path.Combine(Game.Server, "GetUserData.json"))
+			Game.Reply("GetUserData", File.ReadAllText(Path.Combine("server", "GetUserData.json"))
 				.Replace("{\"_id\":\"reward-2\",\"SlotIndex\":2}", "{\"_id\":\"reward-2\",\"SlotIndex\":2,\"RewardData\":" + Data("crate4.json") + "}")
 				.Replace("{\"_id\":\"reward-3\",\"SlotIndex\":3}", "{\"_id\":\"reward-3\",\"SlotIndex\":3,\"RewardData\":" + Data("crate4.json") + "}"));
 			Assert.True(Game.RunUntil(() => SceneManager.GetActiveScene().name == "Game"));
@@ -178,7 +178,7 @@ namespace BriroTia.Tests
 		{
 			Game.Start();
 			Game.Reply("LoadLanguage", Data("language.json"));
-			Game.Reply("GetUserData", File.ReadAllText(Path.Combine(Game.Server, "GetUserData.json")).Replace("\"UserName\":\"Commander\"", "\"UserName\":\"\""));
+			Game.Reply("GetUserData", File.ReadAllText(Path.Combine("server", "GetUserData.json")).Replace("\"UserName\":\"Commander\"", "\"UserName\":\"\""));
 			Assert.True(Game.RunUntil(() => SceneManager.GetActiveScene().name == "Game"));
 			UnityHost.Run(1f);
 			Assert.Equal("Commandant", Game.Resolve<PlayerModel>().UserName.Value); // a player with no name yet gets the language's default
