@@ -1,11 +1,13 @@
 // The start of BriroTia outside Unity: plays Unity's part (the scenes' objects, the frame loop, a player's taps)
 // and the game server's part (reply files for the GameSparks stand-in). Everything else is the game's own code.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using BriroTia;
 using GameSparks.Core;
+using Newtonsoft.Json;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
@@ -55,6 +57,7 @@ namespace BriroTia.Host
 			GameSparksSettings.ReplyFolder = serverFolder;
 			UnityHost.PrefabHolder(typeof(GlobalInstaller));
 			UnityHost.PrefabHolder(typeof(GlobalResources));
+			UnityHost.SerializedArrays(JsonConvert.DeserializeObject<Dictionary<string, string[]>>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "SerializedArrays.json"))));
 			UnityHost.RegisterScene("Loading", () =>
 			{
 				Context<LoadingSceneInstaller>();
@@ -76,7 +79,7 @@ namespace BriroTia.Host
 			{
 				Context<CombatSceneInstaller>();
 				Object<PopupManager>();
-				Object<BattleMediator>();
+				Object<BattleMediator>().gameObject.AddComponent<Camera>(); // the UI camera over the battle's screen-space canvas
 				Object<HeroesController>();
 				Object<DefensiveHeroController>();
 				new GameObject("TowerRoot").tag = "TowerRoot";

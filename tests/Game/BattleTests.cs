@@ -23,7 +23,7 @@ namespace BriroTia.Tests
 			return BattleMediator.Instance;
 		}
 
-		[Fact(Skip = "Unity stand-in: placeholders give no component for an interface (BuildingAI.cs:153 throws, see the TG report), and the empty serialized arrays and lists stop it: BuildingHealthBar.cs:69 colors[1], BattleHudMediator.cs:715 Icons from GlobalResources.iconsSprites, BattleHudMediator.cs:437 autoPlayButtons[1]")]
+		[Fact]
 		public void ABattleFoundFromTheGameScenePlaysWithAutoplayToItsEndAndShowsTheResult()
 		{
 			var mediator = EnterCombat();

@@ -28,6 +28,8 @@ namespace UnityEngine
 		internal static int assetDepth;
 		internal static readonly List<Type> prefabHolders = new List<Type>();
 		static readonly Dictionary<Type, Type> implementations = new Dictionary<Type, Type>();
+		// what the game's scenes and prefabs hold in their arrays and lists ("Class.field" -> its elements' names), given by the host
+		internal static IDictionary<string, string[]> serializedArrays = new Dictionary<string, string[]>();
 		// a component that a live placeholder takes on at run time: the scene's container injects it (Zenject's contexts listen)
 		internal static event Action<Component> PlaceholderComponentAdded;
 
@@ -467,7 +469,8 @@ namespace UnityEngine
 			{
 				if (f.GetValue(target) != null) continue;
 				bool prefab = holderOfPrefabs || f.Name.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) >= 0 || f.Name.IndexOf("template", StringComparison.OrdinalIgnoreCase) >= 0;
-				var p = Placeholder(f.FieldType, f.Name, holder, depth, prefab);
+				var p = serializedArrays.TryGetValue(f.DeclaringType.Name + "." + f.Name, out var names)
+					? Elements(f.FieldType, names, holder, depth, prefab) : Placeholder(f.FieldType, f.Name, holder, depth, prefab);
 				if (p != null) f.SetValue(target, p);
 			}
 		}
@@ -512,6 +515,19 @@ namespace UnityEngine
 				return o;
 			}
 			return null;
+		}
+
+		// an array or list holding blank elements with the names given (value types: their default)
+		static object Elements(Type ft, string[] names, GameObject holder, int depth, bool prefab)
+		{
+			var et = ft.IsArray ? ft.GetElementType() : ft.GetGenericArguments()[0];
+			IList list = ft.IsArray ? Array.CreateInstance(et, names.Length) : (IList)Activator.CreateInstance(ft);
+			for (int i = 0; i < names.Length; i++)
+			{
+				var e = et.IsValueType ? Activator.CreateInstance(et) : Placeholder(et, names[i], holder, depth, prefab);
+				if (ft.IsArray) list[i] = e; else list.Add(e);
+			}
+			return list;
 		}
 
 		internal static Component PlaceholderComponent(GameObject go, Type type)

@@ -1,5 +1,6 @@
 // Stand-in for Unity (UnityEngine): the one host-facing class (not a Unity API) that plays the player's part for a console host or a test.
 using System;
+using System.Collections.Generic;
 using UnityEngine.SceneManagement;
 
 namespace UnityEngine
@@ -13,6 +14,8 @@ namespace UnityEngine
 		public static void Build(Action build) => Engine.Build(build);
 
 		public static void PrefabHolder(Type type) => Engine.prefabHolders.Add(type);
+
+		public static void SerializedArrays(IDictionary<string, string[]> arrays) => Engine.serializedArrays = arrays;
 
 		public static void Frame(float deltaTime = 1f / 30f)
 		{
