@@ -58,6 +58,17 @@ namespace BriroTia.Tests
 		}
 
 		[Fact]
+		public void MothershipPanelPlacesEachStructureWithArtAtAnAnchorWithItsLevel()
+		{
+			Game.StartToGameScene();
+			var mothership = Game.Resolve<MothershipModel>();
+			var placed = mothership.GetOrderedMothershipStructures().Where(s => s.AssetResourceId != -1);
+			var infos = Object.FindObjectsOfType<StructureStatusInfosComponent>();
+			Assert.Equal(placed.Select(s => mothership.Get(s.Id).Level.ToString()), infos.SelectMany(i => Texts(i, "levelLabel")));
+			Assert.All(Find<MothershipComponent>().StructuresContainer.Cast<Transform>(), anchor => Assert.Equal(1, anchor.childCount));
+		}
+
+		[Fact]
 		public void SubStructuresPanelListsTheCategorysStructuresAndStacksOnAnOpenPanel()
 		{
 			Game.StartToGameScene();

@@ -6,7 +6,7 @@ namespace BriroTia
     /** The places around a building where its minions appear, handed out in turn **/
     public class SpawnPositionComponent : MonoBehaviour
     {
-        [SerializeField] private List<Transform> spawnPositions = new List<Transform>();
+        [SerializeField] private List<Transform> spawnPositions;
 
         private int nextIndex;
 

@@ -470,7 +470,7 @@ namespace UnityEngine
 				if (f.GetValue(target) != null) continue;
 				bool prefab = holderOfPrefabs || f.Name.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) >= 0 || f.Name.IndexOf("template", StringComparison.OrdinalIgnoreCase) >= 0;
 				var p = serializedArrays.TryGetValue(f.DeclaringType.Name + "." + f.Name, out var names)
-					? Elements(f.FieldType, names, holder, depth, prefab) : Placeholder(f.FieldType, f.Name, holder, depth, prefab);
+					? Elements(f.FieldType, f.Name, names, holder, depth, prefab) : Placeholder(f.FieldType, f.Name, holder, depth, prefab);
 				if (p != null) f.SetValue(target, p);
 			}
 		}
@@ -517,9 +517,17 @@ namespace UnityEngine
 			return null;
 		}
 
-		// an array or list holding blank elements with the names given (value types: their default)
-		static object Elements(Type ft, string[] names, GameObject holder, int depth, bool prefab)
+		// an array or list holding blank elements with the names given (value types: their default),
+		// or a transform holding blank children with the names given
+		static object Elements(Type ft, string field, string[] names, GameObject holder, int depth, bool prefab)
 		{
+			if (!typeof(IList).IsAssignableFrom(ft))
+			{
+				var parent = Placeholder(ft, field, holder, depth, prefab) as Transform;
+				if (parent != null)
+					foreach (var n in names) new GameObject(n, true) { isPlaceholder = true, isAsset = parent.gameObject.isAsset }.transform.SetParent(parent, false);
+				return parent;
+			}
 			var et = ft.IsArray ? ft.GetElementType() : ft.GetGenericArguments()[0];
 			IList list = ft.IsArray ? Array.CreateInstance(et, names.Length) : (IList)Activator.CreateInstance(ft);
 			for (int i = 0; i < names.Length; i++)
