@@ -48,6 +48,7 @@ namespace BriroTia.Tests
 
 			Assert.True(Game.RunUntil(() => Commands.OpenedCrate() != null, 5));
 			Assert.Contains("RC_CRATE_006_NAME", Commands.OpenedCrate());
+			Assert.Equal(new[] { "x120", "x2" }, Object.FindObjectsOfType<RewardItem>().Select(r => r.GetComponentInChildren<RagnaUIText>().text));
 			Assert.Null(player.GetRewardAtIndex(1).RewardData);
 			Assert.True(player.NoCrateRewardFullPopupShown);
 			Assert.False(Commands.Blocked);
