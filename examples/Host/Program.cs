@@ -11,6 +11,7 @@ using Newtonsoft.Json;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using BriroTia.Tests;
 using Zenject;
 
@@ -26,9 +27,13 @@ namespace BriroTia.Host
 			// the in-game tests' own replies come first, then the start's
 			Start(test ? Path.Combine(AppContext.BaseDirectory, "server-tests") + Path.PathSeparator + server : server, test);
 			if (test) return RunTests();
+			// runs until the Game scene, or until a message shows while loading (so that it can be read)
 			for (int frame = 0; frame < 900 && SceneManager.GetActiveScene().name != "Game" && !UnityHost.QuitRequested; frame++)
+			{
 				UnityHost.Frame();
-			UnityHost.Run(1f);
+				if (UnityEngine.Object.FindObjectOfType<SystemMessage>() != null) break;
+			}
+			if (SceneManager.GetActiveScene().name == "Game") UnityHost.Run(1f);
 			Console.WriteLine("Scene: " + SceneManager.GetActiveScene().name);
 			string line;
 			while (!UnityHost.QuitRequested && (line = Console.ReadLine()) != null)
@@ -63,6 +68,7 @@ namespace BriroTia.Host
 				Context<LoadingSceneInstaller>();
 				Object<LoadingMediator>();
 				Object<PopupManager>();
+				Object<SystemMessageController>();
 				Camera();
 			});
 			UnityHost.RegisterScene("Game", () =>
@@ -140,22 +146,49 @@ namespace BriroTia.Host
 				case "screen": foreach (var root in UnityHost.Roots()) Print(root.transform, 0); break;
 				case "quit": Application.Quit(); break;
 				case "click": Click(words[1], words.Skip(2).ToArray()); UnityHost.Run(0.5f); break;
-				default: Console.WriteLine("commands: click <Component>.<Method> [args], wait <seconds>, screen, quit"); break;
+				case "press": Console.WriteLine(line); Find<Button>(words[1], true).onClick.Invoke(); UnityHost.Run(0.5f); break;
+				case "tap": Tap(new Vector3(Float(words[1]), Float(words[2]), Float(words[3]))); UnityHost.Run(0.5f); break;
+				case "pause": UnityHost.Pause(true); UnityHost.Run(0.5f); break;
+				case "resume": UnityHost.Pause(false); UnityHost.Run(0.5f); break;
+				case "back": UnityHost.Press(KeyCode.Escape); UnityHost.Run(0.5f); break;
+				default: Console.WriteLine("commands: click [<Object>/]<Component>[#n].<Method> [args], press <Object>[#n], tap <x> <y> <z>, pause, resume, back, wait <seconds>, screen, quit"); break;
 			}
+		}
+
+		static float Float(string value) => float.Parse(value, System.Globalization.CultureInfo.InvariantCulture);
+
+		// The n-th (from 1) active T, on the object of that name where one is given: "Object/T#n" ("Object" alone for press).
+		static T Find<T>(string target, bool named = false) where T : Component
+		{
+			var hash = target.LastIndexOf('#');
+			int n = hash < 0 ? 1 : int.Parse(target.Substring(hash + 1));
+			if (hash >= 0) target = target.Substring(0, hash);
+			var slash = named ? target.Length : target.LastIndexOf('/');
+			string name = slash < 0 ? null : target.Substring(0, slash), type = named ? null : target.Substring(slash + 1);
+			return UnityHost.Roots().SelectMany(r => r.GetComponentsInChildren<T>(false))
+				.Where(c => (type == null || c.GetType().Name == type) && (name == null || c.name == name)).Skip(n - 1).FirstOrDefault()
+				?? throw new Exception("no active " + name + (type == null ? "" : "/" + type) + (n > 1 ? " #" + n : ""));
 		}
 
 		// What a button wired in the scene does: calls a public method on the live component.
 		static void Click(string target, string[] args)
 		{
 			var dot = target.LastIndexOf('.');
-			string type = target.Substring(0, dot), method = target.Substring(dot + 1);
-			var component = UnityHost.Roots().SelectMany(r => r.GetComponentsInChildren<MonoBehaviour>(false))
-				.FirstOrDefault(c => c.GetType().Name == type) ?? throw new Exception("no active " + type);
+			string method = target.Substring(dot + 1);
+			var component = Find<MonoBehaviour>(target.Substring(0, dot));
 			var info = component.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
 				.First(m => m.Name == method && m.GetParameters().Length == args.Length);
 			var values = info.GetParameters().Select((p, i) => Convert(args[i], p.ParameterType)).ToArray();
 			Console.WriteLine("click " + target + " " + string.Join(" ", args));
 			info.Invoke(component, values);
+		}
+
+		// A tap on the world at that point: each active camera controller's tap release, as its tap check gives it the ray's hit.
+		static void Tap(Vector3 point)
+		{
+			Console.WriteLine("tap " + point);
+			foreach (var camera in UnityHost.Roots().SelectMany(r => r.GetComponentsInChildren<CameraController>(false)))
+				typeof(CameraController).GetMethod("OnTapRelease", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(camera, new object[] { point });
 		}
 
 		static object Convert(string value, Type type)

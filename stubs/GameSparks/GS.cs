@@ -49,6 +49,8 @@ namespace GameSparks.Core
 
 		internal static void Send(GSRequestData request, bool durable, int timeoutSeconds, Action<GSData> answer)
 		{
+			// what the server receives: the service id (or request type) and its data, one line
+			Debug.Log("[request] " + (request.GetString("ServiceId") ?? request.GetString("@class").TrimStart('.')) + " " + request.JSON);
 			request["requestId"] = DateTime.UtcNow.Ticks + "_" + ++requestCount;
 			pending.Add(new Pending { request = request, durable = durable, timeout = timeoutSeconds, frame = Time.frameCount, answer = answer });
 		}

@@ -1,6 +1,5 @@
-// Stand-in for Simple Android Notifications (Assets.SimpleAndroidNotifications): notifications are scheduled and cancelled in memory.
+// Stand-in for Simple Android Notifications (Assets.SimpleAndroidNotifications): what is scheduled and cancelled is logged, as the device would show it.
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace Assets.SimpleAndroidNotifications
@@ -10,14 +9,13 @@ namespace Assets.SimpleAndroidNotifications
     public static class NotificationManager
     {
         static int lastId;
-        static readonly List<(int id, DateTime fireTime, string title, string message)> scheduled = new List<(int, DateTime, string, string)>();
 
         public static int Send(TimeSpan delay, string title, string message, Color smallIconColor, NotificationIcon smallIcon = NotificationIcon.Bell)
         {
-            scheduled.Add((++lastId, DateTime.Now + delay, title, message));
-            return lastId;
+            Debug.Log("[notification] at " + (DateTime.Now + delay).ToString("yyyy-MM-dd HH:mm") + ": " + title + " - " + message);
+            return ++lastId;
         }
 
-        public static void CancelAll() { scheduled.Clear(); }
+        public static void CancelAll() { Debug.Log("[notification] all cancelled"); }
     }
 }

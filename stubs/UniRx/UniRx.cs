@@ -77,6 +77,8 @@ namespace UniRx
 			observer.OnNext(value);
 			return subscription;
 		}
+
+		public override string ToString() => value?.ToString();
 	}
 
 	public readonly struct CollectionAddEvent<T>

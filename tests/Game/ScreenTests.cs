@@ -269,5 +269,31 @@ namespace BriroTia.Tests
 			Game.Resolve<UISignal.HidePopupSignal>().Fire(Popup.None);
 			Assert.False(heroUnlock.gameObject.activeInHierarchy || manager.IsOpen);
 		}
+
+		[Fact]
+		public void TappingTwoStructuresOpensEachOnesContextMenu()
+		{
+			Game.StartToGameScene();
+			var placed = Game.Resolve<MothershipModel>().GetOrderedMothershipStructures().Where(s => s.AssetResourceId != -1).ToArray();
+			var camera = Find<CameraController>(); // the Home tab's, the one active
+
+			foreach (var (anchor, structure) in new[] { (0, placed[0]), (1, placed[1]) })
+			{
+				camera.ClickOnTheMap(Find<MothershipComponent>().StructuresContainer.GetChild(anchor).position);
+				UnityHost.Run(0.3f);
+				Assert.Equal(L(structure.Name) + " " + L("RC_GENERAL_UI_002", 1), Texts(Find<ContextMenu>(), "TitleLabel").Single());
+			}
+		}
+
+		[Fact]
+		public void ARefusedNameShowsTheGamesMessage()
+		{
+			Game.StartToGameScene();
+			Game.Resolve<ShowPlayerRenameCommand>().Fire();
+			Shown<PlayerRenameFullScreenContent>().OnValidateInput("ab");
+			UnityHost.Run(0.3f);
+
+			Assert.Equal(L("RC_NEGATIVE_ALERT_047", Game.Resolve<GameDataModel>().GameConfigs.PlayerNameMinLength), Texts(Find<SystemMessage>(), "messageLabel").Single());
+		}
 	}
 }

@@ -480,6 +480,7 @@ namespace UnityEngine
 			if (ft.IsArray) return Array.CreateInstance(ft.GetElementType(), 0);
 			if (ft.IsGenericType) return Activator.CreateInstance(ft);
 			if (ft == typeof(string)) return "";
+			if (ft == typeof(Collider)) ft = typeof(BoxCollider); // a prefab's collider: a box, of the default size
 			if (ft.IsAbstract) return null;
 			// plain serializable classes are always there, as Unity serializes them inline (to a depth of 10)
 			if (!typeof(Object).IsAssignableFrom(ft) && ft.IsClass && ft.GetConstructor(Type.EmptyTypes) != null && depth < 10)
@@ -525,7 +526,13 @@ namespace UnityEngine
 			{
 				var parent = Placeholder(ft, field, holder, depth, prefab) as Transform;
 				if (parent != null)
-					foreach (var n in names) new GameObject(n, true) { isPlaceholder = true, isAsset = parent.gameObject.isAsset }.transform.SetParent(parent, false);
+					foreach (var n in names) // "name@x,y,z": a child at that local position
+					{
+						var child = new GameObject(n.Split('@')[0], true) { isPlaceholder = true, isAsset = parent.gameObject.isAsset }.transform;
+						child.SetParent(parent, false);
+						var xyz = n.Contains('@') ? Array.ConvertAll(n.Split('@')[1].Split(','), s => float.Parse(s, System.Globalization.CultureInfo.InvariantCulture)) : new float[3];
+						child.localPosition = new Vector3(xyz[0], xyz[1], xyz[2]);
+					}
 				return parent;
 			}
 			var et = ft.IsArray ? ft.GetElementType() : ft.GetGenericArguments()[0];

@@ -8,7 +8,8 @@ namespace UnityEngine
 	{
 		internal bool done;
 		Action<AsyncOperation> completed_;
-		public bool isDone => done;
+		internal int doneAfterFrame = int.MaxValue; // done once that frame has passed
+		public bool isDone => done || Time.frameCount > doneAfterFrame;
 		public event Action<AsyncOperation> completed
 		{
 			add { completed_ += value; if (done) value(this); }

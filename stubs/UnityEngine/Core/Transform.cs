@@ -56,8 +56,11 @@ namespace UnityEngine
 			var t = this;
 			foreach (var part in n.Split('/'))
 			{
-				t = t.children.Find(c => c.name == part);
-				if (t == null) return null;
+				var found = t.children.Find(c => c.name == part);
+				// a placeholder holds the child its prefab would (a blank one)
+				if (found == null && t.gameObject.isPlaceholder)
+					(found = new GameObject(part, true) { isPlaceholder = true, isAsset = t.gameObject.isAsset }.transform).SetParent(t, false);
+				if ((t = found) == null) return null;
 			}
 			return t;
 		}

@@ -27,7 +27,7 @@ namespace UnityEngine.Networking
 			if (path == null) { isNetworkError = true; error = "Cannot resolve destination host"; }
 			else if (!File.Exists(path)) error = "HTTP/1.1 404 Not Found";
 			else data = File.ReadAllBytes(path);
-			operation.Complete();
+			operation.doneAfterFrame = Time.frameCount; // like a download, done on a later frame
 			return operation;
 		}
 	}
