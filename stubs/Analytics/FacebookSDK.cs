@@ -1,4 +1,4 @@
-// Stand-in for the Facebook Unity SDK (Facebook.Unity): keeps the app events and purchases it is sent instead of uploading them.
+// Stand-in for the Facebook Unity SDK (Facebook.Unity): keeps the app events it is sent instead of uploading them.
 using System;
 using System.Collections.Generic;
 
@@ -7,7 +7,6 @@ namespace Facebook.Unity
 	public static class FB
 	{
 		public static readonly List<(string Name, Dictionary<string, object> Parameters)> AppEvents = new List<(string, Dictionary<string, object>)>();
-		public static readonly List<(decimal Amount, string Currency, Dictionary<string, object> Parameters)> Purchases = new List<(decimal, string, Dictionary<string, object>)>();
 
 		public static bool IsInitialized { get; private set; }
 
@@ -25,7 +24,6 @@ namespace Facebook.Unity
 		public static void LogPurchase(decimal logPurchase, string currency = null, Dictionary<string, object> parameters = null)
 		{
 			CheckInit();
-			Purchases.Add((logPurchase, currency, parameters));
 		}
 
 		private static void CheckInit()

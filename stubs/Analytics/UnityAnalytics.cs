@@ -1,4 +1,4 @@
-// Stand-in for Unity Analytics (UnityEngine.Analytics): keeps the events and transactions it is sent instead of uploading them.
+// Stand-in for Unity Analytics (UnityEngine.Analytics): keeps the events it is sent instead of uploading them.
 using System.Collections.Generic;
 
 namespace UnityEngine.Analytics
@@ -6,7 +6,6 @@ namespace UnityEngine.Analytics
 	public static class Analytics
 	{
 		public static readonly List<(string Name, IDictionary<string, object> Data)> Events = new List<(string, IDictionary<string, object>)>();
-		public static readonly List<(string ProductId, decimal Amount, string Currency)> Transactions = new List<(string, decimal, string)>();
 
 		public static void CustomEvent(string customEventName, IDictionary<string, object> eventData)
 		{
@@ -15,7 +14,6 @@ namespace UnityEngine.Analytics
 
 		public static void Transaction(string productId, decimal amount, string currency, string receiptPurchaseData, string signature)
 		{
-			Transactions.Add((productId, amount, currency));
 		}
 	}
 }

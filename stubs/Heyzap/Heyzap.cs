@@ -5,9 +5,7 @@ namespace Heyzap
     {
         public const int FLAG_NO_OPTIONS = 0;
 
-        static string startedPublisherId;
-
-        public static void Start(string publisherId, int options) { startedPublisherId = publisherId; }
+        public static void Start(string publisherId, int options) { }
     }
 
     public static class HZIncentivizedAd

@@ -1,5 +1,5 @@
-// Stand-in for Master Audio (DarkTonic.MasterAudio): no sound is heard; it keeps the mixer's state (sound groups with their
-// volumes and playing voices, muted buses, the playlist). A voice has no clip here, so it plays until it is stopped.
+// Stand-in for Master Audio (DarkTonic.MasterAudio): no sound is heard; it keeps the sound groups' playing voices and the
+// playlist's song; volumes and mutes are not kept. A voice has no clip here, so it plays until it is stopped.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -9,14 +9,12 @@ namespace DarkTonic.MasterAudio
     {
         class SoundGroup
         {
-            public float Volume = 1f;
             public int Voices;
         }
 
         static readonly Dictionary<string, SoundGroup> groups = new Dictionary<string, SoundGroup>();
-        static readonly HashSet<string> mutedBuses = new HashSet<string>();
 
-        public static float PlaylistMasterVolume { get; set; } = 1f;
+        public static float PlaylistMasterVolume { set { } }
         public static PlaylistController OnlyPlaylistController { get; } = new PlaylistController();
 
         internal static void CreateGroup(string name) { groups.Add(name, new SoundGroup()); }
@@ -33,22 +31,19 @@ namespace DarkTonic.MasterAudio
         }
 
         public static void StopAllOfSound(string name) { if (groups.TryGetValue(name, out var group)) group.Voices = 0; }
-        public static void SetGroupVolume(string name, float volume) { if (groups.TryGetValue(name, out var group)) group.Volume = volume; }
-        public static void MuteBus(string busName) { mutedBuses.Add(busName); }
-        public static void UnmuteBus(string busName) { mutedBuses.Remove(busName); }
+        public static void SetGroupVolume(string name, float volume) { }
+        public static void MuteBus(string busName) { }
+        public static void UnmuteBus(string busName) { }
     }
 
     public class PlaylistController
     {
-        string playlist;
         string song;
         bool playing;
         bool paused;
-        bool muted;
 
         public void StartPlaylist(string playlistName)
         {
-            playlist = playlistName;
             song = null;
             playing = true;
             paused = false;
@@ -71,8 +66,8 @@ namespace DarkTonic.MasterAudio
         public bool IsSongPlaying(string songName) { return playing && !paused && song == songName; }
         public void PausePlaylist() { paused = true; }
         public void UnpausePlaylist() { paused = false; }
-        public void MutePlaylist() { muted = true; }
-        public void UnmutePlaylist() { muted = false; }
+        public void MutePlaylist() { }
+        public void UnmutePlaylist() { }
     }
 
     public class DynamicSoundGroupCreator : MonoBehaviour

@@ -47,7 +47,7 @@ namespace BriroTia.Tests
 			Game.Resolve<OpenRewardCommand>().Fire(new OpenRewardServiceRequestVO(1, player.GetRewardAtIndex(1).RewardData));
 
 			Assert.True(Game.RunUntil(() => Commands.OpenedCrate() != null, 5));
-			Assert.Contains("RC_CRATE_006_NAME", Commands.OpenedCrate());
+			Assert.Contains("Quest crate", Commands.OpenedCrate());
 			Assert.Equal(new[] { "x120", "x2" }, Object.FindObjectsOfType<RewardItem>().Select(r => r.GetComponentInChildren<RagnaUIText>().text));
 			Assert.Null(player.GetRewardAtIndex(1).RewardData);
 			Assert.True(player.NoCrateRewardFullPopupShown);
@@ -79,7 +79,7 @@ namespace BriroTia.Tests
 			Game.Resolve<PurchaseCrateCommand>().Fire(new PurchaseCrateServiceRequestVO(5));
 
 			Assert.True(Game.RunUntil(() => Commands.OpenedCrate() != null, 5));
-			Assert.Contains("RC_CRATE_005_NAME", Commands.OpenedCrate());
+			Assert.Contains("Giant crate", Commands.OpenedCrate());
 			Assert.False(Commands.Blocked);
 		}
 
@@ -93,7 +93,7 @@ namespace BriroTia.Tests
 			Game.Resolve<SpeedUpCrateOpeningCommand>().Fire(new SpeedUpCrateOpeningRequestVO(1));
 
 			Assert.True(Game.RunUntil(() => Commands.OpenedCrate() != null, 5));
-			Assert.Contains("RC_CRATE_006_NAME", Commands.OpenedCrate());
+			Assert.Contains("Quest crate", Commands.OpenedCrate());
 			Assert.Null(player.GetRewardAtIndex(1).RewardData);
 			Assert.False(Commands.Blocked);
 		}
@@ -108,7 +108,7 @@ namespace BriroTia.Tests
 			Game.Resolve<GetBonusCrateCommand>().Fire(new GetBonusCrateRequestVO());
 
 			Assert.True(Game.RunUntil(() => Commands.OpenedCrate() != null, 5));
-			Assert.Contains("RC_CRATE_003_NAME", Commands.OpenedCrate());
+			Assert.Contains("Silver crate", Commands.OpenedCrate());
 			Assert.Equal(Game.Resolve<ServerModel>().UTCTime.Value + 28800, player.NextBonusCrateAvailableTime);
 			Assert.False(Commands.Blocked);
 		}
@@ -122,7 +122,7 @@ namespace BriroTia.Tests
 			Game.Resolve<ClaimCrownChestCommand>().Fire(new ClaimCrownChestServiceRequestVO(CrateType.Crown));
 
 			Assert.True(Game.RunUntil(() => Commands.OpenedCrate() != null, 5));
-			Assert.Contains("RC_CRATE_004_NAME", Commands.OpenedCrate());
+			Assert.Contains("Gold crate", Commands.OpenedCrate());
 			Assert.False(Commands.Blocked);
 		}
 
@@ -151,7 +151,7 @@ namespace BriroTia.Tests
 			Game.Resolve<ClaimEndSeasonRewardCommand>().Fire(new ClaimEndSeasonRewardRequestVO());
 
 			Assert.True(Game.RunUntil(() => Commands.OpenedCrate() != null, 5));
-			Assert.Contains("RC_CRATE_005_NAME", Commands.OpenedCrate());
+			Assert.Contains("Giant crate", Commands.OpenedCrate());
 		}
 
 		[Fact]
@@ -164,7 +164,7 @@ namespace BriroTia.Tests
 			Game.Resolve<GetAdsRewardCommand>().Fire(new GetAdsRewardRequestVO());
 
 			Assert.True(Game.RunUntil(() => Commands.OpenedCrate() != null, 5));
-			Assert.Contains("RC_CRATE_002_NAME", Commands.OpenedCrate());
+			Assert.Contains("Iron crate", Commands.OpenedCrate());
 			Assert.Equal(Game.Resolve<ServerModel>().UTCTime.Value + 14400, player.NextAdsCrateAvailability.Value);
 			Assert.False(Commands.Blocked);
 		}

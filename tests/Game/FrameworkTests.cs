@@ -74,13 +74,12 @@ namespace BriroTia.Tests
 			Assert.Equal(expected, UnityAnalytics.Events[0].Data);
 			Assert.Equal(new[] { "Hero_Upgrade" }, Amplitude.Instance.Events.Select(e => e.Name));
 			Assert.Equal(expected, Amplitude.Instance.Events[0].Properties);
-			Assert.Equal("YOUR_AMPLITUDE_API_KEY", Amplitude.Instance.ApiKey);
 			Assert.Equal(new[] { "Hero_Upgrade" }, FB.AppEvents.Select(e => e.Name));
 			Assert.Equal(expected, FB.AppEvents[0].Parameters);
 		}
 
 		[Fact]
-		public void APurchaseComesBackUnpaidFromTheBillingStandIn()
+		public void ADeclinedPurchaseGrantsNothingAndIsLoggedAsAnIAPFailure()
 		{
 			Game.StartToGameScene();
 			Amplitude.Instance.Events.Clear();

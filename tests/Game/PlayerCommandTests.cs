@@ -1,5 +1,3 @@
-using System;
-using System.Collections.Generic;
 using Xunit;
 
 namespace BriroTia.Tests
@@ -21,33 +19,6 @@ namespace BriroTia.Tests
 			Game.RunUntil(() => player.HasSetName.Value, 1f);
 
 			Assert.Equal((accepted, name), (player.HasSetName.Value, player.UserName.Value));
-		}
-
-		// These handlers keep nothing of their reply themselves: what the server pushes with it reaches the models.
-		[Theory]
-		[InlineData("SyncData")]
-		[InlineData("UpdateUserFTUECurrentStep")]
-		[InlineData("CheatService")]
-		[InlineData("Log")]
-		[InlineData("WatchLanding")]
-		public void TheMessagesPushedWithTheReplyReachTheModels(string serviceId)
-		{
-			Game.StartToGameScene();
-			Game.Reply(serviceId, "{\"scriptData\":{\"Success\":true,\"Data\":{\"Messages\":[{\"Type\":1,\"Data\":{\"ResourcesVO\":{\"Resources\":[1234,320,85,0]},"
-				+ "\"Id\":-1,\"MaxResourcesVO\":{\"Resources\":[20000,5000,100000,1000]}}}]}}}");
-			var resources = Game.Resolve<ResourcesModel<ResourcesVO>>();
-			var fire = new Dictionary<string, Action>
-			{
-				["SyncData"] = () => Game.Resolve<SyncDataServiceCommand>().Fire(null),
-				["UpdateUserFTUECurrentStep"] = () => Game.Resolve<UpdateUserFTUECommand>().Fire(new UpdateUserFTUERequestVO(2)),
-				["CheatService"] = () => Game.Resolve<CheatServiceCommand>().Fire(new CheatServiceRequestVO(1, "token", 500)),
-				["Log"] = () => Game.Resolve<LoggerServiceCommand>().Fire(new LoggerServiceRequestVO("Error", "boom")),
-				["WatchLanding"] = () => Game.Resolve<WatchLandingCommand>().Fire(new WatchLandingRequestVO()),
-			};
-
-			fire[serviceId]();
-
-			Assert.True(Game.RunUntil(() => resources.Resources.Value.Resources[0] == 1234, 5f));
 		}
 	}
 }

@@ -15,7 +15,7 @@ namespace BriroTia.Tests
 			Game.Resolve<ClaimQuestCrateCommand>().Fire(new ClaimQuestCrateServiceRequestVO());
 
 			Assert.True(Game.RunUntil(() => Commands.OpenedCrate() != null, 5));
-			Assert.Contains("RC_CRATE_006_NAME", Commands.OpenedCrate());
+			Assert.Contains("Quest crate", Commands.OpenedCrate());
 			Assert.Equal(5, player.QuestCrate.Id);
 			Assert.Same(player.QuestCrate, Game.Resolve<QuestModel>().GetQuestCrateReward());
 			Assert.False(Commands.Blocked);

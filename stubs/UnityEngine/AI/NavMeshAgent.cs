@@ -17,7 +17,6 @@ namespace UnityEngine.AI
 		public bool isStopped { get; set; }
 		public int areaMask { get; set; } = -1;
 		public bool hasPath { get; private set; }
-		public Vector3 velocity { get; private set; }
 		public Vector3 destination { get => hasPath ? target : transform.position; set => SetDestination(value); }
 		public float remainingDistance => hasPath ? Vector3.Distance(transform.position, target) : 0f;
 		public NavMeshPath path => new NavMeshPath { corners = hasPath ? new[] { transform.position, target } : new Vector3[0] };
@@ -32,7 +31,6 @@ namespace UnityEngine.AI
 		public void ResetPath()
 		{
 			hasPath = false;
-			velocity = Vector3.zero;
 		}
 
 		public bool Warp(Vector3 newPosition)
@@ -45,10 +43,9 @@ namespace UnityEngine.AI
 		internal void Step(float dt)
 		{
 			float left = remainingDistance - stoppingDistance;
-			if (!isActiveAndEnabled || !hasPath || isStopped || left <= 0f || dt <= 0f) { velocity = Vector3.zero; return; }
+			if (!isActiveAndEnabled || !hasPath || isStopped || left <= 0f || dt <= 0f) return;
 			var dir = (target - transform.position).normalized;
 			transform.position = speed * dt >= left ? target - dir * stoppingDistance : transform.position + dir * (speed * dt);
-			velocity = dir * speed;
 			if (dir.x != 0f || dir.z != 0f) transform.rotation = Quaternion.LookRotation(new Vector3(dir.x, 0f, dir.z));
 		}
 	}
