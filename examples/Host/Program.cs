@@ -106,13 +106,15 @@ namespace BriroTia.Host
 			{
 				Object<GlobalResources>();
 				UnityEngine.Object.DontDestroyOnLoad(Object<BadConnectionManager>().gameObject);
-				if (!test) Object<GameSparksUnity>("GameSparks").settings = GameSparksSettings.Instance;
+				Object<GameSparksUnity>("GameSparks").settings = GameSparksSettings.Instance;
 			});
+			BadConnectionManager.Instance.transform.Find("requestSlowRoot").gameObject.SetActive(false); // the scene keeps the slow sign hidden
 			UnityHost.Build(() =>
 			{
 				var context = new GameObject("ProjectContext");
 				context.AddComponent<ProjectContext>().Installers.Add(context.AddComponent<GlobalInstaller>());
 			});
+			if (test) UnityHost.Frame(); // the server connects before the tests start, as it is up after the full run's GamesparksAuthTest
 			SceneManager.LoadScene(test ? "Test" : "Loading");
 		}
 

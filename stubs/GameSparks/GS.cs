@@ -1,5 +1,6 @@
 // Stand-in for the GameSparks SDK (GS, requests, GameSparksUnity, GameSparksSettings): the server is not rebuilt;
-// each request is answered with the reply file <ServiceId>.json (or <RequestType>.json) from GameSparksSettings.ReplyFolder.
+// each request is answered with the reply file <ServiceId>.json (or <RequestType>.json) from GameSparksSettings.ReplyFolder,
+// after its "delay" seconds if it gives one.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -65,6 +66,7 @@ namespace GameSparks.Core
 			foreach (var p in pending.ToArray())
 			{
 				var reply = Available && Time.frameCount > p.frame ? ReadReply(p.request) : null;
+				if (p.waited < reply?.GetInt("delay")) reply = null; // a reply file may hold its answer back "delay" seconds
 				if (reply == null)
 				{
 					if (!p.durable || Available) p.waited += Time.unscaledDeltaTime;

@@ -21,6 +21,7 @@ namespace BriroTia.Tests
 		{
 			UnityHost.Reset();
 			GS.Reset();
+			GameSparksSettings.ApiKey = null; // on no server environment yet
 			GS.GameSparksAvailable = null;
 			GS.GameSparksAuthenticated = null;
 			ScriptMessage.Listener = null;

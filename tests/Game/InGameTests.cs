@@ -33,6 +33,26 @@ namespace BriroTia.Tests
 		}
 
 		[Fact]
+		public void ASelectedTestRunsAloneAgainstTheServer()
+		{
+			var (exit, output) = RunHost("test tests=AddBuildingTest");
+
+			Assert.Contains("1 passed, 0 failed", output);
+			Assert.Equal(0, exit);
+		}
+
+		[Fact]
+		public void ATestWhoseReplyIsAnErrorFailsWithIt()
+		{
+			Game.Start(true, "server-tests");
+			Game.Reply("AddBuilding", "{\"error\":{\"GameException\":\"RC_NEGATIVE_ALERT_012\"}}");
+
+			Assert.True(Game.RunUntil(() => UnityEngine.Object.FindObjectOfType<TestsManager>()?.IsDone == true, 60f));
+
+			Assert.Equal(new[] { "AddBuildingTest.AddBuildingToUserMap" }, UnityEngine.Object.FindObjectOfType<TestsManager>().CurrentResult.Failed);
+		}
+
+		[Fact]
 		public void AFailingAssertAndAThrownExceptionAreReportedAsFailures()
 		{
 			var (exit, output) = RunHost("test tests=DebugTests");

@@ -74,6 +74,23 @@ namespace BriroTia.Tests
 			Assert.True(Game.RunUntil(() => player.UserName.Value == "Zed", 2f));
 		}
 
+		[Fact]
+		public void ASlowReplyShowsTheSlowSignUntilItComes()
+		{
+			Game.StartToGameScene();
+			var player = Game.Resolve<PlayerModel>();
+			var slowRoot = BadConnectionManager.Instance.transform.Find("requestSlowRoot").gameObject;
+			Assert.False(slowRoot.activeSelf);
+			Game.Reply("SetUserName", "{\"delay\":3,\"scriptData\":{\"Success\":true,\"Data\":{\"Result\":true}}}");
+
+			Game.Resolve<SetUserNameServiceCommand>().Fire(new SetUserNameRequestVO("Zed"));
+
+			Assert.False(Game.RunUntil(() => slowRoot.activeSelf, 1.9f));
+			Assert.True(Game.RunUntil(() => slowRoot.activeSelf, 0.5f));
+			Assert.True(Game.RunUntil(() => !slowRoot.activeSelf, 2f));
+			Assert.Equal("Zed", player.UserName.Value);
+		}
+
 		const string Resources = "{\"Type\":1,\"Data\":{\"ResourcesVO\":{\"Resources\":[1234,321,86,0]},\"MaxResourcesVO\":{\"Resources\":[20000,5000,100000,1000]}}}";
 
 		[Theory]

@@ -50,12 +50,14 @@ namespace BriroTia
                 logEventRequest.Send((gameSparksResponse) =>
                 {
                     isDone = true;
+                    serverRequestDone.Fire();
 
                     if (response != null)
                     {
                         response(new GameSparksServerResponse(gameSparksResponse));
                     }
                 }, REQUEST_TIMEOUT);
+                CoroutineHelper.Instance.StartCoroutine(StartSlowRequestWatcher());
             }
         }
 
