@@ -72,6 +72,11 @@ namespace BriroTia.Host
 				Object<MapView>();
 				Object<TextureRenderSystem>();
 				Object<QuestButtonComponent>();
+				var shop = Object<ShopPanel>("shopPanel");
+				Child<OfferInfosItem>(shop, "freeCrateOffer");
+				Set(Child<OfferInfosItem>(shop, "adsCrateOffer"), "Type", OfferInfosItem.OfferType.Ads);
+				Child<VIPItem>(shop, "vipItem");
+				Object<HomeToColonyAnimationController>();
 				new GameObject("TowerRoot").tag = "TowerRoot";
 				Camera();
 			});
@@ -82,6 +87,7 @@ namespace BriroTia.Host
 				Object<BattleMediator>().gameObject.AddComponent<Camera>(); // the UI camera over the battle's screen-space canvas
 				Object<HeroesController>();
 				Object<DefensiveHeroController>();
+				Object<CriticalHealthOverlay>();
 				new GameObject("TowerRoot").tag = "TowerRoot";
 				Camera();
 			});
@@ -123,6 +129,11 @@ namespace BriroTia.Host
 		}
 
 		static T Object<T>(string name = null) where T : Component => new GameObject(name ?? typeof(T).Name).AddComponent<T>();
+
+		// a component the scene holds under another, and a serialized field the scene sets
+		static T Child<T>(Component parent, string name) where T : Component { var c = Object<T>(name); c.transform.SetParent(parent.transform, false); return c; }
+
+		static void Set(Component component, string field, object value) => component.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(component, value);
 
 		static void Context<T>() where T : MonoInstaller
 		{

@@ -1,4 +1,4 @@
-// Stand-in for the Heyzap ads SDK (Heyzap): a plain rewarded ad that is fetched, shows, and reports it was watched.
+// Stand-in for the Heyzap ads SDK (Heyzap): a plain rewarded ad that is fetched, shows, and reports on a later frame that it was watched.
 namespace Heyzap
 {
     public static class HeyzapAds
@@ -32,10 +32,20 @@ namespace Heyzap
         {
             available = false;
             Report("show");
-            Report("incentivized_result_complete");
-            Report("hide");
+            new UnityEngine.GameObject("HeyzapAd") { hideFlags = UnityEngine.HideFlags.HideInHierarchy }.AddComponent<PlayingAd>();
         }
 
         static void Report(string state) { listener?.Invoke(state, DefaultTag); }
+
+        // the ad plays over the game and reports that it was watched on a later frame
+        class PlayingAd : UnityEngine.MonoBehaviour
+        {
+            void Update()
+            {
+                Report("incentivized_result_complete");
+                Report("hide");
+                Destroy(gameObject);
+            }
+        }
     }
 }

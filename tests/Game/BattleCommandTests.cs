@@ -55,19 +55,19 @@ namespace BriroTia.Tests
 		public void StartBattleRepliesResourceChangesWaitForTheEndOfTheBattle()
 		{
 			StartToCombatScene();
-			Game.Reply("StartBattle", Ok + "{\"Messages\":[{\"Type\":1,\"Data\":{\"ResourcesVO\":{\"Resources\":[1400,320,85,0]},\"Id\":-1,"
-				+ "\"MaxResourcesVO\":{\"Resources\":[20000,5000,100000,1000]}}},{\"Type\":15,\"Data\":{\"NewBattleReports\":2}}]}}}");
+			Game.Reply("StartBattle", Ok + "{\"Messages\":[{\"Type\":1,\"Data\":{\"ResourcesVO\":{\"Resources\":[85,0,1400,320]},\"Id\":-1,"
+				+ "\"MaxResourcesVO\":{\"Resources\":[100000,1000,20000,5000]}}},{\"Type\":15,\"Data\":{\"NewBattleReports\":2}}]}}}");
 			var resources = Game.Resolve<ResourcesModel<ResourcesVO>>();
 			var player = Game.Resolve<PlayerModel>();
 
 			Game.Resolve<StartBattleCommand>().Fire(new StartBattleRequestVO(new List<int> { 1, 2 }));
 
 			Assert.True(Game.RunUntil(() => player.NewBattleReports.Value == 2, 5f));
-			Assert.Equal(1500, resources.Resources.Value.Resources[0]);
+			Assert.Equal(1500, resources.Resources.Value.Resources[2]);
 			// nothing in the first commit ends the battle model's battle: done here as the return to the Game scene would
 			Game.Resolve<BattleModel>().IsActive = false;
 			Game.Resolve<ServerSignal.ProcessPendingServerMessagesSignal>().Fire();
-			Assert.Equal(1400, resources.Resources.Value.Resources[0]);
+			Assert.Equal(1400, resources.Resources.Value.Resources[2]);
 		}
 
 		[Fact]

@@ -63,7 +63,7 @@ namespace BriroTia.Tests
 
 			Game.Resolve<OpenRewardCommand>().Fire(new OpenRewardServiceRequestVO(0, player.GetRewardAtIndex(0).RewardData));
 
-			Assert.True(Game.RunUntil(() => player.GetRewardAtIndex(0).OpenStarted, 5));
+			Assert.True(Game.RunUntil(() => player.GetRewardAtIndex(0).EndOpeningTime != 1796857200, 5));
 			Assert.Equal(1796871600, player.GetRewardAtIndex(0).EndOpeningTime);
 			Assert.Equal(4, player.GetRewardAtIndex(0).RewardData.Id);
 			Assert.Null(Commands.OpenedCrate());

@@ -40,10 +40,10 @@ namespace BriroTia.Tests
 			Assert.False(player.IsLevelUpPending);
 			Assert.Equal(30, player.XPGain.Value);
 
-			Push("[{\"Type\":5,\"Data\":{\"LevelInfos\":{\"XP\":5,\"Level\":4,\"ExperienceNeededForNextLevel\":160,\"Reward\":{\"Resources\":[800,150,15,0]}}}}]", () => player.Level.Value == 4);
+			Push("[{\"Type\":5,\"Data\":{\"LevelInfos\":{\"XP\":5,\"Level\":4,\"ExperienceNeededForNextLevel\":160,\"Reward\":{\"Resources\":[15,0,800,150]}}}}]", () => player.Level.Value == 4);
 			Assert.True(player.IsLevelUpPending);
 			Assert.Equal(160, player.ExperienceNeededForNextLevel);
-			Assert.Equal(new[] { 800, 150, 15, 0 }, player.LevelUpReward.Resources);
+			Assert.Equal(new[] { 15, 0, 800, 150 }, player.LevelUpReward.Resources);
 			Assert.Equal(0, levelUps);
 
 			player.ConsumeLevelUp(); // what the level-up screens call when the player closes them
@@ -59,22 +59,22 @@ namespace BriroTia.Tests
 			var updates = new List<(int[] diff, ResourcesReason reason, int id, bool firstHC)>();
 			var updated = Game.Resolve<ModelSignal.ResourcesModelResourcesUpdatedSignal>();
 			updated += (diff, reason, id, firstHC) => updates.Add((diff.Resources.ToArray(), reason, id, firstHC));
-			Assert.Equal(new[] { 1500, 320, 85, 0 }, resources.Resources.Value.Resources);
+			Assert.Equal(new[] { 85, 0, 1500, 320 }, resources.Resources.Value.Resources);
 
-			Push("[{\"Type\":1,\"Data\":{\"ResourcesVO\":{\"Resources\":[26000,-40,90,3]},\"Id\":7,\"MaxResourcesVO\":{\"Resources\":[25000,6000,100000,1000]},\"FirstHCSpent\":true}}]", () => updates.Count == 2);
-			Assert.Equal(new[] { 25000, 0, 90, 3 }, resources.Resources.Value.Resources);
-			Assert.Equal(new[] { 25000, 6000, 100000, 1000 }, resources.MaxResources.Resources);
+			Push("[{\"Type\":1,\"Data\":{\"ResourcesVO\":{\"Resources\":[90,3,26000,-40]},\"Id\":7,\"MaxResourcesVO\":{\"Resources\":[100000,1000,25000,6000]},\"FirstHCSpent\":true}}]", () => updates.Count == 2);
+			Assert.Equal(new[] { 90, 3, 25000, 0 }, resources.Resources.Value.Resources);
+			Assert.Equal(new[] { 100000, 1000, 25000, 6000 }, resources.MaxResources.Resources);
 			Assert.Equal(new[] { 0, 0, 0, 0 }, updates[0].diff);
 			Assert.Equal((ResourcesReason.None, -1, false), (updates[0].reason, updates[0].id, updates[0].firstHC));
-			Assert.Equal(new[] { 23500, -320, 5, 3 }, updates[1].diff);
+			Assert.Equal(new[] { 5, 3, 23500, -320 }, updates[1].diff);
 			Assert.Equal((7, true), (updates[1].id, updates[1].firstHC));
 
 			Assert.True(resources.IsResourcesMaxed(ResourceType.Soft1));
-			Assert.False(resources.IsResourcesMaxed(new ResourcesVO(new List<int> { 0, 10, 5, 0 })));
-			Assert.True(resources.IsResourcesMaxed(new ResourcesVO(new List<int> { 1, 10, 0, 0 })));
-			Assert.True(resources.HasEnoughResources(new ResourcesVO(new List<int> { 25000, 0, 90, 3 })));
-			Assert.False(resources.HasEnoughResources(new ResourcesVO(new List<int> { 0, 1, 0, 0 })));
-			Assert.True(resources.IsOverMaxResources(new ResourcesVO(new List<int> { 0, 6001, 0, 0 })));
+			Assert.False(resources.IsResourcesMaxed(new ResourcesVO(new List<int> { 5, 0, 0, 10 })));
+			Assert.True(resources.IsResourcesMaxed(new ResourcesVO(new List<int> { 0, 0, 1, 10 })));
+			Assert.True(resources.HasEnoughResources(new ResourcesVO(new List<int> { 90, 3, 25000, 0 })));
+			Assert.False(resources.HasEnoughResources(new ResourcesVO(new List<int> { 0, 0, 0, 1 })));
+			Assert.True(resources.IsOverMaxResources(new ResourcesVO(new List<int> { 0, 0, 0, 6001 })));
 		}
 
 		[Fact]

@@ -33,8 +33,8 @@ namespace BriroTia.Tests
 		public void TheMessagesPushedWithTheReplyReachTheModels(string serviceId)
 		{
 			Game.StartToGameScene();
-			Game.Reply(serviceId, "{\"scriptData\":{\"Success\":true,\"Data\":{\"Messages\":[{\"Type\":1,\"Data\":{\"ResourcesVO\":{\"Resources\":[1234,320,85,0]},"
-				+ "\"Id\":-1,\"MaxResourcesVO\":{\"Resources\":[20000,5000,100000,1000]}}}]}}}");
+			Game.Reply(serviceId, "{\"scriptData\":{\"Success\":true,\"Data\":{\"Messages\":[{\"Type\":1,\"Data\":{\"ResourcesVO\":{\"Resources\":[85,0,1234,320]},"
+				+ "\"Id\":-1,\"MaxResourcesVO\":{\"Resources\":[100000,1000,20000,5000]}}}]}}}");
 			var resources = Game.Resolve<ResourcesModel<ResourcesVO>>();
 			var fire = new Dictionary<string, Action>
 			{
@@ -47,7 +47,7 @@ namespace BriroTia.Tests
 
 			fire[serviceId]();
 
-			Assert.True(Game.RunUntil(() => resources.Resources.Value.Resources[0] == 1234, 5f));
+			Assert.True(Game.RunUntil(() => resources.Resources.Value.Resources[2] == 1234, 5f));
 		}
 	}
 }

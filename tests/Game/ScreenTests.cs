@@ -202,6 +202,114 @@ namespace BriroTia.Tests
 		}
 
 		[Fact]
+		public void BattleLogShowsTheNewLostDefenseAndTheLootAndRevengeFightsTheAttacker()
+		{
+			Game.StartToGameScene();
+			int destroyed = 0;
+			var colony = Game.Resolve<ShowDestroyedColonyCommand>();
+			colony += () => destroyed++;
+			string revenge = null, defender = null;
+			var find = Game.Resolve<FindBattleCommand>();
+			find += request => revenge = request.RevengeReportId;
+			var found = Game.Resolve<BattleSignal.FindBattleSignal>();
+			found += battle => defender = battle.DefenderName;
+
+			Find<HomePanel>().OpenLog();
+
+			var content = Shown<BattleReportsPanelContent>();
+			Assert.Equal(1, destroyed);
+			Assert.Equal(new[] { "Marauder", "Raider" }, Texts(content, "enemyNameLabel"));
+			Assert.Equal(new[] { "-40", "-10", "-120", "-30" }, content.GetComponentsInChildren<BattleReportRewardItem>().Select(r => r.Price.text));
+			content.GetComponentsInChildren<BattleReportListItem>()[1].revengeButton.onClick.Invoke();
+			Shown<ShieldWarningSmallContent>().OnOkClick();
+			Assert.True(Game.RunUntil(() => defender != null, 10f));
+			Assert.Equal(("report2", "Raider", "Combat"), (revenge, defender, SceneManager.GetActiveScene().name));
+		}
+
+		[Fact]
+		public void RevengeOfARevengedReportSaysItIsDone()
+		{
+			Game.StartToGameScene();
+			var messages = Messages();
+			Find<HomePanel>().OpenLog();
+
+			Shown<BattleReportsPanelContent>().GetComponentInChildren<BattleReportListItem>().revengeButton.onClick.Invoke();
+
+			Assert.Equal(new[] { "RC_NEGATIVE_ALERT_036".ToLocalizedString() }, messages);
+		}
+
+		[Fact]
+		public void ShopPacksShowTheirGems()
+		{
+			Game.StartToGameScene();
+
+			Find<BottomPanelController>().ChangeTab(TabName.Shop);
+
+			var packs = Game.Resolve<GameDataModel>().ShopData.Packs.Where(p => p.PurchaseType == PurchaseType.Normal);
+			Assert.Equal(packs.Select(p => p.Reward.Get(ResourceType.Premium).ToFormattedPrice()), Texts(Find<ShopPanel>(), "amountLabel"));
+		}
+
+		[Fact]
+		public void HudHeaderShowsThePlayerAndTheShopsFreeCrateOfferOpensOnceThenCoolsDown()
+		{
+			Game.StartToGameScene();
+			var messages = Messages();
+			Assert.Equal(new[] { Game.Resolve<PlayerModel>().UserName.Value }, Texts(Find<PlayerInfosView>(), "playerNameLabel"));
+			Find<BottomPanelController>().ChangeTab(TabName.Shop);
+			var free = Find<ShopPanel>().GetComponentsInChildren<OfferInfosItem>()[0];
+
+			free.OnClick();
+			Shown<CrateInfosSmallContent>().OnOpen();
+
+			Assert.True(Game.RunUntil(() => Commands.OpenedCrate() != null, 5));
+			UnityHost.Run(1f);
+			free.OnClick();
+			Assert.Equal(new[] { "RC_NEGATIVE_ALERT_030".ToLocalizedString() }, messages);
+		}
+
+		[Fact]
+		public void AdsOfferPlaysThePreloadedAdAndGivesItsCrate()
+		{
+			Game.StartToGameScene();
+			Commands.Reply("crates", "GetAdsReward");
+			Game.Resolve<PlayerModel>().NextAdsCrateAvailability.Value = 0;
+			Find<BottomPanelController>().ChangeTab(TabName.Shop);
+			UnityHost.Run(1f); // the offer's clock
+
+			Find<ShopPanel>().GetComponentsInChildren<OfferInfosItem>()[1].OnClick();
+			Shown<CrateInfosSmallContent>().GetComponentsInChildren<UnityEngine.UI.Button>().Single(b => b.name == "button").onClick.Invoke(); // watch the ad
+			Shown<CrateInfosSmallContent>().GetComponentsInChildren<UnityEngine.UI.Button>().Single(b => b.name == "button").onClick.Invoke(); // take its crate
+
+			Assert.True(Game.RunUntil(() => Commands.OpenedCrate() != null, 5));
+			Assert.Contains("RC_CRATE_002_NAME", Commands.OpenedCrate());
+		}
+
+		[Fact]
+		public void CrateSlotEmptiedByOpeningItsReadyCrateShowsOnlyEmpty()
+		{
+			Game.StartToGameScene();
+			var slots = Find<HomePanel>().GetComponentsInChildren<RewardListItem>();
+			Assert.Equal(new[] { true, false, false, false }, slots.Select(s => Shows(s, "readyGroup")));
+			Assert.Equal(new[] { false, true, false, false }, slots.Select(s => Shows(s, "openingGroup")));
+
+			slots[0].OnClick();
+
+			Assert.True(Game.RunUntil(() => Commands.OpenedCrate() != null, 5));
+			Assert.Equal((true, false, false), (Shows(slots[0], "emptyGroup"), Shows(slots[0], "readyGroup"), Shows(slots[0], "crateGroup")));
+		}
+
+		// the messages shown from now on
+		static System.Collections.Generic.List<string> Messages()
+		{
+			var shown = new System.Collections.Generic.List<string>();
+			var display = Game.Resolve<UISignal.DisplayMessageSignal>();
+			display += (text, type) => shown.Add(text);
+			return shown;
+		}
+
+		static bool Shows(Component item, string group) => item.GetComponentsInChildren<Transform>().Any(t => t.name == group);
+
+		[Fact]
 		public void ShieldWarningShowsTheRemainingShieldAndRunsTheConfirmedAction()
 		{
 			Game.StartToGameScene();

@@ -74,7 +74,7 @@ namespace BriroTia.Tests
 			Assert.True(Game.RunUntil(() => player.UserName.Value == "Zed", 2f));
 		}
 
-		const string Resources = "{\"Type\":1,\"Data\":{\"ResourcesVO\":{\"Resources\":[1234,321,86,0]},\"MaxResourcesVO\":{\"Resources\":[20000,5000,100000,1000]}}}";
+		const string Resources = "{\"Type\":1,\"Data\":{\"ResourcesVO\":{\"Resources\":[86,0,1234,321]},\"MaxResourcesVO\":{\"Resources\":[100000,1000,20000,5000]}}}";
 
 		[Theory]
 		[InlineData("{\"scriptData\":{\"Success\":true,\"Data\":{\"Result\":false,\"Messages\":[" + Resources + "]}}}")]
@@ -87,7 +87,7 @@ namespace BriroTia.Tests
 			Game.Resolve<SetUserNameServiceCommand>().Fire(new SetUserNameRequestVO("Zed"));
 
 			var resources = Game.Resolve<ResourcesModel<ResourcesVO>>().Resources;
-			Assert.True(Game.RunUntil(() => resources.Value.Resources.SequenceEqual(new[] { 1234, 321, 86, 0 }), 2f));
+			Assert.True(Game.RunUntil(() => resources.Value.Resources.SequenceEqual(new[] { 86, 0, 1234, 321 }), 2f));
 		}
 	}
 }

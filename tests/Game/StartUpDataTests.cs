@@ -21,7 +21,7 @@ namespace BriroTia.Tests
 			Assert.Equal(("Commander", 250, 12), (player.UserName.Value, player.TrophiesCount, player.LeaderboardPosition));
 			Assert.Equal(3, Game.Resolve<MapModel>().Slots.Count);
 			Assert.Equal(3, Game.Resolve<PVEMissionsModel>().PVEMissions.Count);
-			Assert.Equal(1500, Game.Resolve<ResourcesModel<ResourcesVO>>().Resources.Value.Resources[0]);
+			Assert.Equal(1500, Game.Resolve<ResourcesModel<ResourcesVO>>().Resources.Value.Resources[2]);
 			var structures = Game.Resolve<MothershipModel>().Mothership.Structures;
 			Assert.Equal(new[] { (10, 1), (11, 1), (2, 1), (12, 1), (13, 1), (3, 0) }, structures.Select(s => (s.TemplateId, s.Level)));
 			Assert.All(structures, s => Assert.NotNull(s.StructureTemplate));

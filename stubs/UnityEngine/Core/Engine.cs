@@ -518,15 +518,17 @@ namespace UnityEngine
 		}
 
 		// an array or list holding blank elements with the names given (value types: their default),
-		// or a transform holding blank children with the names given
+		// a transform holding blank children with the names given, or an object carrying the game's components of the names given
 		static object Elements(Type ft, string field, string[] names, GameObject holder, int depth, bool prefab)
 		{
 			if (!typeof(IList).IsAssignableFrom(ft))
 			{
-				var parent = Placeholder(ft, field, holder, depth, prefab) as Transform;
-				if (parent != null)
+				var made = Placeholder(ft, field, holder, depth, prefab);
+				if (made is Transform parent)
 					foreach (var n in names) new GameObject(n, true) { isPlaceholder = true, isAsset = parent.gameObject.isAsset }.transform.SetParent(parent, false);
-				return parent;
+				else if (made is GameObject go)
+					foreach (var n in names) PlaceholderComponent(go, GameTypes().First(t => t.Name == n));
+				return made;
 			}
 			var et = ft.IsArray ? ft.GetElementType() : ft.GetGenericArguments()[0];
 			IList list = ft.IsArray ? Array.CreateInstance(et, names.Length) : (IList)Activator.CreateInstance(ft);
@@ -559,13 +561,15 @@ namespace UnityEngine
 		static Type Implementation(Type type)
 		{
 			if (implementations.TryGetValue(type, out var found)) return found;
-			var all = AppDomain.CurrentDomain.GetAssemblies()
-				.Where(a => a != stubs && !a.IsDynamic && a.GetReferencedAssemblies().Any(r => r.FullName == stubs.FullName))
-				.SelectMany(a => a.GetTypes())
-				.Where(t => typeof(Component).IsAssignableFrom(t) && type.IsAssignableFrom(t) && !t.IsAbstract && !t.ContainsGenericParameters).ToList();
+			var all = GameTypes().Where(t => type.IsAssignableFrom(t) && !t.IsAbstract && !t.ContainsGenericParameters).ToList();
 			var leaves = all.FindAll(t => !all.Exists(s => s.IsSubclassOf(t)));
 			return implementations[type] = leaves.Count == 1 ? leaves[0] : null;
 		}
+
+		// the game's component types
+		static IEnumerable<Type> GameTypes() => AppDomain.CurrentDomain.GetAssemblies()
+			.Where(a => a != stubs && !a.IsDynamic && a.GetReferencedAssemblies().Any(r => r.FullName == stubs.FullName))
+			.SelectMany(a => a.GetTypes()).Where(t => typeof(Component).IsAssignableFrom(t));
 
 		internal static Object New(Type t)
 		{

@@ -30,6 +30,7 @@ namespace BriroTia
 				}
 			};
 			HZIncentivizedAd.SetDisplayListener( listener ); // global
+			PreloadRewardedVideoAds();
 		}
 
 		private void OnAdsCompleted(bool success)

@@ -2,10 +2,10 @@ namespace BriroTia
 {
     public enum ResourceType
     {
-        Soft1,
-        Soft2,
         Premium,
         Special1,
+        Soft1,
+        Soft2,
         Count
     }
 }

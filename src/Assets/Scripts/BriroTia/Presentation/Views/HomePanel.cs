@@ -276,8 +276,8 @@ namespace BriroTia
 
 		public void OpenLog()
 		{
-			playerModel.MarkBattleReportsAsSeen();
 			getBattleReportCommand.Fire(new GetBattleReportRequestVO());
+			playerModel.MarkBattleReportsAsSeen();
 		}
 
 		public void OpenSettings()

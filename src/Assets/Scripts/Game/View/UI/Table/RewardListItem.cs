@@ -20,12 +20,16 @@ namespace BriroTia
         [SerializeField] private GameObject readyGroup;
 
         public RewardVO Vo { get; private set; }
+        private CrateVO shownCrate;
 
         public void Init(RewardVO vo)
         {
             Vo = vo;
+            shownCrate = vo.RewardData;
             emptyGroup.SetActive(vo.RewardData == null);
             crateGroup.SetActive(vo.RewardData != null);
+            openingGroup.SetActive(false);
+            readyGroup.SetActive(false);
             if (vo.RewardData != null)
             {
                 crateNameLabel.text = vo.RewardData.Name.ToLocalizedString();
@@ -57,7 +61,11 @@ namespace BriroTia
 
         private void Update()
         {
-            if (Vo != null && Vo.RewardData != null)
+            if (Vo != null && Vo.RewardData != shownCrate)
+            {
+                Init(Vo); // the slot was emptied or given a crate
+            }
+            else if (Vo != null && Vo.RewardData != null)
             {
                 Refresh();
             }
