@@ -13,6 +13,30 @@ namespace BriroTia.Tests
 			+ "\",\"UserId\":\"5c0ffee0b1d0000000000001\",\"UserName\":\"Commander\",\"Message\":\"gg\",\"UTCTime\":1796860800,\"Likes\":"
 			+ likes + ",\"IsLiked\":" + (liked ? "true" : "false") + "}]}}]}}}";
 
+		static string[] Listed(SocialPanel panel) =>
+			panel.GetComponentsInChildren<ChatMessageItem>().Select(i => i.transform.Find("messageLabel").GetComponent<RagnaUIText>().text).ToArray();
+
+		[Fact]
+		public void SocialPanelListsTheMessagesSendsNoEmptyOneAndDropsADeletedOne()
+		{
+			Game.StartToGameScene();
+			var chat = Game.Resolve<ChatModel>();
+			Game.Resolve<UISignal.SelectTabSignal>().Fire(TabName.Social);
+			var panel = UnityEngine.Object.FindObjectOfType<SocialPanel>();
+
+			panel.OnSendMessage(" ");
+			UnityEngine.UnityHost.Run(1f);
+			Assert.Empty(chat.Messages);
+
+			panel.OnSendMessage("gg");
+			Assert.True(Game.RunUntil(() => chat.Messages.Count == 2, 5f));
+			Assert.Equal(new[] { "Anyone for a raid?", "gg" }, Listed(panel));
+
+			panel.GetComponentInChildren<ChatMessageItem>().DeleteMessage();
+			Assert.True(Game.RunUntil(() => chat.Messages.Count == 1, 5f));
+			Assert.Equal(new[] { "gg" }, Listed(panel));
+		}
+
 		[Fact]
 		public void SendChatMessageAddsTheMessageTheServerPushes()
 		{

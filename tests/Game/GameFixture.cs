@@ -31,9 +31,9 @@ namespace BriroTia.Tests
 		}
 
 		// The start, from Loading to the Game scene.
-		public static void StartToGameScene()
+		public static void StartToGameScene(string server = "server")
 		{
-			Start();
+			Start(server: server);
 			Assert.True(RunUntil(() => SceneManager.GetActiveScene().name == "Game"), "the Game scene did not load");
 			UnityHost.Run(1f);
 		}

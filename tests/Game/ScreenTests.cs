@@ -177,6 +177,64 @@ namespace BriroTia.Tests
 		}
 
 		[Fact]
+		public void AfterTheSeasonEndsLastWeeksStandingsLeadToItsReward()
+		{
+			Game.StartToGameScene("server-season-end");
+			UnityHost.Pause(true);
+			UnityHost.Pause(false); // back in the game, the server's sync answers that the season has ended
+			Assert.True(Game.RunUntil(() => SceneManager.GetActiveScene().name == "SeasonEnd", 10f));
+			var seasonEnd = Find<SeasonEndFullscreenContent>();
+			Assert.True(Game.RunUntil(() => seasonEnd.transform.Find("continueButton").gameObject.activeSelf, 10f));
+			seasonEnd.OnContinueClick();
+			Assert.True(Game.RunUntil(() => SceneManager.GetActiveScene().name == "Game", 10f));
+			UnityHost.Run(1f);
+
+			var lastWeek = Shown<LastWeekLeaderboardPanelContent>();
+			Assert.Equal(new[] { "Commander", "Ace", "Rookie" }, Texts(lastWeek, "playerNameLabel").Where(n => n != "").ToArray());
+			lastWeek.Next();
+			Shown<SeasonEndSmallContent>().OnClaimReward();
+
+			Assert.True(Game.RunUntil(() => Commands.OpenedCrate() != null, 5f));
+			Assert.Equal(-1, Game.Resolve<PlayerModel>().PendingLeagueReward);
+		}
+
+		[Fact]
+		public void BackOnTheMapTheJustUnlockedHeroesShowOneAfterTheOther()
+		{
+			Game.StartToGameScene("server-season-end");
+			var heroes = Game.Resolve<HeroModel>();
+			Game.Resolve<PlayerModel>().PendingLeagueReward = -1;
+			Game.Resolve<ClaimEndSeasonRewardCommand>().Fire(new ClaimEndSeasonRewardRequestVO()); // its crate unlocks heroes 2 and 3
+			Assert.True(Game.RunUntil(() => heroes.GetUserHeroVO(3).Level == 1, 5f));
+
+			Find<GameSceneMediator>().OnMapReady();
+
+			var content = Shown<HeroUnlockFullscreenContent>();
+			Assert.Equal(new[] { heroes.Get(2).UnlockText.ToLocalizedString() }, Texts(content, "Label"));
+			content.Close();
+			Assert.Equal(new[] { heroes.Get(3).UnlockText.ToLocalizedString() }, Texts(Shown<HeroUnlockFullscreenContent>(), "Label"));
+			content.Close();
+			UnityHost.Run(0.3f);
+			Assert.False(content.gameObject.activeInHierarchy);
+		}
+
+		[Fact]
+		public void ServersShowPopupMessageOpensTheStartSeasonPopup()
+		{
+			Game.StartToGameScene();
+			var message = new Zendenor.DataObject();
+			message.AddInt("PopupType", (int)PopupType.StartSeason);
+
+			Game.Resolve<ServerSignal.ServerMessageSignal>().Fire(ServiceMessageType.ShowPopup, message);
+
+			UnityHost.Run(0.3f);
+			var content = Find<StartSeasonSmallContent>();
+			Assert.True(content != null && content.gameObject.activeInHierarchy);
+			Assert.Equal(new[] { L("RC_GENERAL_PANEL_067", Game.Resolve<ServerModel>().SeasonRemainingTime.Value.ToTimeString(false)) },
+				content.GetComponentsInChildren<UnityEngine.UI.Text>().Select(t => t.text));
+		}
+
+		[Fact]
 		public void DestroyBuildingAsksAboutTheSlotsBuilding()
 		{
 			Game.StartToGameScene();

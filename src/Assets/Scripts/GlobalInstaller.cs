@@ -208,6 +208,7 @@ namespace BriroTia
             Container.DeclareSignal<ModelSignal.MothershipChangedSignal>();
             Container.DeclareSignal<ModelSignal.PlayerLevelUpsignal>();
             Container.DeclareSignal<ModelSignal.HeroCardUpdateSignal>();
+            Container.DeclareSignal<ModelSignal.ChatMessagesChangedSignal>();
             Container.DeclareSignal<ServerSignal.SeasonEndSignal>();
 
             Container.DeclareSignal<AssetBundleSignal.AssetBundleReadySignal>();

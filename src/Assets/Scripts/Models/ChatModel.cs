@@ -1,10 +1,13 @@
 using System.Collections.Generic;
+using Zenject;
 
 namespace BriroTia
 {
     public class ChatModel
     {
         readonly List<ChatMessageVO> messages = new List<ChatMessageVO>();
+
+        [Inject] ModelSignal.ChatMessagesChangedSignal chatMessagesChangedSignal;
 
         public IList<ChatMessageVO> Messages { get { return messages; } }
 
@@ -23,6 +26,13 @@ namespace BriroTia
                 }
             }
             messages.Sort((x, y) => x.UTCTime.CompareTo(y.UTCTime));
+            chatMessagesChangedSignal.Fire();
+        }
+
+        public void RemoveMessage(string id)
+        {
+            messages.RemoveAll(m => m.Id == id);
+            chatMessagesChangedSignal.Fire();
         }
     }
 }

@@ -5,6 +5,7 @@ using Zenject;
 
 namespace ModelSignal
 {
+    public class ChatMessagesChangedSignal : Signal<ChatMessagesChangedSignal> { }
     public class DisplayCollectXpSignal : Signal<DisplayCollectXpSignal> { }
     public class DisplayCollectedHeroTokenSignal : Signal<DisplayCollectedHeroTokenSignal, Ref<Vector3>> { }
     public class DisplayCollectedResourcesSignal : Signal<DisplayCollectedResourcesSignal, ResourceType, Vector3> { }

@@ -179,6 +179,7 @@ namespace BriroTia
             Container.BindSignal<Ref<TabName>, UISignal.SelectTabSignal>().To<MothershipPanel>(x => x.OnSelectTab).FromInstance(mothershipPanel);
             Container.BindSignal<Ref<TabName>, UISignal.SelectTabSignal>().To<ColonyPanel>(x => x.OnSelectTab).FromInstance(colonyPanel);
             Container.BindSignal<Ref<TabName>, UISignal.SelectTabSignal>().To<SocialPanel>(x => x.OnSelectTab).FromInstance(socialPanel);
+            Container.BindSignal<ModelSignal.ChatMessagesChangedSignal>().To<SocialPanel>(x => x.Refresh).FromInstance(socialPanel);
             Container.BindSignal<Ref<TabName>, UISignal.SelectTabSignal>().To<BottomPanelController>(x => x.HandleTabChange).FromInstance(bottomPanelController);
 
 
@@ -493,6 +494,7 @@ namespace BriroTia
             Container.Bind<IPopupContent>().To<PlanetListFullscreenContent>().FromComponentInNewPrefab(resourcesManager.AssetResources.planetListFullscreenContent).AsSingle();
             Container.Bind<IPopupContent>().To<PlayerRenameFullScreenContent>().FromComponentInNewPrefab(resourcesManager.AssetResources.playerRenameFullscreenContent).AsSingle();
             Container.Bind<IPopupContent>().To<HeroUnlockFullscreenContent>().FromComponentInNewPrefab(resourcesManager.AssetResources.heroUnlockFullscreenContent).AsSingle();
+            Container.Bind<IPopupContent>().To<StartSeasonSmallContent>().FromComponentInNewPrefab(resourcesManager.AssetResources.startSeasonSmallContent).AsSingle();
         }
 
         private void InstallFactories()

@@ -2,5 +2,6 @@ namespace BriroTia
 {
     public enum PopupType
     {
+        StartSeason
     }
 }

@@ -4,7 +4,7 @@ using Zenject;
 namespace BriroTia
 {
     // Glue of the Game scene: remembers the active tab, moves to the neighbouring tab on a swipe and,
-    // once the colony map is ready, ends the battle mode and shows what the player must see on arriving (season end, new standings, daily reward).
+    // once the colony map is ready, ends the battle mode and shows what the player must see on arriving (season end, last week's standings, new standings, unlocked heroes, daily reward).
     public class GameSceneMediator : MonoBehaviour
     {
         [Inject] private GameManager gameManager;
@@ -18,6 +18,10 @@ namespace BriroTia
         [Inject] private PlayEndSeasonSequenceCommand playEndSeasonSequenceCommand;
         [Inject] private GetNewStandingsCommand getNewStandingsCommand;
         [Inject] private ShowDailyRewardPanelCommand showDailyRewardPanelCommand;
+        [Inject] private GetLastWeekLeaderboardCommand getLastWeekLeaderboardCommand;
+        [Inject] private ShowLastWeekLeaderboardPanelCommand showLastWeekLeaderboardPanelCommand;
+        [Inject] private HeroModel heroModel;
+        [Inject] private ShowHeroUnlockedFullscreenCommand showHeroUnlockedFullscreenCommand;
         [Inject] private BattleModel battleModel;
         [Inject] private ServerSignal.ProcessPendingServerMessagesSignal processPendingServerMessagesSignal;
 
@@ -37,9 +41,20 @@ namespace BriroTia
             {
                 playEndSeasonSequenceCommand.Fire();
             }
+            else if (playerModel.PendingLeagueReward >= 0)
+            {
+                // the season has ended: last week's standings, then its reward (LastWeekLeaderboardPanelContent.Next)
+                getLastWeekLeaderboardCommand.Fire(new LeaderboardRequestVO(playerModel.PreviousLeague));
+                showLastWeekLeaderboardPanelCommand.Fire();
+            }
             else if (gameManager.MustShowNewStandingsPopup)
             {
                 showNewStandingSignalTrigger.Fire();
+            }
+            else if (heroModel.CheckHasJustUnlockedHeroes() is HeroVO unlockedHero)
+            {
+                // the next ones follow as each is closed (HeroUnlockFullscreenContent.Close)
+                showHeroUnlockedFullscreenCommand.Fire(unlockedHero);
             }
             else if (playerModel.NextDailyRewardAvailableTime <= serverModel.UTCTime.Value)
             {

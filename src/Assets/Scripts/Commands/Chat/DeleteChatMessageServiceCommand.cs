@@ -17,8 +17,18 @@ namespace BriroTia
     	{
     		this.serviceId = "DeleteChatMessage";
     	}
+
+        string messageId;
+
+        public override void Execute(DeleteChatMessageServiceRequestVO data)
+        {
+            messageId = data.MessageId;
+            base.Execute(data);
+        }
+
         protected override void DoSuccess(DeleteChatMessageServiceResponseVO data)
         {		
+            chatModel.RemoveMessage(messageId);
         }
     }
 }
