@@ -57,7 +57,7 @@ namespace BriroTia.Host
 			GameSparksSettings.ReplyFolder = serverFolder;
 			UnityHost.PrefabHolder(typeof(GlobalInstaller));
 			UnityHost.PrefabHolder(typeof(GlobalResources));
-			UnityHost.SerializedArrays(JsonConvert.DeserializeObject<Dictionary<string, string[]>>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "SerializedArrays.json"))));
+			UnityHost.SerializedArrays(JsonConvert.DeserializeObject<Dictionary<string, object[]>>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "SerializedArrays.json"))));
 			UnityHost.RegisterScene("Loading", () =>
 			{
 				Context<LoadingSceneInstaller>();
@@ -70,6 +70,7 @@ namespace BriroTia.Host
 				Context<GameSceneInstaller>();
 				Object<PopupManager>();
 				Object<MapView>();
+				Object<MothershipPanel>().gameObject.AddComponent<TutorialUITag>().Tag = "MothershipPanel";
 				Object<TextureRenderSystem>();
 				Object<QuestButtonComponent>();
 				new GameObject("TowerRoot").tag = "TowerRoot";
@@ -81,6 +82,7 @@ namespace BriroTia.Host
 				Object<PopupManager>();
 				Object<BattleMediator>().gameObject.AddComponent<Camera>(); // the UI camera over the battle's screen-space canvas
 				Object<HeroesController>();
+				Object<UniqueSkillButton>().gameObject.AddComponent<TutorialUITag>().Tag = "SkillButton";
 				Object<DefensiveHeroController>();
 				new GameObject("TowerRoot").tag = "TowerRoot";
 				Camera();

@@ -23,13 +23,13 @@ namespace UnityEngine
 		static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 		static readonly Assembly stubs = typeof(Object).Assembly;
 		const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
-		const int PlaceholderDepth = 3;
+		const int PlaceholderDepth = 4;
 		static int deferDepth;
 		internal static int assetDepth;
 		internal static readonly List<Type> prefabHolders = new List<Type>();
 		static readonly Dictionary<Type, Type> implementations = new Dictionary<Type, Type>();
-		// what the game's scenes and prefabs hold in their arrays and lists ("Class.field" -> its elements' names), given by the host
-		internal static IDictionary<string, string[]> serializedArrays = new Dictionary<string, string[]>();
+		// what the game's scenes and prefabs hold in their arrays and lists ("Class.field" -> its elements: names, or an entry's field values), given by the host
+		internal static IDictionary<string, object[]> serializedArrays = new Dictionary<string, object[]>();
 		// a component that a live placeholder takes on at run time: the scene's container injects it (Zenject's contexts listen)
 		internal static event Action<Component> PlaceholderComponentAdded;
 
@@ -517,22 +517,23 @@ namespace UnityEngine
 			return null;
 		}
 
-		// an array or list holding blank elements with the names given (value types: their default),
+		// an array or list holding blank elements with the names given (value types: their default) or entries with the field values given,
 		// or a transform holding blank children with the names given
-		static object Elements(Type ft, string field, string[] names, GameObject holder, int depth, bool prefab)
+		static object Elements(Type ft, string field, object[] names, GameObject holder, int depth, bool prefab)
 		{
 			if (!typeof(IList).IsAssignableFrom(ft))
 			{
 				var parent = Placeholder(ft, field, holder, depth, prefab) as Transform;
 				if (parent != null)
-					foreach (var n in names) new GameObject(n, true) { isPlaceholder = true, isAsset = parent.gameObject.isAsset }.transform.SetParent(parent, false);
+					foreach (var n in names) new GameObject(n.ToString(), true) { isPlaceholder = true, isAsset = parent.gameObject.isAsset }.transform.SetParent(parent, false);
 				return parent;
 			}
 			var et = ft.IsArray ? ft.GetElementType() : ft.GetGenericArguments()[0];
 			IList list = ft.IsArray ? Array.CreateInstance(et, names.Length) : (IList)Activator.CreateInstance(ft);
 			for (int i = 0; i < names.Length; i++)
 			{
-				var e = et.IsValueType ? Activator.CreateInstance(et) : Placeholder(et, names[i], holder, depth, prefab);
+				var e = et.IsValueType ? Activator.CreateInstance(et) : Placeholder(et, names[i] as string ?? field, holder, depth, prefab);
+				if (!(names[i] is string)) Newtonsoft.Json.JsonConvert.PopulateObject(names[i].ToString(), e);
 				if (ft.IsArray) list[i] = e; else list.Add(e);
 			}
 			return list;

@@ -15,7 +15,7 @@ namespace UnityEngine
 
 		public static void PrefabHolder(Type type) => Engine.prefabHolders.Add(type);
 
-		public static void SerializedArrays(IDictionary<string, string[]> arrays) => Engine.serializedArrays = arrays;
+		public static void SerializedArrays(IDictionary<string, object[]> arrays) => Engine.serializedArrays = arrays;
 
 		public static void Frame(float deltaTime = 1f / 30f)
 		{

@@ -31,6 +31,7 @@ public class HeroesController : MonoBehaviour
 	[Inject] private DefensiveHeroController defensiveHeroController;
 	[Inject] private BattleSignal.UpdateHeroInvincibilitySignal updateHeroInvincibilitySignal;
 	[Inject] private PlayerModel playerModel;
+	[Inject] private TutorialSignal.OnHeroTakeDamage onHeroTakeDamage;
 
 	/// <summary>
 	/// Gets or sets the heroes.
@@ -222,6 +223,7 @@ public class HeroesController : MonoBehaviour
 				unit.GetComponent<ISkillComponent>().IsActive = false;
 			}
 			unit.GetComponent<IDefensiveComponent>().OnDestroyed += removeDeadUnitCallback;
+			unit.GetComponent<IDefensiveComponent>().OnReceived += (sender, e) => { if (e.IssuedAmount < 0) onHeroTakeDamage.Fire(); };
 
 			unit.OnSetCurrentTarget += Hero_OnSetCurrentTarget;
 			unit.GetComponent<IMovementComponent> ().OnMovementCompleted += HeroesController_OnMovementCompleted;

@@ -262,6 +262,7 @@ namespace BriroTia
 			if((TabName)index == TabName.Home)
 			{
 				cameraController.gameObject.SetActive(true);
+				tutorialLeaveColonySignal.Fire();
 			}
 			else
 			{

@@ -103,6 +103,8 @@ namespace BriroTia
         [Inject] TutorialSignal.EnterCombatSignal tutorialEnterCombatSignal;
         [Inject] TutorialSignal.CombatIntroOverSignal combatIntroOverSignal;
         [Inject] TutorialSignal.CombatOverSignal tutorialCombatOverSignal;
+        [Inject] TutorialSignal.AttackTargetSignal tutorialAttackTargetSignal;
+        [Inject] TutorialSignal.DestroyTargetSignal tutorialDestroyTargetSignal;
 
         [Inject] TutorialSignal.CloseTutorialPopup closeTutorialPopup;
 
@@ -457,6 +459,7 @@ namespace BriroTia
                 }
 
                 slot.Building.GetComponent<Zendenor.IDefensiveComponent>().OnDestroyed += OnBuildingDestroyed;
+                slot.Building.GetComponent<Zendenor.IDefensiveComponent>().OnReceived += (sender, e) => { if (e.IssuedAmount < 0) tutorialAttackTargetSignal.Fire(slot.BuildingVO.Id); };
 
                 if (slot.BuildingVO.Type != BuildingType.MainBuilding)
                 {
@@ -666,6 +669,7 @@ namespace BriroTia
             var defensiveComponent = (source as Zendenor.IDefensiveComponent);
             var building = defensiveComponent.gameObject.GetComponent<BuildingAI>();
             defensiveComponent.OnDestroyed -= OnBuildingDestroyed;
+            tutorialDestroyTargetSignal.Fire(building.BuildingVO.Id);
 
             if (building.BuildingVO.BuildingTemplate.DestroyedPrefabAssetId != -1)
             {

@@ -10,6 +10,8 @@ namespace BriroTia
         private ReloadDataCommand reloadDataCommand;
         [Inject]
         private LoadSceneCommand loadSceneCommand;
+        [Inject]
+        private TutorialSignal.SeasonAnimEnd seasonAnimEnd;
 
         [SerializeField]
         private CanvasGroup fade;
@@ -44,6 +46,7 @@ namespace BriroTia
         {
             loadingSpinner.SetActive(false);
             continueButton.SetActive(true);
+            seasonAnimEnd.Fire();
         }
 
         public void OnContinueClick()
