@@ -39,7 +39,7 @@ namespace BriroTia.Host
 			while (!UnityHost.QuitRequested && (line = Console.ReadLine()) != null)
 			{
 				try { Command(line.Trim()); }
-				catch (Exception e) { Console.WriteLine("error: " + (e.InnerException ?? e).Message); }
+				catch (Exception e) { Console.WriteLine("error: " + (e.InnerException ?? e)); }
 			}
 			return 0;
 		}
