@@ -12,9 +12,10 @@ namespace BriroTia.Tests
 	public class BattleTests
 	{
 		// The game scene's way into a PvP battle: the load command loads Combat, whose mediator finds the battle.
-		static BattleMediator EnterCombat()
+		static BattleMediator EnterCombat(string server = "server")
 		{
-			Game.StartToGameScene();
+			Game.Start(server: server);
+			Assert.True(Game.RunUntil(() => SceneManager.GetActiveScene().name == "Game"), "the Game scene did not load");
 			var battle = Game.Resolve<BattleModel>();
 			battle.RequestedPVE = -1;
 			battle.BattleMode = BattleMode.PVP;
@@ -42,6 +43,24 @@ namespace BriroTia.Tests
 			Assert.Contains(mediator.endGameType, mainDestroyed ? new[] { EndGameType.Victory } : new[] { EndGameType.TimeOut, EndGameType.Death });
 			Assert.Equal(mediator.DestroyedBuildingPercent, sent.PercentageDestroyed);
 			Assert.True(Game.RunUntil(() => Object.FindObjectOfType<BattleResultFullscreenContent>()?.gameObject.activeInHierarchy == true, 5f), "no result popup");
+		}
+
+		[Fact]
+		public void AWeakBaseIsDestroyedByAutoplayAndTheEndBattleRequestCarriesTheStarsTheFightGave()
+		{
+			var mediator = EnterCombat("server-veteran");
+			EndBattleRequestVO sent = null;
+			var endBattle = Game.Resolve<EndBattleCommand>();
+			endBattle += r => sent = r;
+			Assert.True(Game.RunUntil(() => mediator.IsGameRunning && Object.FindObjectOfType<UnitAI>() != null, 20f), "the battle did not start");
+			Object.FindObjectOfType<BattleHudMediator>().uniqueSkillButton.OnClick();
+			Assert.NotNull(Object.FindObjectOfType<AOESkillComponent>());
+			Game.Resolve<BattleSignal.UpdateAutoPlaySignal>().Fire();
+			Assert.True(Game.RunUntil(() => Object.FindObjectOfType<OverTimeDamageSkill>() != null, 20f), "the heroes' passive skill did not act");
+
+			Assert.True(Game.RunUntil(() => sent != null, 180f), "the battle did not end");
+			Assert.Empty(mediator.Buildings);
+			Assert.Equal((true, 3, 1f, EndGameType.Victory), (sent.Victory, sent.Stars, sent.PercentageDestroyed, mediator.endGameType));
 		}
 
 		// A body of the battle: a detectable with its tags and a health of 100.

@@ -269,5 +269,34 @@ namespace BriroTia.Tests
 			Game.Resolve<UISignal.HidePopupSignal>().Fire(Popup.None);
 			Assert.False(heroUnlock.gameObject.activeInHierarchy || manager.IsOpen);
 		}
+
+		[Fact]
+		public void SelectBattleListsTheCampaignMissionsRefusesALockedOneAndItsCrownChestsClaimTheirChest()
+		{
+			Game.Start(server: "server-veteran");
+			Assert.True(Game.RunUntil(() => SceneManager.GetActiveScene().name == "Game"));
+			Game.Resolve<PlayerModel>().Crowns.Value = 4;
+			var shown = new System.Collections.Generic.List<string>();
+			var display = Game.Resolve<UISignal.DisplayMessageSignal>();
+			display += (text, type) => shown.Add(text);
+			Find<HomePanel>().StartBattle();
+
+			var content = Shown<SelectBattleFullscreenContent>();
+			var missions = content.GetComponentsInChildren<PVEMissionItem>();
+			Assert.Equal(new[] { 1, 3, 2, 4 }, missions.Select(m => m.VO.Id));
+			Assert.Equal(new[] { "4/10", "2/10", "0/10" }, Texts(content, "crateProgressLabel"));
+			missions[3].OnMissionClick();
+			Assert.Equal(new[] { "RC_NEGATIVE_ALERT_022".ToLocalizedString() }, shown);
+			missions[0].OnMissionClick();
+			Assert.Equal(new[] { "150" }, Texts(Shown<PVEMissionPanelContent>(), "SC1LootLabel"));
+
+			var crownChest = content.GetComponentInChildren<CrownCrateButtonComponent>();
+			crownChest.OpenCrateButtonClicked();
+			Assert.Equal("RC_NEGATIVE_ALERT_029".ToLocalizedString(), shown[1]);
+			Game.Resolve<PlayerModel>().Crowns.Value = 10;
+			crownChest.OpenCrateButtonClicked();
+			Assert.True(Game.RunUntil(() => Commands.OpenedCrate() != null, 5));
+			Assert.All(missions, m => Assert.False(m.gameObject.activeSelf));
+		}
 	}
 }

@@ -28,7 +28,7 @@ namespace UnityEngine
 		internal static int assetDepth;
 		internal static readonly List<Type> prefabHolders = new List<Type>();
 		static readonly Dictionary<Type, Type> implementations = new Dictionary<Type, Type>();
-		// what the game's scenes and prefabs hold in their arrays and lists ("Class.field" -> its elements' names), given by the host
+		// what the game's scenes and prefabs hold in their arrays and lists ("Class.field" -> its elements' names; null: left empty; a prefab asset's name -> the components it carries), given by the host
 		internal static IDictionary<string, string[]> serializedArrays = new Dictionary<string, string[]>();
 		// a component that a live placeholder takes on at run time: the scene's container injects it (Zenject's contexts listen)
 		internal static event Action<Component> PlaceholderComponentAdded;
@@ -469,8 +469,9 @@ namespace UnityEngine
 			{
 				if (f.GetValue(target) != null) continue;
 				bool prefab = holderOfPrefabs || f.Name.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) >= 0 || f.Name.IndexOf("template", StringComparison.OrdinalIgnoreCase) >= 0;
-				var p = serializedArrays.TryGetValue(f.DeclaringType.Name + "." + f.Name, out var names)
-					? Elements(f.FieldType, f.Name, names, holder, depth, prefab) : Placeholder(f.FieldType, f.Name, holder, depth, prefab);
+				bool given = serializedArrays.TryGetValue(f.DeclaringType.Name + "." + f.Name, out var names);
+				if (given && names == null) continue; // a reference the prefab leaves empty
+				var p = given ? Elements(f.FieldType, f.Name, names, holder, depth, prefab) : Placeholder(f.FieldType, f.Name, holder, depth, prefab);
 				if (p != null) f.SetValue(target, p);
 			}
 		}
@@ -566,6 +567,9 @@ namespace UnityEngine
 			var leaves = all.FindAll(t => !all.Exists(s => s.IsSubclassOf(t)));
 			return implementations[type] = leaves.Count == 1 ? leaves[0] : null;
 		}
+
+		// the game's type of that name
+		internal static Type Named(string name) => AppDomain.CurrentDomain.GetAssemblies().Where(a => a != stubs && !a.IsDynamic).SelectMany(a => a.GetTypes()).First(t => t.Name == name);
 
 		internal static Object New(Type t)
 		{

@@ -296,6 +296,7 @@ namespace UnityEngine
 				try
 				{
 					var go = new GameObject(name, true);
+					if (Engine.serializedArrays.TryGetValue(name, out var carried)) foreach (var t in carried) go.AddComponent(Engine.Named((string)t)); // the components the prefab carries
 					var c = type == typeof(GameObject) ? null : go.GetComponent(type) ?? go.AddComponent(type);
 					Engine.Fill(go);
 					go.isPlaceholder = true;

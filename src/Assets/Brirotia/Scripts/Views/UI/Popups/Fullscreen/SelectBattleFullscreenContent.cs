@@ -11,6 +11,10 @@ namespace BriroTia
         [Inject]
         private OperationListItem.Factory operationListItemFactory;
         [Inject]
+        private PVEMissionsModel pveMissionsModel;
+        [Inject]
+        private PVEMissionItem.Pool pveMissionItemPool;
+        [Inject]
         private BattleModel battleModel;
         [Inject]
         private PlayerModel playerModel;
@@ -36,9 +40,18 @@ namespace BriroTia
         [SerializeField]
         private Transform operationsContainer;
         [SerializeField]
+        private Transform pveMissionsContainer;
+        [SerializeField]
         private PriceComponent pvpPrice;
+        [SerializeField]
+        private CrownCrateButtonComponent pvpCrownCrateButton;
+        [SerializeField]
+        private PVECrownCrateButtonComponent pveCrownCrateButton;
+        [SerializeField]
+        private PVOCrownCrateButtonComponent pvoCrownCrateButton;
 
         private readonly List<OperationListItem> operationItems = new List<OperationListItem>();
+        private readonly List<PVEMissionItem> pveMissionItems = new List<PVEMissionItem>();
 
         public override Popup Type
         {
@@ -59,6 +72,14 @@ namespace BriroTia
                 item.Init(operation);
                 operationItems.Add(item);
             }
+            int highestUnlocked = pveMissionsModel.GetHighestUnlockedMission();
+            foreach (PVEMissionVO mission in pveMissionsModel.GetPVEMissionOrderingByY())
+            {
+                PVEMissionItem item = pveMissionItemPool.Spawn();
+                item.transform.SetParent(pveMissionsContainer, false);
+                item.Init(mission, mission.SortOrder == highestUnlocked);
+                pveMissionItems.Add(item);
+            }
         }
 
         public override void OnDeactivated()
@@ -69,6 +90,11 @@ namespace BriroTia
                 Destroy(item.gameObject);
             }
             operationItems.Clear();
+            foreach (PVEMissionItem item in pveMissionItems)
+            {
+                pveMissionItemPool.Despawn(item);
+            }
+            pveMissionItems.Clear();
         }
 
         public void StartPvP()
