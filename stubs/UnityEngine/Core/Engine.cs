@@ -28,7 +28,8 @@ namespace UnityEngine
 		internal static int assetDepth;
 		internal static readonly List<Type> prefabHolders = new List<Type>();
 		static readonly Dictionary<Type, Type> implementations = new Dictionary<Type, Type>();
-		// what the game's scenes and prefabs hold in their arrays and lists ("Class.field" -> its elements: names, or an entry's field values), given by the host
+		// what the game's scenes and prefabs hold in their arrays and lists ("Class.field" -> its elements: names, or an entry's field values;
+		// null: left empty; a prefab asset's name -> the components it carries), given by the host
 		internal static IDictionary<string, object[]> serializedArrays = new Dictionary<string, object[]>();
 		// a component that a live placeholder takes on at run time: the scene's container injects it (Zenject's contexts listen)
 		internal static event Action<Component> PlaceholderComponentAdded;
@@ -469,8 +470,9 @@ namespace UnityEngine
 			{
 				if (f.GetValue(target) != null) continue;
 				bool prefab = holderOfPrefabs || f.Name.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) >= 0 || f.Name.IndexOf("template", StringComparison.OrdinalIgnoreCase) >= 0;
-				var p = serializedArrays.TryGetValue(f.DeclaringType.Name + "." + f.Name, out var names)
-					? Elements(f.FieldType, f.Name, names, holder, depth, prefab) : Placeholder(f.FieldType, f.Name, holder, depth, prefab);
+				bool given = serializedArrays.TryGetValue(f.DeclaringType.Name + "." + f.Name, out var names);
+				if (given && names == null) continue; // a reference the prefab leaves empty
+				var p = given ? Elements(f.FieldType, f.Name, names, holder, depth, prefab) : Placeholder(f.FieldType, f.Name, holder, depth, prefab);
 				if (p != null) f.SetValue(target, p);
 			}
 		}
@@ -534,7 +536,7 @@ namespace UnityEngine
 						child.localPosition = new Vector3(xyz[0], xyz[1], xyz[2]);
 					}
 				else if (made is GameObject go)
-					foreach (string n in names) PlaceholderComponent(go, GameTypes().First(t => t.Name == n));
+					foreach (string n in names) PlaceholderComponent(go, Named(n));
 				return made;
 			}
 			var et = ft.IsArray ? ft.GetElementType() : ft.GetGenericArguments()[0];
@@ -574,10 +576,12 @@ namespace UnityEngine
 			return implementations[type] = leaves.Count == 1 ? leaves[0] : null;
 		}
 
-		// the game's component types
+		// the game's component types, and the one of that name
 		static IEnumerable<Type> GameTypes() => AppDomain.CurrentDomain.GetAssemblies()
 			.Where(a => a != stubs && !a.IsDynamic && a.GetReferencedAssemblies().Any(r => r.FullName == stubs.FullName))
 			.SelectMany(a => a.GetTypes()).Where(t => typeof(Component).IsAssignableFrom(t));
+
+		internal static Type Named(string name) => GameTypes().First(t => t.Name == name);
 
 		internal static Object New(Type t)
 		{
