@@ -46,6 +46,21 @@ namespace BriroTia.Tests
 		}
 
 		[Fact]
+		public void ATapOnTheMapSendsTheSelectedHeroThere()
+		{
+			var mediator = EnterCombat();
+			Assert.True(Game.RunUntil(() => mediator.IsGameRunning && Object.FindObjectOfType<UnitAI>() != null, 20f), "the battle did not start");
+			var button = Object.FindObjectsOfType<HeroButton>()[1];
+			button.OnClick();
+			var hero = Game.Resolve<HeroesController>().SelectedHero;
+			var point = new Vector3(2f, hero.transform.position.y, -2f);
+
+			Object.FindObjectOfType<CameraController>().ClickOnTheMap(point);
+
+			Assert.True(Game.RunUntil(() => Vector3.Distance(hero.transform.position, point) < 0.6f, 10f), "the hero did not reach " + point); // within its stopping distance
+		}
+
+		[Fact]
 		public void AWeakBaseIsDestroyedByAutoplayAndTheEndBattleRequestCarriesTheStarsTheFightGave()
 		{
 			var mediator = EnterCombat("server-veteran");

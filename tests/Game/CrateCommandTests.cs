@@ -204,7 +204,7 @@ namespace BriroTia.Tests
 			fire[service]();
 
 			Assert.True(Game.RunUntil(() => shown != null, 5));
-			Assert.Equal("The crown crate is not ready yet.", shown);
+			Assert.Equal("Not available yet.", shown);
 			Assert.False(Commands.Blocked);
 		}
 	}
