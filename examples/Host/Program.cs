@@ -182,7 +182,7 @@ namespace BriroTia.Host
 			string name = slash < 0 ? null : target.Substring(0, slash), type = named ? null : target.Substring(slash + 1);
 			return UnityHost.Roots().SelectMany(r => r.GetComponentsInChildren<T>(false))
 				.Where(c => (type == null || c.GetType().Name == type) && (name == null || c.name == name)).Skip(n - 1).FirstOrDefault()
-				?? throw new Exception("no active " + name + (type == null ? "" : "/" + type) + (n > 1 ? " #" + n : ""));
+				?? throw new Exception("no active " + string.Join("/", new[] { name, type }.Where(w => w != null)) + (n > 1 ? " #" + n : ""));
 		}
 
 		// What a button wired in the scene does: calls a public method on the live component.
