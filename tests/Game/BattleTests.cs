@@ -46,18 +46,19 @@ namespace BriroTia.Tests
 		}
 
 		[Fact]
-		public void ATapOnTheMapSendsTheSelectedHeroThere()
+		public void ATapOnABuildingMakesItTheSelectedHerosTargetAndItIsAttacked()
 		{
 			var mediator = EnterCombat();
-			Assert.True(Game.RunUntil(() => mediator.IsGameRunning && Object.FindObjectOfType<UnitAI>() != null, 20f), "the battle did not start");
-			var button = Object.FindObjectsOfType<HeroButton>()[1];
-			button.OnClick();
+			Assert.True(Game.RunUntil(() => mediator.IsGameRunning && !mediator.LockMapClick && Object.FindObjectOfType<UnitAI>() != null, 20f), "the battle did not start");
+			Object.FindObjectsOfType<HeroButton>()[1].OnClick();
 			var hero = Game.Resolve<HeroesController>().SelectedHero;
-			var point = new Vector3(2f, hero.transform.position.y, -2f);
+			var building = mediator.Buildings.Select(b => b.GetComponent<IDefensiveComponent>()).OrderBy(d => Vector3.Distance(d.gameObject.transform.position, hero.transform.position)).Last();
+			float health = building.Amount;
 
-			Object.FindObjectOfType<CameraController>().ClickOnTheMap(point);
+			Object.FindObjectOfType<CameraController>().ClickOnTheMap(building.gameObject.transform.position);
 
-			Assert.True(Game.RunUntil(() => Vector3.Distance(hero.transform.position, point) < 0.6f, 10f), "the hero did not reach " + point); // within its stopping distance
+			Assert.Same(building, hero.CurrentTarget);
+			Assert.True(Game.RunUntil(() => building.Amount < health, 30f), "the tapped building was not attacked");
 		}
 
 		[Fact]

@@ -63,6 +63,7 @@ namespace BriroTia
             data.states.Add(State("Idle", null, Actions(new StopMovement()), Actions(), Actions(),
                 When(new IsGameRunning(), "GameEnded", false),
                 When(new IsAutoplayActive(), "Search"),
+                When(new IsCurrentTargetInRange(), "Attack"), // a target tapped within range: no walk
                 When(new IsDestinationSet(), "Move"),
                 When(new IsEnemyInRange(), "Attack")));
             data.states.Add(State("Move", null, Actions(new StartMovement()), Actions(new UpdateMovement()), Actions(new StopMovement()),
