@@ -530,8 +530,7 @@ namespace UnityEngine
 				if (made is Transform parent)
 					foreach (string n in names) // "name@x,y,z": a child at that local position
 					{
-						var child = new GameObject(n.Split('@')[0], true) { isPlaceholder = true, isAsset = parent.gameObject.isAsset }.transform;
-						child.SetParent(parent, false);
+						var child = BlankChild(parent, n.Split('@')[0]);
 						var xyz = n.Contains('@') ? Array.ConvertAll(n.Split('@')[1].Split(','), s => float.Parse(s, System.Globalization.CultureInfo.InvariantCulture)) : new float[3];
 						child.localPosition = new Vector3(xyz[0], xyz[1], xyz[2]);
 					}
@@ -548,6 +547,14 @@ namespace UnityEngine
 				if (ft.IsArray) list[i] = e; else list.Add(e);
 			}
 			return list;
+		}
+
+		// a blank child of a placeholder, as its prefab holds it
+		internal static Transform BlankChild(Transform parent, string name)
+		{
+			var child = new GameObject(name, true) { isPlaceholder = true, isAsset = parent.gameObject.isAsset }.transform;
+			child.SetParent(parent, false);
+			return child;
 		}
 
 		internal static Component PlaceholderComponent(GameObject go, Type type)

@@ -58,8 +58,7 @@ namespace UnityEngine
 			{
 				var found = t.children.Find(c => c.name == part);
 				// a placeholder holds the child its prefab would (a blank one)
-				if (found == null && t.gameObject.isPlaceholder)
-					(found = new GameObject(part, true) { isPlaceholder = true, isAsset = t.gameObject.isAsset }.transform).SetParent(t, false);
+				if (found == null && t.gameObject.isPlaceholder) found = Engine.BlankChild(t, part);
 				if ((t = found) == null) return null;
 			}
 			return t;
