@@ -163,10 +163,11 @@ namespace BriroTia.Host
 				case "click": Click(words[1], words.Skip(2).ToArray()); UnityHost.Run(0.5f); break;
 				case "press": Console.WriteLine(line); Find<Button>(words[1], true).onClick.Invoke(); UnityHost.Run(0.5f); break;
 				case "tap": Tap(new Vector3(Float(words[1]), Float(words[2]), Float(words[3]))); UnityHost.Run(0.5f); break;
+				case "drag": Drag(new Vector3(Float(words[1]), Float(words[2]), Float(words[3])), new Vector3(Float(words[4]), Float(words[5]), Float(words[6]))); UnityHost.Run(0.5f); break;
 				case "pause": UnityHost.Pause(true); UnityHost.Run(0.5f); break;
 				case "resume": UnityHost.Pause(false); UnityHost.Run(0.5f); break;
 				case "back": UnityHost.Press(KeyCode.Escape); UnityHost.Run(0.5f); break;
-				default: Console.WriteLine("commands: click [<Object>/]<Component>[#n].<Method> [args], press <Object>[#n], tap <x> <y> <z>, pause, resume, back, wait <seconds>, screen, quit"); break;
+				default: Console.WriteLine("commands: click [<Object>/]<Component>[#n].<Method> [args], press <Object>[#n], tap <x> <y> <z>, drag <x> <y> <z> <x> <y> <z>, pause, resume, back, wait <seconds>, screen, quit"); break;
 			}
 		}
 
@@ -204,6 +205,18 @@ namespace BriroTia.Host
 			Console.WriteLine("tap " + point);
 			foreach (var camera in UnityHost.Roots().SelectMany(r => r.GetComponentsInChildren<CameraController>(false)))
 				typeof(CameraController).GetMethod("OnTapRelease", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(camera, new object[] { point });
+		}
+
+		// A finger laid on the world at one point, slid to another over a few frames and lifted, on the screen of the active camera controller's camera.
+		static void Drag(Vector3 from, Vector3 to)
+		{
+			Console.WriteLine("drag " + from + " " + to);
+			var camera = UnityHost.Roots().SelectMany(r => r.GetComponentsInChildren<CameraController>(false)).First().Camera;
+			for (int frame = 0; frame <= 6; frame++)
+			{
+				UnityHost.Touch(camera.WorldToScreenPoint(Vector3.Lerp(from, to, Mathf.Clamp01((frame - 1) / 4f))), frame == 0 ? TouchPhase.Began : frame == 6 ? TouchPhase.Ended : TouchPhase.Moved);
+				UnityHost.Frame();
+			}
 		}
 
 		static object Convert(string value, Type type)

@@ -1,3 +1,5 @@
+using System.Linq;
+using UnityEngine;
 using Xunit;
 
 namespace BriroTia.Tests
@@ -33,6 +35,38 @@ namespace BriroTia.Tests
 
 			Assert.True(Game.RunUntil(() => shown != null, 5));
 			Assert.Equal("Unlock this building in the mothership first.", shown);
+		}
+
+		// The colony's own drag: a finger laid on the selected building, slid over the map's cells and lifted (ColonyPanel reads Input and casts the camera's rays).
+		static MoveBuildingRequestVO Drag(Camera camera, Vector3 from, Vector3 to)
+		{
+			MoveBuildingRequestVO sent = null;
+			var move = Game.Resolve<MoveBuildingCommand>();
+			move += r => sent = r;
+			for (int frame = 0; frame <= 4; frame++)
+			{
+				UnityHost.Touch(camera.WorldToScreenPoint(frame == 0 ? from : to), frame == 0 ? TouchPhase.Began : frame == 4 ? TouchPhase.Ended : TouchPhase.Moved);
+				UnityHost.Frame();
+			}
+			Game.RunUntil(() => false, 0.5f);
+			return sent;
+		}
+
+		[Fact]
+		public void ASelectedBuildingDraggedOntoThePathStaysUnsentAndDraggedOntoAFreeCellIsMovedThere()
+		{
+			Game.StartToGameScene();
+			Object.FindObjectOfType<BottomPanelController>().ChangeTab(TabName.Colony);
+			Game.RunUntil(() => false, 1f);
+			var controller = Object.FindObjectsOfType<CameraController>().Single(c => c.isActiveAndEnabled);
+			controller.ClickOnTheMap(new Vector3(1, 1, 1));
+			var building = Game.Resolve<MapView>().GetSlot(Game.Resolve<MapModel>().GetSlot(2));
+
+			Assert.Null(Drag(controller.Camera, new Vector3(1, 1, 1), new Vector3(3, 1, 1)));
+			Assert.Equal(new Vector3(3, 1, 1), building.transform.position);
+			var sent = Drag(controller.Camera, new Vector3(3, 1, 1), new Vector3(2, 1, 3));
+
+			Assert.Equal((2, 2f, 1f, 3f), (sent.SlotId, sent.SlotX, sent.SlotY, sent.SlotZ));
 		}
 
 		[Fact]

@@ -521,7 +521,7 @@ namespace UnityEngine
 		}
 
 		// an array or list holding blank elements with the names given (value types: their default) or entries with the field values given,
-		// a transform holding blank children with the names given, or an object carrying the game's components of the names given
+		// a transform holding blank children with the names given, or an object, or a component's object, carrying the game's components of the names given
 		static object Elements(Type ft, string field, object[] names, GameObject holder, int depth, bool prefab)
 		{
 			if (!typeof(IList).IsAssignableFrom(ft))
@@ -529,13 +529,13 @@ namespace UnityEngine
 				var made = Placeholder(ft, field, holder, depth, prefab);
 				if (made is Transform parent)
 					foreach (string n in names) // "name@x,y,z": a child at that local position
-					{
-						var child = BlankChild(parent, n.Split('@')[0]);
-						var xyz = n.Contains('@') ? Array.ConvertAll(n.Split('@')[1].Split(','), s => float.Parse(s, System.Globalization.CultureInfo.InvariantCulture)) : new float[3];
-						child.localPosition = new Vector3(xyz[0], xyz[1], xyz[2]);
-					}
-				else if (made is GameObject go)
-					foreach (string n in names) PlaceholderComponent(go, Named(n));
+						BlankChild(parent, n.Split('@')[0]).localPosition = n.Contains('@') ? Xyz(n.Split('@')[1]) : Vector3.zero;
+				else if (((made as Component)?.gameObject ?? made as GameObject) is GameObject go)
+					foreach (var n in names) // "layer <name>": the layer the object is in; "rotation x,y,z": its local rotation; an object: the component's field values
+						if (!(n is string s)) foreach (var p in Newtonsoft.Json.Linq.JObject.Parse(n.ToString()).Properties()) SetField(made, p.Name, p.Value);
+						else if (s.StartsWith("layer ")) go.layer = LayerMask.NameToLayer(s.Substring(6));
+						else if (s.StartsWith("rotation ")) go.transform.localEulerAngles = Xyz(s.Substring(9));
+						else PlaceholderComponent(go, Named(s));
 				return made;
 			}
 			var et = ft.IsArray ? ft.GetElementType() : ft.GetGenericArguments()[0];
@@ -547,6 +547,19 @@ namespace UnityEngine
 				if (ft.IsArray) list[i] = e; else list.Add(e);
 			}
 			return list;
+		}
+
+		static Vector3 Xyz(string text)
+		{
+			var xyz = Array.ConvertAll(text.Split(','), s => float.Parse(s, System.Globalization.CultureInfo.InvariantCulture));
+			return new Vector3(xyz[0], xyz[1], xyz[2]);
+		}
+
+		static void SetField(object target, string name, Newtonsoft.Json.Linq.JToken value)
+		{
+			var t = target.GetType();
+			while (t.GetField(name, All) == null) t = t.BaseType;
+			t.GetField(name, All).SetValue(target, value.ToObject(t.GetField(name, All).FieldType));
 		}
 
 		// a blank child of a placeholder, as its prefab holds it

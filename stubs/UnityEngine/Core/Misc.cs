@@ -127,14 +127,15 @@ namespace UnityEngine
 	public static class Input
 	{
 		internal static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
-		public static Vector3 mousePosition => Vector3.zero;
+		internal static Touch? finger; // the one finger the host lays on the screen; the mouse's left button follows it, as on a device
+		public static Vector3 mousePosition => finger?.position ?? Vector2.zero;
 		public static bool GetKey(KeyCode key) => held.Contains(key);
 		public static bool GetKeyDown(KeyCode key) => down.Contains(key);
-		public static bool GetMouseButton(int button) => held.Contains(KeyCode.Mouse0 + button);
-		public static bool GetMouseButtonDown(int button) => down.Contains(KeyCode.Mouse0 + button);
-		public static bool GetMouseButtonUp(int button) => up.Contains(KeyCode.Mouse0 + button);
-		public static Touch[] touches => new Touch[0];
-		public static int touchCount => 0;
+		public static bool GetMouseButton(int button) => held.Contains(KeyCode.Mouse0 + button) || button == 0 && finger != null && finger.Value.phase != TouchPhase.Ended;
+		public static bool GetMouseButtonDown(int button) => down.Contains(KeyCode.Mouse0 + button) || button == 0 && finger?.phase == TouchPhase.Began;
+		public static bool GetMouseButtonUp(int button) => up.Contains(KeyCode.Mouse0 + button) || button == 0 && finger?.phase == TouchPhase.Ended;
+		public static Touch[] touches => finger != null ? new[] { finger.Value } : new Touch[0];
+		public static int touchCount => touches.Length;
 		public static Touch GetTouch(int index) => touches[index];
 	}
 

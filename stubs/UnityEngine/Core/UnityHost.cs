@@ -24,6 +24,7 @@ namespace UnityEngine
 			Input.up.UnionWith(Input.down);
 			Input.held.ExceptWith(Input.down);
 			Input.down.Clear();
+			if (Input.finger?.phase == TouchPhase.Ended) Input.finger = null;
 		}
 
 		public static void Run(float seconds, float deltaTime = 1f / 30f)
@@ -46,6 +47,13 @@ namespace UnityEngine
 			Input.held.Add(key);
 		}
 
+		// the finger on the screen for the next frame: laid (Began), slid (Moved) or lifted (Ended, gone after that frame)
+		public static void Touch(Vector2 position, TouchPhase phase)
+		{
+			var last = Input.finger?.position ?? position;
+			Input.finger = new Touch { position = position, deltaPosition = position - last, phase = phase };
+		}
+
 		public static void Reset()
 		{
 			Engine.Reset();
@@ -59,6 +67,7 @@ namespace UnityEngine
 			Input.held.Clear();
 			Input.down.Clear();
 			Input.up.Clear();
+			Input.finger = null;
 			QuitRequested = false;
 		}
 	}

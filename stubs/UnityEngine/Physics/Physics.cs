@@ -1,4 +1,4 @@
-// Stand-in for Unity (UnityEngine): colliders as spheres and boxes, ray casts, and trigger callbacks checked each frame; not the real engine.
+// Stand-in for Unity (UnityEngine): colliders as spheres, boxes and triangle meshes, ray casts, and trigger callbacks checked each frame; not the real engine.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -60,13 +60,30 @@ namespace UnityEngine
 		}
 	}
 
-	// The stand-in's meshes hold no geometry, so a mesh collider has nothing to overlap or hit.
+	// A mesh collider is hit by rays on its mesh's triangles; it overlaps nothing.
 	public class MeshCollider : Collider
 	{
 		public Mesh sharedMesh { get; set; }
 		public override Bounds bounds => new Bounds(transform.position, Vector3.zero);
 		internal override bool Solid => false;
-		internal override bool RayHit(Ray ray, out float distance) { distance = 0f; return false; }
+		internal override bool RayHit(Ray ray, out float distance)
+		{
+			distance = float.PositiveInfinity;
+			var v = sharedMesh != null ? sharedMesh.vertices : new Vector3[0];
+			var t = sharedMesh != null ? sharedMesh.triangles : new int[0];
+			for (int i = 0; i + 2 < t.Length; i += 3)
+			{
+				Vector3 a = transform.TransformPoint(v[t[i]]), ab = transform.TransformPoint(v[t[i + 1]]) - a, ac = transform.TransformPoint(v[t[i + 2]]) - a;
+				var p = Vector3.Cross(ray.direction, ac);
+				float det = Vector3.Dot(ab, p);
+				if (Mathf.Abs(det) < 1e-8f) continue;
+				var o = ray.origin - a;
+				var q = Vector3.Cross(o, ab);
+				float u = Vector3.Dot(o, p) / det, w = Vector3.Dot(ray.direction, q) / det, d = Vector3.Dot(ac, q) / det;
+				if (u >= 0f && w >= 0f && u + w <= 1f && d >= 0f && d < distance) distance = d;
+			}
+			return distance < float.PositiveInfinity;
+		}
 	}
 
 	public struct RaycastHit
@@ -94,7 +111,8 @@ namespace UnityEngine
 				if ((layerMask & (1 << c.gameObject.layer)) == 0 || !c.RayHit(ray, out float d) || d > best) continue;
 				best = d;
 				found = true;
-				hitInfo = new RaycastHit { point = ray.GetPoint(d), distance = d, collider = c };
+				var point = ray.GetPoint(d); // a box's hit lies on its surface, inside its bounds
+				hitInfo = new RaycastHit { point = c is BoxCollider ? Vector3.Max(c.bounds.min, Vector3.Min(c.bounds.max, point)) : point, distance = d, collider = c };
 			}
 			return found;
 		}

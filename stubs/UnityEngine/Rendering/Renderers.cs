@@ -49,7 +49,12 @@ namespace UnityEngine
 		public void SetPositions(Vector3[] positions) { for (int i = 0; i < points.Length && i < positions.Length; i++) points[i] = positions[i]; }
 	}
 
-	public sealed class Mesh : Object { }
+	// a mesh's geometry only (no normals, uvs or sub-meshes): what the stand-in's mesh collider hits
+	public sealed class Mesh : Object
+	{
+		public Vector3[] vertices { get; set; } = new Vector3[0];
+		public int[] triangles { get; set; } = new int[0];
+	}
 
 	public class RenderTexture : Texture
 	{

@@ -51,8 +51,21 @@ namespace BriroTia
                 }
             }
 
+            // the terrain: the top face of each wall and floor cell, on which the map's collider is hit
+            List<Vector3> vertices = new List<Vector3>();
+            List<int> triangles = new List<int>();
+            foreach (List<Vector3> cells in new[] { walls, floors })
+            {
+                foreach (Vector3 cell in cells)
+                {
+                    int first = vertices.Count;
+                    vertices.AddRange(new[] { cell + new Vector3(-0.5f, 0, -0.5f), cell + new Vector3(-0.5f, 0, 0.5f), cell + new Vector3(0.5f, 0, 0.5f), cell + new Vector3(0.5f, 0, -0.5f) });
+                    triangles.AddRange(new[] { first, first + 1, first + 2, first, first + 2, first + 3 });
+                }
+            }
+
             string tilesName = tiles.Tiles != null ? tiles.Tiles.name : "Tiles";
-            map.Terrain = new Mesh { name = tilesName + " terrain" };
+            map.Terrain = new Mesh { name = tilesName + " terrain", vertices = vertices.ToArray(), triangles = triangles.ToArray() };
             map.Grid = new Mesh { name = tilesName + " grid" };
             map.OnPathConstructibleGridMesh = new Mesh { name = tilesName + " grid on path" };
             map.OffPathConstructibleGridMesh = new Mesh { name = tilesName + " grid off path" };
