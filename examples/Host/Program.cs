@@ -208,7 +208,7 @@ namespace BriroTia.Host
 		}
 
 		// A finger laid on the world at one point, slid to another over a few frames and lifted, on the screen of the active camera controller's camera.
-		static void Drag(Vector3 from, Vector3 to)
+		public static void Drag(Vector3 from, Vector3 to)
 		{
 			Console.WriteLine("drag " + from + " " + to);
 			var camera = UnityHost.Roots().SelectMany(r => r.GetComponentsInChildren<CameraController>(false)).First().Camera;

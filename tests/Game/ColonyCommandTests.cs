@@ -37,17 +37,13 @@ namespace BriroTia.Tests
 			Assert.Equal("Unlock this building in the mothership first.", shown);
 		}
 
-		// The colony's own drag: a finger laid on the selected building, slid over the map's cells and lifted (ColonyPanel reads Input and casts the camera's rays).
-		static MoveBuildingRequestVO Drag(Camera camera, Vector3 from, Vector3 to)
+		// The start's drag (a finger on the screen, through Input and the camera's rays that ColonyPanel casts), and what it sent.
+		static MoveBuildingRequestVO Drag(Vector3 from, Vector3 to)
 		{
 			MoveBuildingRequestVO sent = null;
 			var move = Game.Resolve<MoveBuildingCommand>();
 			move += r => sent = r;
-			for (int frame = 0; frame <= 4; frame++)
-			{
-				UnityHost.Touch(camera.WorldToScreenPoint(frame == 0 ? from : to), frame == 0 ? TouchPhase.Began : frame == 4 ? TouchPhase.Ended : TouchPhase.Moved);
-				UnityHost.Frame();
-			}
+			Host.Program.Drag(from, to);
 			Game.RunUntil(() => false, 0.5f);
 			return sent;
 		}
@@ -58,13 +54,12 @@ namespace BriroTia.Tests
 			Game.StartToGameScene();
 			Object.FindObjectOfType<BottomPanelController>().ChangeTab(TabName.Colony);
 			Game.RunUntil(() => false, 1f);
-			var controller = Object.FindObjectsOfType<CameraController>().Single(c => c.isActiveAndEnabled);
-			controller.ClickOnTheMap(new Vector3(1, 1, 1));
+			Object.FindObjectsOfType<CameraController>().Single(c => c.isActiveAndEnabled).ClickOnTheMap(new Vector3(1, 1, 1));
 			var building = Game.Resolve<MapView>().GetSlot(Game.Resolve<MapModel>().GetSlot(2));
 
-			Assert.Null(Drag(controller.Camera, new Vector3(1, 1, 1), new Vector3(3, 1, 1)));
+			Assert.Null(Drag(new Vector3(1, 1, 1), new Vector3(3, 1, 1)));
 			Assert.Equal(new Vector3(3, 1, 1), building.transform.position);
-			var sent = Drag(controller.Camera, new Vector3(3, 1, 1), new Vector3(2, 1, 3));
+			var sent = Drag(new Vector3(3, 1, 1), new Vector3(2, 1, 3));
 
 			Assert.Equal((2, 2f, 1f, 3f), (sent.SlotId, sent.SlotX, sent.SlotY, sent.SlotZ));
 		}

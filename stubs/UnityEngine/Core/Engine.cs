@@ -557,9 +557,9 @@ namespace UnityEngine
 
 		static void SetField(object target, string name, Newtonsoft.Json.Linq.JToken value)
 		{
-			var t = target.GetType();
-			while (t.GetField(name, All) == null) t = t.BaseType;
-			t.GetField(name, All).SetValue(target, value.ToObject(t.GetField(name, All).FieldType));
+			FieldInfo f;
+			for (var t = target.GetType(); (f = t.GetField(name, All)) == null; t = t.BaseType) { }
+			f.SetValue(target, value.ToObject(f.FieldType));
 		}
 
 		// a blank child of a placeholder, as its prefab holds it

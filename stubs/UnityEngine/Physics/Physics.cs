@@ -111,8 +111,9 @@ namespace UnityEngine
 				if ((layerMask & (1 << c.gameObject.layer)) == 0 || !c.RayHit(ray, out float d) || d > best) continue;
 				best = d;
 				found = true;
-				var point = ray.GetPoint(d); // a box's hit lies on its surface, inside its bounds
-				hitInfo = new RaycastHit { point = c is BoxCollider ? Vector3.Max(c.bounds.min, Vector3.Min(c.bounds.max, point)) : point, distance = d, collider = c };
+				var point = ray.GetPoint(d);
+				if (c is BoxCollider) { var b = c.bounds; point = Vector3.Max(b.min, Vector3.Min(b.max, point)); } // a box's hit lies on its surface, inside its bounds
+				hitInfo = new RaycastHit { point = point, distance = d, collider = c };
 			}
 			return found;
 		}
