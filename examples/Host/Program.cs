@@ -233,7 +233,8 @@ namespace BriroTia.Host
 			var texts = transform.GetComponents<Component>()
 				.Select(c => c.GetType().GetProperty("text", typeof(string))?.GetValue(c) as string)
 				.Where(t => !string.IsNullOrEmpty(t)).Distinct();
-			Console.WriteLine(new string(' ', depth * 2) + transform.name + string.Concat(texts.Select(t => " \"" + t + "\"")));
+			var sprite = transform.GetComponent<Image>()?.sprite; // the icon the code picked
+			Console.WriteLine(new string(' ', depth * 2) + transform.name + (sprite != null ? " [" + sprite.name + "]" : "") + string.Concat(texts.Select(t => " \"" + t + "\"")));
 			foreach (Transform child in transform) Print(child, depth + 1);
 		}
 	}

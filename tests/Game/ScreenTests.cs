@@ -25,6 +25,8 @@ namespace BriroTia.Tests
 
 		static T Find<T>() where T : Component => Object.FindObjectOfType<T>();
 
+		static int WonStars(Component item) => item.GetComponentsInChildren<UnityEngine.UI.Image>().Count(i => i.name.StartsWith("star") && i.sprite.name == "won");
+
 		[Fact]
 		public void CrateInfoAndRewardsInboxShowTheCratesOfTheModels()
 		{
@@ -92,6 +94,40 @@ namespace BriroTia.Tests
 			Assert.True(quests.gameObject.activeInHierarchy);
 			Assert.False(content.gameObject.activeInHierarchy);
 			Assert.Equal("RC_GENERAL_BUTTON_021".ToLocalizedString(), Title(quests));
+		}
+
+		[Fact]
+		public void CorePanelPricesTheNextUpgradeAsksToBuyWhatIsMissingAndStaysShownWithNothingToUnlock()
+		{
+			Game.StartToGameScene();
+			var mothership = Game.Resolve<MothershipModel>();
+			var show = Game.Resolve<ShowMothershipCategoryStuctureInfoPanelContentCommand>();
+
+			show.Fire(new MothershipStructureLevelVO(10, 2, 0, MothershipStructureStatus.Idle) { StructureTemplate = mothership.GetStructure(10) });
+			var content = Shown<MothershipCategoryStuctureInfoPanelContent>();
+			Assert.Equal(new[] { "2" }, Texts(content, "levelLabel"));
+			Assert.DoesNotContain(content.GetComponentsInChildren<Transform>(), t => t.name == "subStructuresHolder");
+
+			show.Fire(mothership.Get(10));
+			Assert.Equal(("800", "1h"), (Shown<MothershipCategoryStuctureInfoPanelContent>().priceUpgrade.label.text, Texts(content, "upgradeTimeLabel").Single()));
+			content.UpgradeBuilding();
+			Assert.Equal("You need 1,500 more credits. Buy them with gems?", Texts(Shown<ConvertResourcesSmallContent>(), "infosLabel").Single());
+		}
+
+		[Fact]
+		public void LeagueInfoCratesCardsHideOnlyTheRaritiesTheCrateLacks()
+		{
+			Game.StartToGameScene();
+			Game.Resolve<ShowPlanetListFullScreenCommand>().Fire();
+			Shown<PlanetListFullscreenContent>().GetComponentInChildren<LeagueInfoItem>().ShowLeagueInfo();
+			var panel = Find<LeagueInfoPanelContent>();
+			Assert.True(Game.RunUntil(() => panel.GetComponentsInChildren<CrateToolTypeItem>().Length == 3, 5));
+
+			panel.GetComponentInChildren<CrateToolTypeItem>().DisplayText();
+
+			Assert.True(panel.gameObject.activeInHierarchy);
+			Assert.Equal(new[] { "x6" }, Texts(panel, "rareCard"));
+			Assert.Empty(Texts(panel, "epicCard").Concat(Texts(panel, "legendaryCard")));
 		}
 
 		[Fact]
@@ -476,11 +512,13 @@ namespace BriroTia.Tests
 			var content = Shown<SelectBattleFullscreenContent>();
 			var missions = content.GetComponentsInChildren<PVEMissionItem>();
 			Assert.Equal(new[] { 1, 3, 2, 4 }, missions.Select(m => m.VO.Id));
+			Assert.Equal(new[] { 3, 0, 1, 0 }, missions.Select(WonStars));
 			Assert.Equal(new[] { "4/10", "2/10", "0/10" }, Texts(content, "crateProgressLabel"));
 			missions[3].OnMissionClick();
 			Assert.Equal(new[] { "RC_NEGATIVE_ALERT_022".ToLocalizedString() }, shown);
 			missions[0].OnMissionClick();
 			Assert.Equal(new[] { "150" }, Texts(Shown<PVEMissionPanelContent>(), "SC1LootLabel"));
+			Assert.Equal(3, WonStars(Find<PVEMissionPanelContent>()));
 
 			var crownChest = content.GetComponentInChildren<CrownCrateButtonComponent>();
 			crownChest.OpenCrateButtonClicked();

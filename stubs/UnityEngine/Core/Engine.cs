@@ -527,12 +527,12 @@ namespace UnityEngine
 			if (!typeof(IList).IsAssignableFrom(ft))
 			{
 				var made = Placeholder(ft, field, holder, depth, prefab);
-				if (made is Transform parent)
-					foreach (string n in names) // "name@x,y,z": a child at that local position
-						BlankChild(parent, n.Split('@')[0]).localPosition = n.Contains('@') ? Xyz(n.Split('@')[1]) : Vector3.zero;
-				else if (((made as Component)?.gameObject ?? made as GameObject) is GameObject go)
-					foreach (var n in names) // "layer <name>": the layer the object is in; "rotation x,y,z": its local rotation; an object: the component's field values
+				if (((made as Component)?.gameObject ?? made as GameObject) is GameObject go)
+					foreach (var n in names) // "in <name>": the group of the holder it sits in; "layer <name>": the layer the object is in; "rotation x,y,z": its local rotation; an object: the component's field values
 						if (!(n is string s)) foreach (var p in Newtonsoft.Json.Linq.JObject.Parse(n.ToString()).Properties()) SetField(made, p.Name, p.Value);
+						else if (s.StartsWith("in ")) go.transform.SetParent(holder.transform.Find(s.Substring(3)) ?? BlankChild(holder.transform, s.Substring(3)), false);
+						else if (made is Transform parent) // "name@x,y,z": a child at that local position
+							BlankChild(parent, s.Split('@')[0]).localPosition = s.Contains('@') ? Xyz(s.Split('@')[1]) : Vector3.zero;
 						else if (s.StartsWith("layer ")) go.layer = LayerMask.NameToLayer(s.Substring(6));
 						else if (s.StartsWith("rotation ")) go.transform.localEulerAngles = Xyz(s.Substring(9));
 						else PlaceholderComponent(go, Named(s));
