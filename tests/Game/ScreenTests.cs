@@ -106,7 +106,7 @@ namespace BriroTia.Tests
 			show.Fire(new MothershipStructureLevelVO(10, 2, 0, MothershipStructureStatus.Idle) { StructureTemplate = mothership.GetStructure(10) });
 			var content = Shown<MothershipCategoryStuctureInfoPanelContent>();
 			Assert.Equal(new[] { "2" }, Texts(content, "levelLabel"));
-			Assert.DoesNotContain(content.GetComponentsInChildren<Transform>(), t => t.name == "subStructuresHolder");
+			Assert.False(Shows(content, "subStructuresHolder"));
 
 			show.Fire(mothership.Get(10));
 			Assert.Equal(("800", "1h"), (Shown<MothershipCategoryStuctureInfoPanelContent>().priceUpgrade.label.text, Texts(content, "upgradeTimeLabel").Single()));
