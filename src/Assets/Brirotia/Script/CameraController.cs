@@ -312,7 +312,7 @@ namespace BriroTia
 			currentPosition = transform.localPosition;
 			targetZoom = startingZoom;
 			currentZoom = startingZoom;			
-			percentZoom = (currentZoom - minZoomValue) / (maxZoomValue - minZoomValue);
+			percentZoom = (maxZoomValue - currentZoom) / (maxZoomValue - minZoomValue);
 
 			float radCamera = ((Mathf.PI/180)*camera.transform.localEulerAngles.x);
 			sinCamera = Mathf.Sin(radCamera);
@@ -520,9 +520,9 @@ namespace BriroTia
 				currentZoom = Mathf.Lerp(currentZoom, maxZoomValue, Time.deltaTime * zoomingStretchSpeed);
 				targetZoom = currentZoom;
 			}
-			else if (minZoomValueStretch > 0.0f && currentZoom < maxZoomValue)
+			else if (minZoomValueStretch > 0.0f && currentZoom < minZoomValue)
 			{
-				currentZoom = Mathf.Lerp(currentZoom, maxZoomValue, Time.deltaTime * zoomingStretchSpeed);
+				currentZoom = Mathf.Lerp(currentZoom, minZoomValue, Time.deltaTime * zoomingStretchSpeed);
 				targetZoom = currentZoom;
 			}
 			else
