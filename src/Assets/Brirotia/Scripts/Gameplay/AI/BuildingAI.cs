@@ -127,7 +127,7 @@ namespace BriroTia
                 }
 
 				#region DetectorComponent
-				if (this.BuildingVO.DetectionRange.Count > 1 || this.BuildingVO.AttackRange.Count > 1)
+				if (this.BuildingVO.DetectionRange.Count > 1 && this.BuildingVO.AttackRange.Count > 1)
 				{
 					IDetectorComponent detectorComponent = GetComponent<IDetectorComponent>();
 					if (detectorComponent != null)
