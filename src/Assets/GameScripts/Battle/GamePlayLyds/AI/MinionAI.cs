@@ -227,7 +227,7 @@ namespace BriroTia
                     offensiveComponent.Auto = true;
                 }
 
-                if (this.MinionVO.Levels[this.Level].DetectionRange.Count > 1 || this.MinionVO.Levels[this.Level].AttackRange.Count > 1)
+                if (this.MinionVO.Levels[this.Level].AttackRange.Count > 1)
                 {
                     IDetectorComponent detectorComponent = this.GetOrCreateComponent<IDetectorComponent, BriroTiaDetectionComponent>();
                     if (detectorComponent != null)
