@@ -55,5 +55,20 @@ namespace BriroTia.Tests
 			Assert.True(Game.RunUntil(() => popup.LeagueVO != null, 5f));
 			Assert.Equal(1, popup.LeagueVO.Id);
 		}
+
+		[Fact]
+		public void NewStandingsListThePlayerOnceWhenTheirRankIsUnchanged()
+		{
+			Game.StartToGameScene();
+			Game.Reply("GetNewStandings", Entries);
+			Game.Resolve<PlayerModel>().OldLeaderboardPosition = 12;
+			var popup = Game.Resolve<NewStandingsSmallContent>();
+
+			Game.Resolve<GetNewStandingsCommand>().Fire(new LeaderboardRequestVO(1));
+
+			Assert.True(Game.RunUntil(() => popup.LeagueVO != null, 5f));
+			Game.RunUntil(() => false, 1f);
+			Assert.Equal(3, popup.GetNumberOfCells(null)); // two players and the promotion line
+		}
 	}
 }

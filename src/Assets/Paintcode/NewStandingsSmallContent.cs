@@ -135,6 +135,11 @@ namespace BriroTia
 				});
 				sequence.Play();
 			}
+			else
+			{
+				list.Remove(oldPosition);
+				LoadContent();
+			}
 		}
 
 		private void LoadContent()
