@@ -484,6 +484,7 @@ namespace BriroTia
             if (tempSlot != null) {
                 var buildingVO = slot.BuildingVO;
                 mapView.RemoveSlot(tempSlot);
+                tempSlot = null;
                 if (IsConstructibleAgain(buildingVO)) {
                     OnConstructBuilding(buildingVO);
                 }
