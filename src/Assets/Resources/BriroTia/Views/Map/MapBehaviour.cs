@@ -339,7 +339,8 @@ namespace BriroTia
             Buildings = new List<BuildingAI>();
             foreach (var t in Slots)
             {
-                Buildings.Add(t.Building);
+                if (t.Building != null)
+                    Buildings.Add(t.Building);
             }
 
             Destroy(slot.gameObject);
@@ -400,9 +401,9 @@ namespace BriroTia
                 if (!slot.gameObject.activeSelf) continue;
 
 
-                if (battle && !slot.BuildingVO.BuildingTemplate.IsSelectableInBattle) continue;
+                if (battle && slot.BuildingVO != null && !slot.BuildingVO.BuildingTemplate.IsSelectableInBattle) continue;
 
-                var trans = slot.Building.transform.Find("Clickable");
+                var trans = slot.Building != null ? slot.Building.transform.Find("Clickable") : null;
                 Collider boxCollider = null;
                 if (trans != null)
                 {
