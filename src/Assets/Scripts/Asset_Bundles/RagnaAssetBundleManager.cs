@@ -232,8 +232,10 @@ public class RagnaAssetBundleManager : IAssetBundleManager
             {
                 Debug.LogError("Could not load bundle : " + bundleName);
             }
-
-            _loadedBundles[bundleName] = bundle;
+            else
+            {
+                _loadedBundles[bundleName] = bundle;
+            }
         }
     }
 
