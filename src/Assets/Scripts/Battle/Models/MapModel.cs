@@ -224,6 +224,7 @@ namespace BriroTia {
                     mapModelSlotDeletedSignal.Fire(vo);
                 }
                 else if (slotExisting.BuildingId != vo.BuildingId) {
+                    UserMap.Slots[UserMap.Slots.IndexOf(slotExisting)] = vo;
                     mapModelSlotChangedSignal.Fire(vo);
                 }
             }
