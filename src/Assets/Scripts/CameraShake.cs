@@ -21,14 +21,14 @@ public class CameraShake : MonoBehaviour
     }
 
     public void StartShake() {
-        originalPos = camTransform.localPosition;
+        if (!isShaking) originalPos = camTransform.localPosition;
         shake = shakeTime;
         shakeAmount = shakeLevel;
         isShaking = true; 
     }
 
     public void StartShake(float shakeTime, float shakeLevel) {
-        originalPos = camTransform.localPosition;
+        if (!isShaking) originalPos = camTransform.localPosition;
         shake = shakeTime;
         shakeAmount = shakeLevel;
         isShaking = true; 
