@@ -46,6 +46,7 @@ namespace BriroTia
 				else if(tag == DEFENDER) tags.Add(ATTACKER);
 				else if(tag == SHIELDED_ATTACKER) tags.Add(SHIELDED_DEFENDER);
 				else if(tag == SHIELDED_DEFENDER) tags.Add(SHIELDED_ATTACKER);
+				else tags.Add(tag);
 			}
 		}
 
