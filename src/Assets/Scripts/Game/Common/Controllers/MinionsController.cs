@@ -146,7 +146,7 @@ namespace BriroTia {
             int numberPreload = gameDataModel.GameConfigs.OffensiveMinionsPerWave;
             offensiveMinionToPreload = Mathf.Clamp(numberPreload * nbOffensiveWave, 0, 20);
             globalResourcesManager.PreloadPoolByResourceId(offensiveMinionVo.PrefabAssetId, offensiveMinionToPreload, container);
-            globalResourcesManager.PreloadPoolByResourceId(offensiveMinionVo.Projectile.PrefabAssetId, offensiveMinionToPreload, container);
+            if (offensiveMinionVo.Projectile != null) { globalResourcesManager.PreloadPoolByResourceId(offensiveMinionVo.Projectile.PrefabAssetId, offensiveMinionToPreload, container); }
 
             audioManager.LoadDynamicSoundGroup(offensiveMinionVo.AudioPrefabAssetId);
 
@@ -160,7 +160,7 @@ namespace BriroTia {
             int numberDefensePreload = gameDataModel.GameConfigs.DefensiveMinionsPerWave;
             defensiveMinionToPreload = Mathf.Clamp(numberDefensePreload * nbDefensiveWave, 0, 20);
             globalResourcesManager.PreloadPoolByResourceId(defensiveMinionVo.PrefabAssetId, defensiveMinionToPreload, container);
-            globalResourcesManager.PreloadPoolByResourceId(defensiveMinionVo.Projectile.PrefabAssetId, defensiveMinionToPreload, container);
+            if (defensiveMinionVo.Projectile != null) { globalResourcesManager.PreloadPoolByResourceId(defensiveMinionVo.Projectile.PrefabAssetId, defensiveMinionToPreload, container); }
 
             audioManager.LoadDynamicSoundGroup(defensiveMinionVo.AudioPrefabAssetId);
 
