@@ -34,6 +34,7 @@ namespace BriroTia
         public void Init(ServerVO server, int seasonEndTime, int seasonId, bool isDebug)
         {
             Server = server;
+            timeReference = TimeHelper.realtimeSinceStartup;
             SeasonEndTime = seasonEndTime;
             SeasonId = seasonId;
             IsDebug = isDebug;
