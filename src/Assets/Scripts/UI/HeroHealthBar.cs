@@ -38,6 +38,12 @@ namespace BriroTia
         {
             SetCameras();
 
+            if (defensiveComponent != null)
+            {
+                defensiveComponent.OnReceived -= DefensiveComponent_OnReceived;
+                defensiveComponent.OnDestroyed -= DefensiveComponent_OnDestroyed;
+            }
+
             this.item = item;
             defensiveComponent = item.GetComponent<IDefensiveComponent>();
             target = anchor;
