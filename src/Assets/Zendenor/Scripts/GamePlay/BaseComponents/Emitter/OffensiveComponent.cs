@@ -331,7 +331,7 @@ namespace Zendenor
                                             }
                                             else
                                             {
-                                                defensive.Receive(this, aoeMultiplier);
+                                                defensive.Receive(this, AOEMultiplier);
                                             }
                                         }
                                     }
