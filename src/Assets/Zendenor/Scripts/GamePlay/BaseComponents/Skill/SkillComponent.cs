@@ -192,7 +192,7 @@ namespace Zendenor
                             {
                                 Invoke("DestroySkill", Duration);
                             }
-                            else if (Duration == 0)
+                            else
                             {
                                 DestroySkill();
                             }
