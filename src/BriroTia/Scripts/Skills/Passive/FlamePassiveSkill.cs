@@ -31,9 +31,10 @@ namespace BriroTia
                     {
                         offensiveComponent.OnEmission += OffensiveComponent_OnEmission;
                     }
+                    skillOffensiveComponent = GetComponent<IOffensiveComponent>();
                     if (skillOffensiveComponent != null)
                     {
-                        skillOffensiveComponent.SetAmount(0, PassiveSkillVO.Levels[currentLevel].PassiveSkillStats.AttackValue);
+                        skillOffensiveComponent.SetAmount(0, -PassiveSkillVO.Levels[currentLevel].PassiveSkillStats.AttackValue);
                     }
                     ProjectileInstancier projectileInstance = offensiveComponent.Instancier as ProjectileInstancier;
                     float tmpAOEMultiplier = passiveSkillVO.Levels[currentLevel].PassiveSkillStats.AOEMultiplier;
