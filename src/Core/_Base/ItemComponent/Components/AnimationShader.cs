@@ -33,11 +33,12 @@ namespace BriroTia
             foreach (Renderer renderer in Renderers)
             {
                 Material material = renderer.material;
+                DOTween.Kill(material, true);
                 float startValue = material.GetFloat(HitEffect);
-                DOTween.Kill(material);
                 DOTween.Sequence()
                     .Append(material.DOFloat(endValue, HitEffect, time / 2f))
-                    .Append(material.DOFloat(startValue, HitEffect, time / 2f));
+                    .Append(material.DOFloat(startValue, HitEffect, time / 2f))
+                    .SetTarget(material);
             }
         }
 
