@@ -17,6 +17,7 @@ namespace UnityEngine.AI
 		public bool isStopped { get; set; }
 		public int areaMask { get; set; } = -1;
 		public bool hasPath { get; private set; }
+		public bool pathPending => false;
 		public Vector3 destination { get => hasPath ? target : transform.position; set => SetDestination(value); }
 		public float remainingDistance => hasPath ? Vector3.Distance(transform.position, target) : 0f;
 		public NavMeshPath path => new NavMeshPath { corners = hasPath ? new[] { transform.position, target } : new Vector3[0] };

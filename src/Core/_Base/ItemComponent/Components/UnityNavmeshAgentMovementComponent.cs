@@ -57,7 +57,7 @@ namespace BriroTia
 
         protected override bool HasArrived()
         {
-            return Agent.remainingDistance <= stoppingDistance + 0.01f;
+            return (Agent.hasPath || !Agent.pathPending) && Agent.remainingDistance <= stoppingDistance + 0.01f;
         }
 
         public override void Reset()
