@@ -105,6 +105,7 @@ namespace BriroTia
             if (playerModel != null)
             {
                 deleteMessageButton.SetActive(playerModel.PlayerPermissions.HasFlag(PlayerPermissions.ChatModerator));
+                likeGroup.SetActive(true);
 
                 if (vo.UserId == playerModel.UserId)
                 {
