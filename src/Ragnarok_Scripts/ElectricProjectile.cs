@@ -57,7 +57,7 @@ namespace BriroTia
             this.maxDistance = maxDistance;
             arrow.SetActive(true);
 
-            if (ownerIA != null && ownerIA.SkillEffectAnchor != null)
+            if (ownerIA != null && ownerIA.EffectAnchor != null)
             {
                 gameObject.transform.position = ownerIA.EffectAnchor.position;
             }
