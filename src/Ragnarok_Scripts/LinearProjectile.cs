@@ -52,6 +52,7 @@ namespace BriroTia
             isMovementStarted = true;
 
             IDetectorComponent detectorComponent = GetCachedItemComponent<IDetectorComponent>();
+            detectorComponent.OnDetectionRangeEnter -= AttackTarget;
             detectorComponent.OnDetectionRangeEnter += AttackTarget;
 
             (sender as IMovementComponent).OnMovementStarted -= OnMovementStarted;
