@@ -439,7 +439,14 @@ namespace BriroTia
 		void OnAdsCallback(bool success)
 		{
 			audioManager.UnmuteAudio();
-			showCrateInfoPopupCommand.Fire(vo, slotIndex, CrateInfoMode.OpenAds);
+			if (success)
+			{
+				showCrateInfoPopupCommand.Fire(vo, slotIndex, CrateInfoMode.OpenAds);
+			}
+			else
+			{
+				hidePopupSignal.Fire(Popup.Small);
+			}
 		}
 
 		void OnAdsSpeedUpCallback(bool success)
