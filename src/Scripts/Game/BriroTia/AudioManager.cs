@@ -178,6 +178,7 @@ namespace BriroTia
 
         public void StopMusic()
         {
+	        currentPlayList = String.Empty;
 	        MasterAudio.OnlyPlaylistController.StopPlaylist(false);
         }
 
