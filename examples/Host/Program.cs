@@ -60,6 +60,7 @@ namespace BriroTia.Host
 		public static void Start(string serverFolder, bool test = false)
 		{
 			GameSparksSettings.ReplyFolder = serverFolder;
+			bool server = !test || TestsManager.TryGetArgsValue("tests", out _); // a full test run's GamesparksAuthTest sets up the server
 			UnityHost.PrefabHolder(typeof(GlobalInstaller));
 			UnityHost.PrefabHolder(typeof(GlobalResources));
 			UnityHost.SerializedArrays(JsonConvert.DeserializeObject<Dictionary<string, object[]>>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "SerializedArrays.json"))));
@@ -120,7 +121,7 @@ namespace BriroTia.Host
 			{
 				Object<GlobalResources>();
 				UnityEngine.Object.DontDestroyOnLoad(Object<BadConnectionManager>().gameObject);
-				Object<GameSparksUnity>("GameSparks").settings = GameSparksSettings.Instance;
+				if (server) Object<GameSparksUnity>("GameSparks").settings = GameSparksSettings.Instance;
 			});
 			BadConnectionManager.Instance.transform.Find("requestSlowRoot").gameObject.SetActive(false); // the scene keeps the slow sign hidden
 			UnityHost.Build(() =>
@@ -128,7 +129,7 @@ namespace BriroTia.Host
 				var context = new GameObject("ProjectContext");
 				context.AddComponent<ProjectContext>().Installers.Add(context.AddComponent<GlobalInstaller>());
 			});
-			if (test) UnityHost.Frame(); // the server connects before the tests start, as it is up after the full run's GamesparksAuthTest
+			if (test && server) UnityHost.Frame(); // the server connects before selected tests start, as it is up after the full run's GamesparksAuthTest
 			SceneManager.LoadScene(test ? "Test" : "Loading");
 		}
 

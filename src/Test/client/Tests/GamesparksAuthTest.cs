@@ -34,7 +34,7 @@ namespace BriroTia.Tests
 			
 			float t = 0;
 			
-			while (!GameSparks.Core.GS.Available && !GameSparks.Core.GS.Authenticated)
+			while (!GameSparks.Core.GS.Available || !GameSparks.Core.GS.Authenticated)
 			{
 				yield return null;
 				t += Time.deltaTime;
