@@ -53,7 +53,7 @@ namespace BriroTia
                 case LogType.Log:
                     return minLogLevel >= 3;
                 case LogType.Exception:
-                    return minLogLevel == 0;
+                    return minLogLevel >= 0;
                 default:
                     return true;
             }
