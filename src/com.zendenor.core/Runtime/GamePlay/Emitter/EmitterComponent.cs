@@ -214,7 +214,7 @@ namespace Zendenor
 		protected virtual void EmitToTarget()
 		{
 			IReceiverComponent receiver = Target;
-			if (receiver == null || !receiver.IsActive || !receiver.gameObject.activeInHierarchy)
+			if (receiver == null || (receiver is UnityEngine.Object && (UnityEngine.Object)receiver == null) || !receiver.IsActive || !receiver.gameObject.activeInHierarchy)
 			{
 				OnEmissionCancelled?.Invoke(this, EventArgs.Empty);
 				Stop();
