@@ -37,6 +37,9 @@ namespace Zendenor.Heimdall
 					transition.decision.OnEnterState(target);
 				}
 			}
+			EnterActions(onEnterActions, target);
+			EnterActions(actions, target);
+			EnterActions(onExitActions, target);
 			if (customState != null)
 			{
 				customState.OnEnter();
@@ -82,6 +85,25 @@ namespace Zendenor.Heimdall
 				{
 					transition.decision.OnExitState(target);
 				}
+			}
+			ExitActions(onEnterActions, target);
+			ExitActions(actions, target);
+			ExitActions(onExitActions, target);
+		}
+
+		private static void EnterActions(List<FSMActionData> list, GameObject target)
+		{
+			foreach (FSMActionData action in list)
+			{
+				action.OnEnterState(target);
+			}
+		}
+
+		private static void ExitActions(List<FSMActionData> list, GameObject target)
+		{
+			foreach (FSMActionData action in list)
+			{
+				action.OnExitState(target);
 			}
 		}
 
