@@ -77,5 +77,13 @@ namespace BriroTia
                 TransfertSkill(SkillOwner);
             }
         }
+
+        protected virtual void OnDestroy()
+        {
+            if (heroSwitchedSignal != null)
+            {
+                heroSwitchedSignal -= OnHeroSwitched;
+            }
+        }
     }
 }

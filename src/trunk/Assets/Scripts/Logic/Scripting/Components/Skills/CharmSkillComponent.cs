@@ -158,8 +158,9 @@ namespace BriroTia
             }
         }
 
-        private void OnDestroy()
+        protected override void OnDestroy()
         {
+            base.OnDestroy();
             allCharmSkillComponents.Remove(this);
             this.spawnCharmedEnemy -= AddCharmedEnemy;
         }
