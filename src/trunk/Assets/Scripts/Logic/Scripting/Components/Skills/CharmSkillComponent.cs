@@ -236,10 +236,21 @@ namespace BriroTia
                 {
                     if (minionAI != null)
                     {
-                        if (this.charmedMinions.Remove(detectableComponent))
+                        if (item.charmedMinions.Remove(detectableComponent))
                         {
                             Debug.Log("Remove signal for : " + detectableComponent.gameObject.name);
-                            minionAI.GetComponent<IDefensiveComponent>().OnDestroyed -= MinionDefensiveComponent_OnDestroyed;
+                            minionAI.GetComponent<IDefensiveComponent>().OnDestroyed -= item.MinionDefensiveComponent_OnDestroyed;
+                            if (minionAI.IsDefensive)
+                            {
+                                minionsController.DefensiveMinions.Add(minionAI);
+                                minionsController.OffensiveMinions.Remove(minionAI);
+                            }
+                            else
+                            {
+                                minionsController.DefensiveMinions.Remove(minionAI);
+                                minionsController.OffensiveMinions.Add(minionAI);
+                            }
+                            minionAI.GetComponent<FSMMonoController>().ResetWithNewInitialData(minionAI.IsDefensive ? item.defensiveMinionFSM : item.offensiveMinionFSM);
                         }
                     }
 
