@@ -450,7 +450,8 @@ namespace BriroTia
                         MinionVO minionVO =
                             gameDataModel.MinionModel.Get(gameDataModel.ProjectileModel.Get(slot.BuildingVO.BuildingTemplate.ProjectileId).ValueObjectId);
 
-                        globalResourcesManager.PreloadPoolByResourceId(minionVO.Projectile.PrefabAssetId, 1, container);
+                        if (minionVO.Projectile != null)
+                            globalResourcesManager.PreloadPoolByResourceId(minionVO.Projectile.PrefabAssetId, 1, container);
 
                         audioManager.LoadDynamicSoundGroup(minionVO.AudioPrefabAssetId);
 
