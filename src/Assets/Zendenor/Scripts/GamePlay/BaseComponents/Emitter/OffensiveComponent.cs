@@ -355,7 +355,7 @@ namespace Zendenor
                     base.EmitToTarget();
                 }
             }
-            else if (Target != null)
+            else if (Target != null && !(Target is UnityEngine.Object && (UnityEngine.Object)Target == null))
             {
                 if (ProjectilesCount != 0)
                 {
