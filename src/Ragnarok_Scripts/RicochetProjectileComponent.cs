@@ -30,7 +30,7 @@ namespace BriroTia
             maxDistance = passiveSkillVO.Levels[currentLevel].PassiveSkillStats.Distance;
         }
 
-        private void GetNearestEnemy(IDefensiveComponent enemy)
+        private void SetNearestEnemy(IDefensiveComponent enemy)
         {
             this.enemy = enemy;
         }
@@ -124,9 +124,9 @@ namespace BriroTia
             }
             else
             {
-                sendNearestUnitSignal += GetNearestEnemy;
+                sendNearestUnitSignal += SetNearestEnemy;
                 findNearestUnitSignal.Fire(transform.position, AttackTargetType.Main | AttackTargetType.Tower | AttackTargetType.Wall, attackedEnemiesList);
-                sendNearestUnitSignal -= GetNearestEnemy;
+                sendNearestUnitSignal -= SetNearestEnemy;
 
                 if (enemy != null)
                 {

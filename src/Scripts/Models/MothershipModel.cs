@@ -63,9 +63,9 @@ namespace BriroTia
 
         public List<MothershipStructureTemplateVO> GetStructures()
         {
-            List<MothershipStructureTemplateVO> unitInstance =
+            List<MothershipStructureTemplateVO> structures =
                 new List<MothershipStructureTemplateVO>(this.mothershipStructureTemplateDict.Values);
-            return unitInstance;
+            return structures;
         }
 
         public List<MothershipStructureTemplateVO> GetOrderedMothershipStructures()
@@ -94,9 +94,9 @@ namespace BriroTia
 
         public List<MothershipStructureCategoriesVO> GetCategories()
         {
-            List<MothershipStructureCategoriesVO> unitInstance =
+            List<MothershipStructureCategoriesVO> categories =
                 new List<MothershipStructureCategoriesVO>(this.mothershipStructureCategoriesDict.Values);
-            return unitInstance;
+            return categories;
         }
 
         public List<MothershipStructureLevelVO> GetCategoryStructures(int categoryId)

@@ -15,9 +15,9 @@ namespace BriroTia
 
         public bool HasEarnedTokens()
         {
-            var var = hasEarnedTokens;
+            var earnedTokens = hasEarnedTokens;
             hasEarnedTokens = false;
-            return var;
+            return earnedTokens;
         }
 
         public int GetHighestUnlockedMission()
@@ -107,19 +107,19 @@ namespace BriroTia
 
         public void Update(PVEMissionVO vo)
         {
-            var key = Get(vo.Id);
-            if (key != null)
+            var mission = Get(vo.Id);
+            if (mission != null)
             {
-                key.IsCompleted = vo.IsCompleted;
-                key.Reward = vo.Reward;
-                key.Stars = vo.Stars;
-                key.IsLocked = vo.IsLocked;
-                if (key.RewardTokenAmount > 0 && vo.RewardTokenAmount == 0)
+                mission.IsCompleted = vo.IsCompleted;
+                mission.Reward = vo.Reward;
+                mission.Stars = vo.Stars;
+                mission.IsLocked = vo.IsLocked;
+                if (mission.RewardTokenAmount > 0 && vo.RewardTokenAmount == 0)
                 {
                     hasEarnedTokens = true;
                 }
 
-                key.RewardTokenAmount = vo.RewardTokenAmount;
+                mission.RewardTokenAmount = vo.RewardTokenAmount;
 
                 foreach (var missionVO in PVEMissions)
                 {

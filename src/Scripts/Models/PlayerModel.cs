@@ -161,9 +161,7 @@ namespace BriroTia
 
         public bool IsAnotherRewardOpening(int index, int utcTime)
         {
-            var l = RewardsInbox;
-
-            foreach (var reward in l)
+            foreach (var reward in RewardsInbox)
             {
                 if (reward.SlotIndex != index)
                 {
@@ -179,9 +177,7 @@ namespace BriroTia
 
         public RewardVO GetUnlockingCrate(int currentTime)
         {
-            var l = RewardsInbox;
-
-            foreach (var reward in l)
+            foreach (var reward in RewardsInbox)
             {
                 float remainingTimeToOpen = reward.EndOpeningTime - currentTime;
                 
@@ -197,8 +193,7 @@ namespace BriroTia
 
         public void UpdateReward(int slotIndex, RewardVO value)
         {
-            var l = this.RewardsInbox;
-            foreach (var reward in l)
+            foreach (var reward in this.RewardsInbox)
             {
                 if (reward.SlotIndex == slotIndex)
                 {

@@ -386,8 +386,8 @@ namespace BriroTia
 			float zoomMovement;
 			Touch touchZero = Input.GetTouch(0);
 			Touch touchOne = Input.GetTouch(1);
-			Vector2 touchZeroPrevPos = touchOne.position - touchOne.deltaPosition;
-			Vector2 touchOnePrevPos = touchZero.position - touchZero.deltaPosition;
+			Vector2 touchZeroPrevPos = touchZero.position - touchZero.deltaPosition;
+			Vector2 touchOnePrevPos = touchOne.position - touchOne.deltaPosition;
 			float prevTouchDeltaMag = (touchZeroPrevPos - touchOnePrevPos).magnitude;
 			float touchDeltaMag = (touchOne.position - touchZero.position).magnitude;
 			zoomMovement = (touchDeltaMag - prevTouchDeltaMag) * zoomingPinchFactor / camera.pixelWidth;

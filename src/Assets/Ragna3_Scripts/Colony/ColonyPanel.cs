@@ -380,16 +380,16 @@ namespace BriroTia
         private void OnConstructBuilding(BuildingVO buildingVO) {
             constructionInitiated = true;
 
-            Vector3 computedSlotVO;
-            if (mapModel.ComputeBuildablePosition(buildingVO.BuildingTemplate.Size, cameraController.transform.position, buildingVO.Type, out computedSlotVO)) {
-                var slot = mapView.CreateSlot(buildingVO.BuildingTemplateId, computedSlotVO.x, computedSlotVO.y, computedSlotVO.z, buildingVO.Level);
+            Vector3 buildablePosition;
+            if (mapModel.ComputeBuildablePosition(buildingVO.BuildingTemplate.Size, cameraController.transform.position, buildingVO.Type, out buildablePosition)) {
+                var slot = mapView.CreateSlot(buildingVO.BuildingTemplateId, buildablePosition.x, buildablePosition.y, buildablePosition.z, buildingVO.Level);
                 SetMoveableSlot(slot);
                 DeactivateBuildingComponent(moveableSlot.Building);
                 audioManager.PlaySound(AudioList.BuildingSelectMenu);
                 moveableSlot.Building.transform.Find("Clickable").gameObject.layer = LayerMask.NameToLayer("Selected");
                 moveableSlot.Building.animationShader.PlaySelectionBlink(true);
 
-                moveableSlot.transform.position = ComputeSlotCoordsToTransform(computedSlotVO.x, computedSlotVO.y, computedSlotVO.z, buildingVO.BuildingTemplate.Size, null);
+                moveableSlot.transform.position = ComputeSlotCoordsToTransform(buildablePosition.x, buildablePosition.y, buildablePosition.z, buildingVO.BuildingTemplate.Size, null);
                 cameraController.FlyTo(moveableSlot.transform.position,Time.deltaTime);
                 ToggleColonyUI(false);
                 buildingSelectionIndicator.SetColor(true);

@@ -165,10 +165,10 @@ public class RagnaAssetBundleManager : IAssetBundleManager
                     TotalBytesToDownload += UInt64.Parse(item.Size);
                 }
             }
-            float fileBytes = ((float)TotalBytesToDownload / (float)1024 / (float)1024);
+            float megabytesToDownload = ((float)TotalBytesToDownload / (float)1024 / (float)1024);
             showDownloadPopupCommand.Fire(string.Format(
                                             "RC_GENERAL_PANEL_245".ToLocalizedString(),
-                                            fileBytes.ToString("F2")));
+                                            megabytesToDownload.ToString("F2")));
         }
     }
 

@@ -11,12 +11,12 @@ namespace BriroTia
         public bool isChildOfOwner;
         public bool doKeepOwner;//When this effect ended we keep the owner
 
-        public EffectInfo(int id, Transform owner, bool isUpdatableOwner, bool followOwner, bool doKeepOwner)
+        public EffectInfo(int id, Transform owner, bool isStaticOwner, bool isChildOfOwner, bool doKeepOwner)
         {
             this.id = id;
             this.owner = owner;
-            this.isStaticOwner = isUpdatableOwner;
-            this.isChildOfOwner = followOwner;
+            this.isStaticOwner = isStaticOwner;
+            this.isChildOfOwner = isChildOfOwner;
             this.doKeepOwner = doKeepOwner;
         }
     }

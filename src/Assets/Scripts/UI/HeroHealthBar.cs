@@ -49,13 +49,12 @@ namespace BriroTia
             target = anchor;
             slider.value = maxValue;
 
-            defensiveComponent = item.GetComponent<IDefensiveComponent>();
             defensiveComponent.OnReceived += DefensiveComponent_OnReceived;
             defensiveComponent.OnDestroyed += DefensiveComponent_OnDestroyed;
 
-            float aux = defensiveComponent.Amount / defensiveComponent.MaximumAmount;
+            float healthRatio = defensiveComponent.Amount / defensiveComponent.MaximumAmount;
 
-            if (aux == 1f || aux == 0f)
+            if (healthRatio == 1f || healthRatio == 0f)
             {
                 slider.gameObject.SetActive(false);
             }

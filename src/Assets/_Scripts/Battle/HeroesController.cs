@@ -281,12 +281,12 @@ public class HeroesController : MonoBehaviour
 					
 					unitCurrentTarget.OnDestroyed += UnitCurrentTarget_OnDestroyed;
 					
-					BaseItemAI isBaseItem = unitCurrentTarget.gameObject.GetComponent<BaseItemAI>();
-					if (isBaseItem is BuildingAI)
+					BaseItemAI targetAI = unitCurrentTarget.gameObject.GetComponent<BaseItemAI>();
+					if (targetAI is BuildingAI)
 					{
-						targetIndicator.SetTargetOnBuilding(unitCurrentTarget.gameObject.transform.position, (isBaseItem as BuildingAI).BuildingVO.Type);
+						targetIndicator.SetTargetOnBuilding(unitCurrentTarget.gameObject.transform.position, (targetAI as BuildingAI).BuildingVO.Type);
 					}
-					else if (isBaseItem is MinionAI)
+					else if (targetAI is MinionAI)
 					{
 						targetIndicator.SetTargetOnMinion(unitCurrentTarget.gameObject.transform);
 					}

@@ -142,17 +142,17 @@ namespace BriroTia
 				{
 					HeroVO heroVO = heroModel.Get(vo.Heroes[j]);
 					heroesIcon[j].gameObject.SetActive(value: true);
-					bool flag = false;
+					bool hasTombstone = false;
 					foreach (TombstoneVO tombStone in vo.TombStones)
 					{
 						if (vo.Heroes[j] == tombStone.HeroId)
 						{
-							flag = true;
+							hasTombstone = true;
 							break;
 						}
 					}
-					heroesIcon[j].texture = ((!flag) ? globalResourcesManager.GetResourceById<Texture2D>(heroVO.IconId) : globalResourcesManager.GetResourceById<Texture2D>(heroVO.IconDeadId));
-					crosses[j].SetActive(flag);
+					heroesIcon[j].texture = ((!hasTombstone) ? globalResourcesManager.GetResourceById<Texture2D>(heroVO.IconId) : globalResourcesManager.GetResourceById<Texture2D>(heroVO.IconDeadId));
+					crosses[j].SetActive(hasTombstone);
 				}
 			}
 			for (int k = 0; k < vo.Stars; k++)
@@ -161,10 +161,10 @@ namespace BriroTia
 			}
 			percentage.text = $"{System.Math.Floor(vo.PercentageDestroyed * 100f)}%";
 			nbTropiesWon.text = vo.DefenderTrophiesWon.ToSignedString();
-			int num = 2;
-			AddReward((num < vo.LootedResources.Resources.Count) ? -vo.LootedResources.Resources[num] : 0, ResourceType.Soft1, battleReportRewardSC1);
-			num = 3;
-			AddReward((num < vo.LootedResources.Resources.Count) ? -vo.LootedResources.Resources[num] : 0, ResourceType.Soft2, battleReportRewardSC2);
+			int resourceIndex = (int)ResourceType.Soft1;
+			AddReward((resourceIndex < vo.LootedResources.Resources.Count) ? -vo.LootedResources.Resources[resourceIndex] : 0, ResourceType.Soft1, battleReportRewardSC1);
+			resourceIndex = (int)ResourceType.Soft2;
+			AddReward((resourceIndex < vo.LootedResources.Resources.Count) ? -vo.LootedResources.Resources[resourceIndex] : 0, ResourceType.Soft2, battleReportRewardSC2);
 			nbTropiesWon.color = ((vo.DefenderTrophiesWon >= 0) ? wonColor : losedColor);
 			LeagueVO leagueVO = gameDataModel.LeagueModel.Get(playerModel.CurrentLeague);
 			revengePrice.SetPrice(leagueVO.PvPCost, false, false, true);
@@ -183,11 +183,11 @@ namespace BriroTia
 		{
 			if (serverModel.SeasonRemainingTime.Value > gameDataModel.GameConfigs.BattlePreventTime)
 			{
-				int num = playerModel.ShieldEndTime - serverModel.UTCTime.Value;
+				int shieldTimeRemaining = playerModel.ShieldEndTime - serverModel.UTCTime.Value;
 				LeagueVO leagueVO = gameDataModel.LeagueModel.Get(playerModel.CurrentLeague);
 				if (resourcesModel.HasEnoughResources(leagueVO.PvPCost))
 				{
-					if (num <= 0)
+					if (shieldTimeRemaining <= 0)
 					{
 						if (playerModel.NoCrateRewardFullPopupShown)
 						{
@@ -200,7 +200,7 @@ namespace BriroTia
 					}
 					else
 					{
-						showShieldWarningSmallCommand.Fire(ConfirmStartPvP, new Ref<int>(num));
+						showShieldWarningSmallCommand.Fire(ConfirmStartPvP, new Ref<int>(shieldTimeRemaining));
 					}
 				}
 				else

@@ -84,9 +84,9 @@ namespace BriroTia
 			
 			if (isInit)
 			{
-				float num = defensiveComponent.Amount / defensiveComponent.MaximumAmount;
-				slider.value = num;
-				if (num <= 0f)
+				float healthRatio = defensiveComponent.Amount / defensiveComponent.MaximumAmount;
+				slider.value = healthRatio;
+				if (healthRatio <= 0f)
 				{
 					base.gameObject.SetActive(value: false);
 				}

@@ -243,7 +243,7 @@ namespace BriroTia
 			ShortcutExtensions46.DOMinSize(homeLayoutElement, (selectedButton == homeButton) ? new Vector2(selectedFlexibleWidth, selectedHeight) : new Vector2(1f, unselectedHeight), gameHUD.AnimationTime);
 			if (selectedButton == homeButton)
 			{
-				ShortcutExtensions.DOLocalMoveY(homeContent, (float)(-homeTimer.sizeDelta.y), gameHUD.AnimationTime);
+				ShortcutExtensions.DOLocalMoveY(homeContent, -homeTimer.sizeDelta.y, gameHUD.AnimationTime);
 				ShortcutExtensions.DOScale(homeIcon.rectTransform, homeSelectedScale, gameHUD.AnimationTime);
 			}
 			else
@@ -259,7 +259,7 @@ namespace BriroTia
 			ShortcutExtensions.DOScale(shopIcon.rectTransform, (selectedButton != shopButton) ? normalScale : selectedScale, gameHUD.AnimationTime);
 			ShortcutExtensions46.DOMinSize(socialButtonLayoutElement, (!(selectedButton == socialButton)) ? new Vector2(1f, unselectedHeight) : new Vector2(selectedFlexibleWidth, selectedHeight), gameHUD.AnimationTime);
 			ShortcutExtensions.DOScale(socialIcon.rectTransform, (selectedButton != socialButton) ? normalScale : selectedScale, gameHUD.AnimationTime);
-			float num = (selectedButton == shopButton) ? shopX : ((selectedButton == heroesButton) ? heroesX : ((selectedButton == homeButton) ? homeX : ((selectedButton != colonyButton) ? socialX : colonyX)));
+			float selectionBoxX = (selectedButton == shopButton) ? shopX : ((selectedButton == heroesButton) ? heroesX : ((selectedButton == homeButton) ? homeX : ((selectedButton != colonyButton) ? socialX : colonyX)));
 			if (selectedButton == shopButton)
 			{
 				tabNameLabel.text = BriroTiaExtensions.ToLocalizedString(shopName.value);
@@ -282,7 +282,7 @@ namespace BriroTia
 			}
 			tabNameLabel.gameObject.transform.SetParent(selectedButton.transform, worldPositionStays: false);
 			tabNameLabel.gameObject.transform.SetAsLastSibling();
-			TweenSettingsExtensions.Join(TweenSettingsExtensions.Append(TweenSettingsExtensions.Join(TweenSettingsExtensions.Join(TweenSettingsExtensions.Append(DOTween.Sequence(), ShortcutExtensions.DOLocalMoveX(selectionBox, num, gameHUD.AnimationTime)), ShortcutExtensions.DOLocalMoveX(rightArrow, num + arrowsOffset + arrowsOffsetAnimation, gameHUD.AnimationTime)), ShortcutExtensions.DOLocalMoveX(leftArrow, num - arrowsOffset - arrowsOffsetAnimation, gameHUD.AnimationTime)), TweenSettingsExtensions.SetEase(ShortcutExtensions.DOLocalMoveX(rightArrow, num + arrowsOffset, gameHUD.AnimationTime), Ease.InOutBounce)), TweenSettingsExtensions.SetEase(ShortcutExtensions.DOLocalMoveX(leftArrow, num - arrowsOffset, gameHUD.AnimationTime), Ease.InOutBounce));
+			TweenSettingsExtensions.Join(TweenSettingsExtensions.Append(TweenSettingsExtensions.Join(TweenSettingsExtensions.Join(TweenSettingsExtensions.Append(DOTween.Sequence(), ShortcutExtensions.DOLocalMoveX(selectionBox, selectionBoxX, gameHUD.AnimationTime)), ShortcutExtensions.DOLocalMoveX(rightArrow, selectionBoxX + arrowsOffset + arrowsOffsetAnimation, gameHUD.AnimationTime)), ShortcutExtensions.DOLocalMoveX(leftArrow, selectionBoxX - arrowsOffset - arrowsOffsetAnimation, gameHUD.AnimationTime)), TweenSettingsExtensions.SetEase(ShortcutExtensions.DOLocalMoveX(rightArrow, selectionBoxX + arrowsOffset, gameHUD.AnimationTime), Ease.InOutBounce)), TweenSettingsExtensions.SetEase(ShortcutExtensions.DOLocalMoveX(leftArrow, selectionBoxX - arrowsOffset, gameHUD.AnimationTime), Ease.InOutBounce));
 		}
 
 		public void DisableBottomBar()

@@ -146,7 +146,7 @@ namespace BriroTia {
             }
 
             //Init Project
-            int nbProMissions = projectiles.Count;
+            int nbProjectiles = projectiles.Count;
 
             //Init Building
             foreach (var buildingTemplate in buildingTemplates) {
@@ -154,7 +154,7 @@ namespace BriroTia {
                     if (building.BuildingTemplateId == buildingTemplate.Id) {
                         building.BuildingTemplate = buildingTemplate;
                         buildingTemplate.Levels.Add(building.Level, building);
-                        for (int x = 0; x < nbProMissions; x++) {
+                        for (int x = 0; x < nbProjectiles; x++) {
                             if (building.BuildingTemplate.ProjectileId == projectiles[x].Id) {
                                 building.BuildingTemplate.Projectile = projectiles[x];
                                 break;
@@ -210,7 +210,7 @@ namespace BriroTia {
                 }
 
               //   Add Project in the Hero 
-                for (int z = 0; z < nbProMissions; z++) {
+                for (int z = 0; z < nbProjectiles; z++) {
                     if (hero.ProjectileId == projectiles[z].Id) {
                         hero.Projectile = projectiles[z];
                         break;
@@ -232,7 +232,7 @@ namespace BriroTia {
                 }
               
                 //Add Project in the Minions 
-                for (int z = 0; z < nbProMissions; z++) {
+                for (int z = 0; z < nbProjectiles; z++) {
                     if (minion.ProjectileId == projectiles[z].Id) {
                         minion.Projectile = projectiles[z];
                         break;
@@ -253,7 +253,7 @@ namespace BriroTia {
             }
 
             // Projectile
-            for (int x = 0; x < nbProMissions; x++) {
+            for (int x = 0; x < nbProjectiles; x++) {
                 ProjectileVO projectile = projectiles[x];
                 ProjectileModel.Add(projectile);
             }

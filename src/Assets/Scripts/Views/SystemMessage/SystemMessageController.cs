@@ -70,10 +70,10 @@ namespace BriroTia
 		private void OnHideComplete()
 		{
 			this.messagesList[0].FadeComplete -= OnHideComplete;
-			SystemMessage newSystemMessage = this.messagesList[0];
+			SystemMessage oldestMessage = this.messagesList[0];
 			this.messagesList.RemoveAt(0);
 
-			Destroy(newSystemMessage.gameObject);
+			Destroy(oldestMessage.gameObject);
 		}
 
 		private void OnDisplayQuestProgress(QuestProgressVO questProgressVO, float initialProgressvalue)

@@ -21,10 +21,10 @@ namespace BriroTia
 
             if (useDynamicPoints)
             {
-                Vector3 heroPosition = transform.position;
+                Vector3 buildingPosition = transform.position;
                 foreach (Vector3 point in path)
                 {
-                    if (Vector3.Distance(point, heroPosition) <= 1.5f)
+                    if (Vector3.Distance(point, buildingPosition) <= 1.5f)
                         walkToPoints.Add(point);
                 }
             }

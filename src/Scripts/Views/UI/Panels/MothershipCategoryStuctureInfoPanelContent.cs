@@ -143,8 +143,8 @@ namespace BriroTia
         }
         subStructuresHolder.parent.gameObject.SetActive(subStructuresHolder.childCount > 0);
 
-        var categoryId = structureLevelVO.Level == 0 ? -1 : mothershipModel.GetStructure(structureLevelVO.TemplateId).Levels[structureLevelVO.Level].Id;
-        var isUpgradable = mothershipModel.IsUpgradable(categoryId, structureLevelVO.TemplateId);
+        var structureId = structureLevelVO.Level == 0 ? -1 : mothershipModel.GetStructure(structureLevelVO.TemplateId).Levels[structureLevelVO.Level].Id;
+        var isUpgradable = mothershipModel.IsUpgradable(structureId, structureLevelVO.TemplateId);
         if (isUpgradable) 
         {
           promoteSliderFill.gameObject.SetActive(true);

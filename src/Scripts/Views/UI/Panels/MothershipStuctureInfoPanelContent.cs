@@ -98,8 +98,8 @@ namespace BriroTia
 			base.OnActivated();
       levelLabel.text = structureLevelVO.Level.ToString();
       levelBox.SetActive(structureLevelVO.Level > 0);
-      var categoryId = structureLevelVO.Level == 0 ? -1 : mothershipModel.GetStructure(structureLevelVO.TemplateId).Levels[structureLevelVO.Level].Id;
-      var isUpgradable = mothershipModel.IsUpgradable(categoryId, structureLevelVO.TemplateId);
+      var structureId = structureLevelVO.Level == 0 ? -1 : mothershipModel.GetStructure(structureLevelVO.TemplateId).Levels[structureLevelVO.Level].Id;
+      var isUpgradable = mothershipModel.IsUpgradable(structureId, structureLevelVO.TemplateId);
       if (isUpgradable)
       {
         promoteSliderFill.gameObject.SetActive(true);
@@ -189,16 +189,16 @@ namespace BriroTia
 
 		void UpdatePromoteStatus()
 		{
-			var categoryId = structureLevelVO.Level == 0 ? -1 : mothershipModel.GetStructure(structureLevelVO.TemplateId).Levels[structureLevelVO.Level].Id;
-			var isUpgradable = mothershipModel.IsUpgradable(categoryId, structureLevelVO.TemplateId);
-			var hasTownHallLevel = structureLevelVO.CurrentLevel.MinTownHallLevel > mothershipModel.GetTownHallLevel();
+			var structureId = structureLevelVO.Level == 0 ? -1 : mothershipModel.GetStructure(structureLevelVO.TemplateId).Levels[structureLevelVO.Level].Id;
+			var isUpgradable = mothershipModel.IsUpgradable(structureId, structureLevelVO.TemplateId);
+			var isTownHallLevelTooLow = structureLevelVO.CurrentLevel.MinTownHallLevel > mothershipModel.GetTownHallLevel();
 			var isMax = structureLevelVO.Level >= structureLevelVO.StructureTemplate.LevelMax;
 
 			upgradeButton.SetActive(!isMax);
 			upgradeTimeLabel.text = structureLevelVO.CurrentLevel.UpgradeTime.ToTimeString();
 			priceUpgrade.SetPrice(structureLevelVO.CurrentLevel.Cost, false, true);
       upgradeButtonBackground.sprite = upgradeButtonSprites[0];
-			if (hasTownHallLevel)
+			if (isTownHallLevelTooLow)
 			{
           upgradeButtonBackground.sprite = upgradeButtonSprites[1];
           upgradeButtonText.text = string.Format("RC_GENERAL_PANEL_111".ToLocalizedString(), structureLevelVO.CurrentLevel.MinTownHallLevel);

@@ -83,7 +83,6 @@ namespace BriroTia
             toolTipValues.rareCards = rare;
             toolTipValues.epicCards = epic;
             toolTipValues.legendaryCard = legend;
-            var x = gameObject.transform.position;
             OnClick(Id, toolTipValues,gameObject.transform.position);
         }
     }

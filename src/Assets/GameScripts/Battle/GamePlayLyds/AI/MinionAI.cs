@@ -287,12 +287,12 @@ namespace BriroTia
 
                 if (passiveSkillPrefab != null)
                 {
-                    GameObject tmpObject = container.InstantiatePrefab(passiveSkillPrefab);
-                    if (tmpObject != null)
+                    GameObject passiveSkillObject = container.InstantiatePrefab(passiveSkillPrefab);
+                    if (passiveSkillObject != null)
                     {
-                        tmpObject.transform.SetParent(this.transform);
-                        tmpObject.transform.localPosition = Vector3.zero;
-                        IPassiveSkill passiveSkillScript = tmpObject.GetComponent<IPassiveSkill>();
+                        passiveSkillObject.transform.SetParent(this.transform);
+                        passiveSkillObject.transform.localPosition = Vector3.zero;
+                        IPassiveSkill passiveSkillScript = passiveSkillObject.GetComponent<IPassiveSkill>();
                         if (passiveSkillScript != null)
                         {
                             visualEffectManager.InstantiatePool(this.MinionVO.passiveSkillVO.OnPassiveSkillEffectId, 1, PoolExpandMethods.OneAtATime);
@@ -336,10 +336,10 @@ namespace BriroTia
                     heroSwitchedSignal -= SwitchAIMainTarget;
                 }
 
-                IAlterComponent allterComponent = this.GetComponent<IAlterComponent>();
-                if (allterComponent != null)
+                IAlterComponent alterComponent = this.GetComponent<IAlterComponent>();
+                if (alterComponent != null)
                 {
-                    allterComponent.Stop();
+                    alterComponent.Stop();
                 }
 
                 IDetectorComponent detectorComponent = this.GetComponent<IDetectorComponent>();

@@ -25,7 +25,7 @@ namespace BriroTia
                 item.Reset();
             }
 
-            protected override void Reinitialize(BaseProjectileComponent foo)
+            protected override void Reinitialize(BaseProjectileComponent item)
             {
             }
 

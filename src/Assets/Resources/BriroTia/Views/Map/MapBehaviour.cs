@@ -192,7 +192,7 @@ namespace BriroTia
             IList<int> propsResourceId = environmentVO.PropsResourceId;
             IList<PropsGenerator.Prop> props = new List<PropsGenerator.Prop>();
 
-            float minWeight = 0;
+            float totalWeight = 0;
             foreach (var p in new List<int>(propsResourceId))
             {
                 GameObject go = globalResourcesManager.GetResourceById<GameObject>(p);
@@ -200,7 +200,7 @@ namespace BriroTia
                 if (component != null)
                 {
                     props.Add(new PropsGenerator.Prop(go, component));
-                    minWeight += component.Weight;
+                    totalWeight += component.Weight;
                 }
                 else
                 {
@@ -210,7 +210,7 @@ namespace BriroTia
             }
 
             PropsGenerator propsGenerator = new PropsGenerator();
-            propsGenerator.GenerateProps(random, environmentVO, props, propsSlots, minWeight, propsContainer);
+            propsGenerator.GenerateProps(random, environmentVO, props, propsSlots, totalWeight, propsContainer);
         }
 
         public void CreateBuildings(IList<SlotVO> slots)

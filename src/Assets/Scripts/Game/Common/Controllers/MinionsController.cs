@@ -244,12 +244,12 @@ namespace BriroTia {
                 minionAI.GetComponent<IDefensiveComponent>().OnDestroyed += RemoveDeadOffensiveMinion;
                 minionAI.transform.parent = currentMap.transform;
 
-                Vector3 createVector3 = offensiveSpawnPoint;
-                minionAI.transform.position = createVector3;
+                Vector3 spawnPosition = offensiveSpawnPoint;
+                minionAI.transform.position = spawnPosition;
 
-                UnityNavmeshAgentMovementComponent unmac = minionAI.GetComponent<UnityNavmeshAgentMovementComponent>();
-                if (unmac != null) {
-                    minionAI.GetComponent<UnityNavmeshAgentMovementComponent>().Warp(createVector3);
+                UnityNavmeshAgentMovementComponent navmeshMovement = minionAI.GetComponent<UnityNavmeshAgentMovementComponent>();
+                if (navmeshMovement != null) {
+                    navmeshMovement.Warp(spawnPosition);
                 }
 
                 HeroHealthBar healthBar = heroHealthBarPool.Spawn();
@@ -450,8 +450,8 @@ namespace BriroTia {
         private void SpawnDefensiveWave() {
             for (int i = 0, length = gameDataModel.GameConfigs.DefensiveMinionsPerWave; i < length; i++) {
 
-                Vector3 createVector3 = defensiveSpawnPoint + new Vector3(i / 4f - (length - 1) / 8f, 0f, 0f);
-                spawnDefensiveUnitSignal.Fire(defensiveMinionId, defensiveMinionLevel, createVector3, mainBuildingDetectableComponent.TagList.HasTag(InternalTag.TAG2));
+                Vector3 spawnPosition = defensiveSpawnPoint + new Vector3(i / 4f - (length - 1) / 8f, 0f, 0f);
+                spawnDefensiveUnitSignal.Fire(defensiveMinionId, defensiveMinionLevel, spawnPosition, mainBuildingDetectableComponent.TagList.HasTag(InternalTag.TAG2));
             }
 
         }

@@ -152,14 +152,14 @@ namespace BriroTia
 
             foreach (BuildingAI wall in walls)
 			{
-				MarkerComponent commandCenterMarker = resourcesManager.GetPooledGameObjectByResourceId(gameDataModel.GameConfigs.WallMarkerId, container).GetComponent<MarkerComponent>();
-				commandCenterMarker.transform.SetParent(elementsParent, false);
-				commandCenterMarker.transform.position = Vector3.zero;
+				MarkerComponent wallMarker = resourcesManager.GetPooledGameObjectByResourceId(gameDataModel.GameConfigs.WallMarkerId, container).GetComponent<MarkerComponent>();
+				wallMarker.transform.SetParent(elementsParent, false);
+				wallMarker.transform.position = Vector3.zero;
 				float add = Mathf.Clamp((wall.transform.position.z - minimapStartingPosition.z) / heightMapDistance, 0f, 1f) * miniMapHeight.sizeDelta.y;
-				commandCenterMarker.MarkerRectTransform.anchoredPosition = new Vector3(0, add, 0);
+				wallMarker.MarkerRectTransform.anchoredPosition = new Vector3(0, add, 0);
 				wall.GetCachedItemComponent<IDefensiveComponent>().OnDestroyed += Wall_OnDestroyed;
 
-				elementsDictionary.Add(wall.transform, commandCenterMarker.MarkerRectTransform);
+				elementsDictionary.Add(wall.transform, wallMarker.MarkerRectTransform);
 			}
 
             foreach (BuildingAI building in this.battleMediator.Buildings)

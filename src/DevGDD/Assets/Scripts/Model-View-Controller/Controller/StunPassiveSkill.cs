@@ -20,7 +20,7 @@ namespace BriroTia
         private int currentLevel;
         private IOffensiveComponent offensiveComponent;
 
-        private int nbHitSinceLastCritical = 0;
+        private int nbHitSinceLastStun = 0;
         
         public void Init(PassiveSkillsVO passiveSkillVO, int currentLevel)
         {
@@ -29,7 +29,7 @@ namespace BriroTia
 
             this.visualEffectManager.InstantiatePool(this.PassiveSkillVO.OnPassiveSkillAdditionalEffectId[0], 1);
 
-            nbHitSinceLastCritical = 0;
+            nbHitSinceLastStun = 0;
             offensiveComponent = transform.parent.GetComponent<IOffensiveComponent>();
             if (offensiveComponent != null)
             {
@@ -39,14 +39,14 @@ namespace BriroTia
 
         private void OffensiveComponent_OnEmissionReceived(object sender, OnEmissionReceivedEventArgs e)
         {
-            nbHitSinceLastCritical++;
-            if (nbHitSinceLastCritical >= PassiveSkillVO.Levels[currentLevel].PassiveSkillStats.HitAmount)
+            nbHitSinceLastStun++;
+            if (nbHitSinceLastStun >= PassiveSkillVO.Levels[currentLevel].PassiveSkillStats.HitAmount)
             {
                 if (e != null)
                 {
                     Stun(e.Receivers);
                 }
-                nbHitSinceLastCritical = 0;
+                nbHitSinceLastStun = 0;
             }
         }
 

@@ -17,7 +17,7 @@ namespace BriroTia
         public void SetConfig(LogConfigVO config)
         {
             this.config = config;
-            int logFileMaxSize = config.LogFileMaxCount;
+            int logFileMaxCount = config.LogFileMaxCount;
             
             Debug.unityLogger.logEnabled = config.LogEnabled;
 
@@ -29,7 +29,7 @@ namespace BriroTia
             }
             else
             {
-                foreach (var file in new DirectoryInfo(dir).GetFiles().OrderByDescending(x => x.LastWriteTime).Skip(logFileMaxSize))
+                foreach (var file in new DirectoryInfo(dir).GetFiles().OrderByDescending(x => x.LastWriteTime).Skip(logFileMaxCount))
                     file.Delete();
             }
             

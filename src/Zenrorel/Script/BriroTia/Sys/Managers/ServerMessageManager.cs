@@ -56,18 +56,18 @@ namespace BriroTia
         [Inject]
         private TutorialManager tutorialManager;
 
-        Queue<ServiceMessage> pendingMessagesStack;
+        Queue<ServiceMessage> pendingMessagesQueue;
 
         public ServerMessageManager()
         {
-            pendingMessagesStack = new Queue<ServiceMessage>();
+            pendingMessagesQueue = new Queue<ServiceMessage>();
         }
 
         public void ProcessPendingMessages()
         {
-            while(pendingMessagesStack.Count>0)
+            while(pendingMessagesQueue.Count>0)
             {
-                var pendingMessage = pendingMessagesStack.Dequeue();
+                var pendingMessage = pendingMessagesQueue.Dequeue();
                 OnServerMessageReceived(pendingMessage.Type, pendingMessage.Data);
             }
         }
@@ -88,7 +88,7 @@ namespace BriroTia
                 {
                     if (battleModel.IsActive)
                     {
-                        pendingMessagesStack.Enqueue(new ServiceMessage { Type = type, Data = message });
+                        pendingMessagesQueue.Enqueue(new ServiceMessage { Type = type, Data = message });
                     }
                     else
                     {
@@ -130,7 +130,7 @@ namespace BriroTia
                 {
                     if (battleModel.IsActive)
                     {
-                        pendingMessagesStack.Enqueue(new ServiceMessage { Type = type, Data = message });
+                        pendingMessagesQueue.Enqueue(new ServiceMessage { Type = type, Data = message });
                     }
                     else
                     {
@@ -176,8 +176,8 @@ namespace BriroTia
                 }
                 case ServiceMessageType.UserActionsCountersChanged:
                 {
-                    var originUserActionsCountersChanged = new UserActionsCountersChangedMessageSerializer().FromIDataObject(message).Message;
-                    updateIncrementalAchievementTrigger.Fire(originUserActionsCountersChanged);
+                    var userActionsCounters = new UserActionsCountersChangedMessageSerializer().FromIDataObject(message).Message;
+                    updateIncrementalAchievementTrigger.Fire(userActionsCounters);
                     break;
                 }
                 case ServiceMessageType.UpdateUTCTime:

@@ -11,9 +11,9 @@ namespace BriroTia
         [Inject]
         PopupManager manager;
 
-        public void Execute(System.Action positionAction, Ref<int> shieldTimeRemaining)
+        public void Execute(System.Action positiveAction, Ref<int> shieldTimeRemaining)
         {
-            shieldWarningSmallContent.Init(positionAction, shieldTimeRemaining);
+            shieldWarningSmallContent.Init(positiveAction, shieldTimeRemaining);
 
             manager.Show(shieldWarningSmallContent.GetType(), "RC_GENERAL_PANEL_178".ToLocalizedString());
         }

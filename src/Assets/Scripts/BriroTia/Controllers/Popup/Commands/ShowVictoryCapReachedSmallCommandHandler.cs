@@ -9,9 +9,9 @@ namespace BriroTia
         [Inject]
         PopupManager manager;
 
-        public void Execute(System.Action positionAction)
+        public void Execute(System.Action positiveAction)
         {
-            victoryCapReachedSmallContent.Init(positionAction);
+            victoryCapReachedSmallContent.Init(positiveAction);
 
             manager.Show(victoryCapReachedSmallContent.GetType(), "RC_GENERAL_PANEL_326".ToLocalizedString());
         }

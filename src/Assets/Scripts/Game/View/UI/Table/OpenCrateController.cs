@@ -162,8 +162,8 @@ namespace BriroTia
         {
             this.gameObject.SetActive(true);
 
-            var createContainerGameObject = GameObject.Instantiate(cratePrefab, animationContainer);
-            animator = createContainerGameObject.GetComponent<Animator>();
+            var crateInstance = GameObject.Instantiate(cratePrefab, animationContainer);
+            animator = crateInstance.GetComponent<Animator>();
 
             StartCoroutine(ActivatAnimatorAfterDelay());
 

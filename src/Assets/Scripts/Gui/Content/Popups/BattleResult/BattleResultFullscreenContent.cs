@@ -189,10 +189,10 @@ public class BattleResultFullscreenContent : BasePopupContent
                 case BattleType.PVE:
                 case BattleType.FTUE:
                     currencyRewardRectTransform.gameObject.SetActive(true);
-                    int sof1 = battleResultPopupInfoVO.loot.Get(ResourceType.Soft1);
-                    int sof2 = battleResultPopupInfoVO.loot.Get(ResourceType.Soft2);
-                    soft1Label.text = sof1.ToSignedString();
-                    soft2Label.text = sof2.ToSignedString();
+                    int soft1 = battleResultPopupInfoVO.loot.Get(ResourceType.Soft1);
+                    int soft2 = battleResultPopupInfoVO.loot.Get(ResourceType.Soft2);
+                    soft1Label.text = soft1.ToSignedString();
+                    soft2Label.text = soft2.ToSignedString();
                     hcGroup.SetActive(vo.BattleMode == BattleMode.Operation);
                     hardCurrencyLabel.text = battleResultPopupInfoVO.loot.Get(ResourceType.Premium).ToSignedString();
                     break;

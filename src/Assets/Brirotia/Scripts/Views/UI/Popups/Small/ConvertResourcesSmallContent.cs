@@ -58,7 +58,7 @@ namespace BriroTia
             this.triggerNegativeAction = true;
 
             missingHC = new ResourcesVO();
-            ResourcesVO getresouces = new ResourcesVO();
+            ResourcesVO resourcesToConvert = new ResourcesVO();
            
             for (var i = 0; i < (int)ResourceType.Count; ++i)
             {
@@ -66,19 +66,19 @@ namespace BriroTia
                 if (value > 0 && (ResourceType)i != ResourceType.Premium)
                 {
                     missingHC.Increase(ResourceType.Premium, gemsCalculator.ResourceToGems(value));
-                    getresouces.Set((ResourceType)i, value);
+                    resourcesToConvert.Set((ResourceType)i, value);
                 }
             }
 
-            var amount = getresouces.Get(ResourceType.Soft1) > 0 ? getresouces.Get(ResourceType.Soft1) : getresouces.Get(ResourceType.Soft2);
-            var remainSoft = getresouces.Get(ResourceType.Soft1) > 0 ? 
+            var amount = resourcesToConvert.Get(ResourceType.Soft1) > 0 ? resourcesToConvert.Get(ResourceType.Soft1) : resourcesToConvert.Get(ResourceType.Soft2);
+            var remainSoft = resourcesToConvert.Get(ResourceType.Soft1) > 0 ? 
                 "RC_GENERAL_UI_005".ToLocalizedString() : 
                 "RC_GENERAL_UI_006".ToLocalizedString();
 
             infosLabel.text = string.Format("RC_GENERAL_PANEL_175".ToLocalizedString(), amount.ToFormattedPrice(), remainSoft);
             buttonPriceComponent.SetPrice(missingHC);
 
-            var spriteIndex = getresouces.Get(ResourceType.Soft1) > 0 ? 0 : 1;
+            var spriteIndex = resourcesToConvert.Get(ResourceType.Soft1) > 0 ? 0 : 1;
             icon.sprite = this.currencySprites[spriteIndex];
             
             for (var i=0; i < currencyParticles.Length; ++i)

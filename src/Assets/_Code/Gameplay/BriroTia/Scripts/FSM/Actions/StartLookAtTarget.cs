@@ -29,15 +29,13 @@ namespace BriroTia
         {
             OffensiveComponent offensiveComponent = target.GetComponent<OffensiveComponent>();
 
-            OffensiveComponent offensiveComponent2 = offensiveComponent;
-
             RotateComponent[] rotateComponents = target.GetComponentsInChildren<RotateComponent>();
 
             foreach (RotateComponent rotateComponent in rotateComponents)
             {
                 if (offensiveComponent != null && offensiveComponent.Target != null)
                 {
-                    rotateComponent.LookAt(offensiveComponent2.FindNearestImpactPoint(target.transform.position));
+                    rotateComponent.LookAt(offensiveComponent.FindNearestImpactPoint(target.transform.position));
 
                 }
                 else
