@@ -72,7 +72,7 @@ namespace Zendenor
 				LoadInstances(AllocationAmount);
 			}
 
-			T objectInstance = instancesPool.Dequeue() as T;
+			T objectInstance = instancesPool.Dequeue();
 			if (objectInstance is GameObject)
 			{
 				var objectGameObject = objectInstance as GameObject;
@@ -115,7 +115,7 @@ namespace Zendenor
 				LoadInstances(AllocationAmount);
 			}
 
-			T objectInstance = instancesPool.Dequeue() as T;
+			T objectInstance = instancesPool.Dequeue();
 			SetObjectActive(objectInstance, true);
 			
 			this.spawnedInstances.Add(objectInstance);

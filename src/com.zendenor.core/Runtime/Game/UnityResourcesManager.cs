@@ -23,7 +23,7 @@ namespace Zendenor
 				return ressources[resPath];
 			}
 
-			var res = Resources.Load(path+name) as Object;
+			var res = Resources.Load(path+name);
 			if (null != res)
 			{
 				ressources.Add(resPath, res);

@@ -618,7 +618,7 @@ namespace BriroTia
 
                 Dictionary<string, object> customProps = new Dictionary<string, object>();
                 customProps.Add("BattleType", BattleType);
-                customProps.Add("IsVictory", (bool)isVictory);
+                customProps.Add("IsVictory", isVictory);
                 customProps.Add("Stars", stars);
                 customProps.Add("MapId", battleModel.RequestedPVE);
 

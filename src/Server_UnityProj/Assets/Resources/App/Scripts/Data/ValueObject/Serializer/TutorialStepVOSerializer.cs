@@ -44,14 +44,14 @@ namespace BriroTia
 				dataObject.AddInt("Action", (int)data.Action);
 				dataObject.AddInt("ActionResourceId", data.ActionResourceId);
 				dataObject.AddString("TargetTag", data.TargetTag);
-				dataObject.AddBoolean("PauseGame", (bool)data.PauseGame);
+				dataObject.AddBoolean("PauseGame", data.PauseGame);
 				dataObject.AddString("Text", data.Text);
 				dataObject.AddInt("Layout", (int)data.Layout);
 				dataObject.AddInt("IconResourceId", data.IconResourceId);
-				dataObject.AddBoolean("Immediate", (bool)data.Immediate);
-				dataObject.AddFloat("MinStepsDuration", (float)data.MinStepsDuration);
+				dataObject.AddBoolean("Immediate", data.Immediate);
+				dataObject.AddFloat("MinStepsDuration", data.MinStepsDuration);
 				dataObject.AddDataObject("MapCoordinate", ToIDataObject(data.MapCoordinate));
-				dataObject.AddBoolean("LogAnalytics", (bool)data.LogAnalytics);
+				dataObject.AddBoolean("LogAnalytics", data.LogAnalytics);
 			}
 
 			return dataObject;

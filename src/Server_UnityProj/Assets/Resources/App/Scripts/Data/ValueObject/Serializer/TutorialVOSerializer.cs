@@ -69,7 +69,7 @@ namespace BriroTia
 					TmpSteps_list.Add(new TutorialStepVOSerializer().ToIDataObject(data.Steps[i]));
 				}
 				dataObject.AddDataObjectList("Steps", TmpSteps_list);
-				dataObject.AddBoolean("ShowFakeCycleDisplay", (bool)data.ShowFakeCycleDisplay);
+				dataObject.AddBoolean("ShowFakeCycleDisplay", data.ShowFakeCycleDisplay);
 				dataObject.AddString("FakeCycleDisplayLocKey", data.FakeCycleDisplayLocKey);
 				dataObject.AddString("Id", data.Id);
 				List<IDataObject> TmpStatsOverrides_list = new List<IDataObject>();

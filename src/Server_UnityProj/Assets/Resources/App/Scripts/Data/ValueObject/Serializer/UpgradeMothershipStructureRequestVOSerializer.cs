@@ -28,7 +28,7 @@ namespace BriroTia
 			if (data != null)
 			{
 				dataObject.AddInt("StructureTemplateId", data.StructureTemplateId);
-				dataObject.AddBoolean("ConvertMissingResources", (bool)data.ConvertMissingResources);
+				dataObject.AddBoolean("ConvertMissingResources", data.ConvertMissingResources);
 			}
 
 			return dataObject;

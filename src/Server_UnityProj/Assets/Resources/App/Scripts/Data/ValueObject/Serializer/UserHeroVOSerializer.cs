@@ -37,8 +37,8 @@ namespace BriroTia
 				dataObject.AddInt("Level", data.Level);
 				dataObject.AddInt("Tokens", data.Tokens);
 				dataObject.AddInt("DeckIndex", data.DeckIndex);
-				dataObject.AddBoolean("IsNew", (bool)data.IsNew);
-				dataObject.AddBoolean("IsJustUnlocked", (bool)data.IsJustUnlocked);
+				dataObject.AddBoolean("IsNew", data.IsNew);
+				dataObject.AddBoolean("IsJustUnlocked", data.IsJustUnlocked);
 				dataObject.AddInt("StoneId", data.StoneId);
 				dataObject.AddFloat("ActiveStoneEndTime", data.ActiveStoneEndTime);
 			}
