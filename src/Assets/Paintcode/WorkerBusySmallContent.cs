@@ -57,10 +57,10 @@ namespace BriroTia
 			triggerNegativeAction = true;
 			missingHC = new ResourcesVO();
 			ResourcesVO resourcesVO = new ResourcesVO();
-			for (int i = 0; i < 4; i++)
+			for (int i = 0; i < (int)ResourceType.Count; i++)
 			{
 				int amount = vo.Get((ResourceType)i);
-				if (amount > 0 && i != 0)
+				if (amount > 0 && (ResourceType)i != ResourceType.Premium)
 				{
 					missingHC.Increase(ResourceType.Premium, gemsCalculator.ResourceToGems(amount));
 					resourcesVO.Set((ResourceType)i, amount);

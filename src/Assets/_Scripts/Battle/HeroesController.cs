@@ -355,7 +355,7 @@ public class HeroesController : MonoBehaviour
 		else if (IsUsingManualTargeting)
 		{
 			newHeroMovement.Target = new MovementTarget(gameObjectUnitMovement.transform);
-			SelectedHero.GetComponent<Zendenor.Heimdall.FSMMonoController>().SendEvent(27);
+			SelectedHero.GetComponent<Zendenor.Heimdall.FSMMonoController>().SendEvent(BattleFSMGraphs.ManualDestinationEvent);
 			newHeroMovement.IsDestinationSet = true;
 		}
 

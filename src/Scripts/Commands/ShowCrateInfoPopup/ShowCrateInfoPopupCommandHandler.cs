@@ -15,7 +15,7 @@ namespace BriroTia
 
 			string title = string.Empty;
 
-			if(slotIndex != -1)
+			if(slotIndex != Constants.FREE_SLOT_INDEX)
 			{
 				title = string.Format("RC_GENERAL_PANEL_243".ToLocalizedString(), vo.Name.ToLocalizedString());
 

@@ -19,7 +19,7 @@ namespace BriroTia
 
         public ResourcesVO() 
         {
-            int length = 4;
+            int length = (int)ResourceType.Count;
             Resources = new List<int>(length);
             for (int i = 0; i < length; ++i)
             {

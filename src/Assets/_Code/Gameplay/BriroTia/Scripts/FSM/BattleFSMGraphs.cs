@@ -8,7 +8,7 @@ namespace BriroTia
 {
     public static class BattleFSMGraphs
     {
-        private const uint ManualDestinationEvent = 27;
+        internal const uint ManualDestinationEvent = 27;
 
         private static readonly Dictionary<string, FSMData> graphs = new Dictionary<string, FSMData>();
 

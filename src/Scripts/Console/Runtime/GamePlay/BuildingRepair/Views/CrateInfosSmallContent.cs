@@ -142,7 +142,7 @@ namespace BriroTia
 			adsLogo.gameObject.SetActive(true);
 
 			openCost = vo.Cost;
-			if (slotIndex != -1)
+			if (slotIndex != Constants.FREE_SLOT_INDEX)
 			{
 				rewardVO = playerModel.GetRewardAtIndex(slotIndex);
 				isAnotherRewardOpening = playerModel.IsAnotherRewardOpening(slotIndex,
