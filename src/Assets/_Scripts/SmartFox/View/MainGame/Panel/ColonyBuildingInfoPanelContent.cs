@@ -77,7 +77,7 @@ namespace BriroTia
                     buildingStats.transform.SetParent(statsItemContainer, false);
                     buildingStatsItemList.Add(buildingStats);
 
-                    //Exclusivo para spawners (RC-4652)
+                    //Exclusivo para spawners
                     if((buildingVO.Type & BuildingType.Spawning) == BuildingType.Spawning)
                     {
                         buildingStats = buildingStatsItemfactory.Create();
