@@ -111,21 +111,7 @@ namespace BriroTia
 
             foreach (var minion in this.charmedMinions.Values)
             {
-                minion.GetComponent<IDefensiveComponent>().OnDestroyed -= MinionDefensiveComponent_OnDestroyed;
-
-                if (minion.IsDefensive)
-                {
-                    minionsController.DefensiveMinions.Add(minion);
-                    minionsController.OffensiveMinions.Remove(minion);
-                }
-                else
-                {
-                    minionsController.DefensiveMinions.Remove(minion);
-                    minionsController.OffensiveMinions.Add(minion);
-                }
-
-                FSMMonoController minionFSMController = minion.GetComponent<FSMMonoController>();
-                minionFSMController.ResetWithNewInitialData(minion.IsDefensive ? defensiveMinionFSM : offensiveMinionFSM );
+                ReleaseCharmedMinion(minion);
             }
 
             this.detectableComponentList.Clear();
@@ -140,6 +126,26 @@ namespace BriroTia
             CancelInvoke("Hide");
 
             Hide();
+        }
+
+        // Gives a minion this charm holds back its own side: its handler, minion list and FSM
+        private void ReleaseCharmedMinion(MinionAI minion)
+        {
+            minion.GetComponent<IDefensiveComponent>().OnDestroyed -= MinionDefensiveComponent_OnDestroyed;
+
+            if (minion.IsDefensive)
+            {
+                minionsController.DefensiveMinions.Add(minion);
+                minionsController.OffensiveMinions.Remove(minion);
+            }
+            else
+            {
+                minionsController.DefensiveMinions.Remove(minion);
+                minionsController.OffensiveMinions.Add(minion);
+            }
+
+            FSMMonoController minionFSMController = minion.GetComponent<FSMMonoController>();
+            minionFSMController.ResetWithNewInitialData(minion.IsDefensive ? defensiveMinionFSM : offensiveMinionFSM );
         }
 
         private void Hide()
@@ -239,18 +245,7 @@ namespace BriroTia
                         if (item.charmedMinions.Remove(detectableComponent))
                         {
                             Debug.Log("Remove signal for : " + detectableComponent.gameObject.name);
-                            minionAI.GetComponent<IDefensiveComponent>().OnDestroyed -= item.MinionDefensiveComponent_OnDestroyed;
-                            if (minionAI.IsDefensive)
-                            {
-                                minionsController.DefensiveMinions.Add(minionAI);
-                                minionsController.OffensiveMinions.Remove(minionAI);
-                            }
-                            else
-                            {
-                                minionsController.DefensiveMinions.Remove(minionAI);
-                                minionsController.OffensiveMinions.Add(minionAI);
-                            }
-                            minionAI.GetComponent<FSMMonoController>().ResetWithNewInitialData(minionAI.IsDefensive ? item.defensiveMinionFSM : item.offensiveMinionFSM);
+                            item.ReleaseCharmedMinion(minionAI);
                         }
                     }
 
