@@ -16,18 +16,20 @@ namespace BriroTia.Tests
 			readonly IScheduler scheduler;
 			readonly string id;
 			readonly List<(string Id, float Time)> log;
+			readonly bool success;
 
-			public Step(IScheduler scheduler, string id, List<(string, float)> log)
+			public Step(IScheduler scheduler, string id, List<(string, float)> log, bool success = true)
 			{
 				this.scheduler = scheduler;
 				this.id = id;
 				this.log = log;
+				this.success = success;
 			}
 
 			public override void Run()
 			{
 				log.Add((id, Time.time));
-				scheduler.ScheduleTask(id, 1, null, _ => OnTaskComplete(new TaskEventArgs(true)));
+				scheduler.ScheduleTask(id, 1, null, _ => OnTaskComplete(new TaskEventArgs(success)));
 			}
 		}
 
@@ -55,6 +57,25 @@ namespace BriroTia.Tests
 			Assert.Equal(new[] { "a", "b" }, log.Select(l => l.Id));
 			Assert.InRange(log[0].Time - start, 1.9f, 3.1f);
 			Assert.InRange(log[1].Time - log[0].Time, 0.95f, 2.1f);
+		}
+
+		[Fact]
+		public void AQueuedTaskStopsAtAFailedStepAndReportsTheFailure()
+		{
+			Game.StartToGameScene();
+			var scheduler = new GameObject("Scheduler").AddComponent<MonoScheduler>();
+			var log = new List<(string Id, float Time)>();
+			var queue = new QueuedTask();
+			queue.AddTask(new Step(scheduler, "a", log, success: false));
+			queue.AddTask(new Step(scheduler, "b", log));
+			bool? success = null;
+			queue.TaskComplete += (_, e) => success = e.Success;
+			queue.Run();
+
+			Assert.True(Game.RunUntil(() => success != null, 4f));
+			Assert.False(success);
+			Game.RunUntil(() => log.Count > 1, 2f);
+			Assert.Equal(new[] { "a" }, log.Select(l => l.Id));
 		}
 
 		[Fact]

@@ -32,10 +32,13 @@ namespace Zendenor
 			}
 		}
 
-		private void RunNextTask(object sender, System.EventArgs e)
+		private void RunNextTask(object sender, TaskEventArgs e)
 		{
 			(sender as ITask).TaskComplete -= RunNextTask;
-			this.Run();
+			if (e.Success)
+				this.Run();
+			else
+				this.OnTaskComplete(e);
 		}
 	}
 }
