@@ -242,6 +242,30 @@ namespace BriroTia.Tests
 		}
 
 		[Fact]
+		public void APrefabGivenAfterTheStartIsTheOneASkillOrAGunInstantiates()
+		{
+			Game.StartToGameScene();
+			var bullet = new GameObject("bullet");
+			bullet.AddComponent<BaseProjectileComponent>();
+			bullet.AddComponent<OffensiveComponent>();
+			bullet.AddComponent<BaseMovementComponent>();
+			var skill = new GameObject("caster").AddComponent<SkillComponent>();
+			var gun = Gun(new GameObject("gun"), -30f, 10f, 0f);
+			UnityHost.Run(0.1f);
+
+			skill.SkillPrefab = bullet;
+			Assert.True(skill.Apply());
+			Assert.Equal("bullet(Clone)", skill.CurrentSkill.name);
+			gun.ProjectilePrefab = bullet;
+			gun.ProjectilesCount = -1;
+			gun.NumberOfProjectilesByEmission = 1;
+			gun.Target = Body("target", new Vector3(0f, 0f, 5f), "Defender");
+			gun.Emit();
+			UnityHost.Run(0.1f);
+			Assert.Contains(Object.FindObjectsOfType<BaseProjectileComponent>(), p => ReferenceEquals(p.Owner, gun));
+		}
+
+		[Fact]
 		public void AnAreaSkillHitsTheEnemiesInItsRangeAndAHealingPassiveHealsItsHeroOnEachHit()
 		{
 			Game.StartToGameScene();

@@ -163,6 +163,10 @@ namespace Zendenor
                 if (value != null)
                 {
                     projectilePrefab = value;
+                    if (Instancier is UnityGameObjectInstancier<GameObject>)
+                    {
+                        Instancier = new UnityGameObjectInstancier<GameObject>(value);
+                    }
                 }
             }
         }

@@ -130,6 +130,10 @@ namespace Zendenor
             set
             {
                 skillPrefab = value;
+                if (Instancier is UnityGameObjectInstancier<GameObject>)
+                {
+                    Instancier = new UnityGameObjectInstancier<GameObject>(value);
+                }
             }
         }
 
