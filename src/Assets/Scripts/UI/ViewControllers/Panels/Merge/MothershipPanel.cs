@@ -196,8 +196,9 @@ namespace BriroTia
             textureRenderSystem.RegisterCamera("MothershipRoom", mothership.Camera.GetComponent<Camera>());
 
             BuildMothershipNavMesh(go);
+            Action despawnPatrollingMinions = null;
             patrolMinionManager.SpawnPatrollingMinionWithTargets(ref WaypointsTransform,
-                gameDataModel.GameConfigs.PatrolMinionConfigVO.MothershipMinionId, gameDataModel.GameConfigs.PatrolMinionConfigVO.NbMinionInMothership, root:patrollingMinionRoot);
+                gameDataModel.GameConfigs.PatrolMinionConfigVO.MothershipMinionId, gameDataModel.GameConfigs.PatrolMinionConfigVO.NbMinionInMothership, ref despawnPatrollingMinions, root:patrollingMinionRoot);
 
             OnSelectTab(TabName.Home);
         }

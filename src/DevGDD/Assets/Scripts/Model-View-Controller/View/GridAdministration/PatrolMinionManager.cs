@@ -147,7 +147,7 @@ namespace BriroTia
         }
 
         public void SpawnPatrollingMinionWithTargets(ref IList<Transform> targetsTransformList, int  minionVOId, int nbMinionToSpawn
-            , Action OnDestroyFuntion = null, Transform root = null, bool doSpawnEffect = true)
+            , ref Action OnDestroyFuntion, Transform root = null, bool doSpawnEffect = true)
         {
             for (int i = 0; i < nbMinionToSpawn; i++)
             {
